@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Moon : MonoBehaviour
+{
+	public virtual void Start ()
+	{
+		// Needs a Scene component on this object to receive the name.
+		gameObject.SendMessage("setSceneName",SceneName.MOON);
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class Flash2 : MonoBehaviour
+{
+	/// <summary>
+	/// Names the effect. Nothing here removes the object.
+	/// </summary>
+	public virtual void Start()
+	{
+		gameObject.SendMessage("setEffectName", EffectName.FLASH2);
+	}
+
+}
