@@ -1,6 +1,5 @@
 using UnityEngine;
 
-enum CagedPlayerStep{NONE,INCAGE,DOOROPEN,COMEOUT,WAIT,RUNAWAY}
 
 [System.Serializable]
 public class CagedPlayer : MonoBehaviour

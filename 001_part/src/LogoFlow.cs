@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class LogoFlow : MonoBehaviour {
 
@@ -26,6 +27,12 @@ public class LogoFlow : MonoBehaviour {
         Handheld.PlayFullScreenMovie ("cwalogo.mp4", Color.black, FullScreenMovieControlMode.Hidden);
 
         EVVERIAGuiManager.createGui(GuiName.LOGOGUI, new Vector3(0,0, -400), Quaternion.identity);
-        
+        StartCoroutine(showLogo());
+    }
+
+    //logo显示3秒后进入封面
+    public virtual IEnumerator showLogo() {
+        yield return new WaitForSeconds(3.0f);
+        goCoverFlow();
     }
 }

@@ -225,7 +225,7 @@ public class PauseGuiScript : MonoBehaviour {
     
     public virtual IEnumerator panelShow () {
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playWinOpenClip");
-		EZGUIHelper.AddTransitions(pausePanel.gameObject , EZAnimation.ANIM_TYPE.Scale, EZAnimation.EASING_TYPE.Linear,0.2f,new Vector3(0,0,0), new Vector3(1,1,1));
+		EZGUIHelper.AddTransitions(pausePanel.gameObject , EZAnimation.ANIM_TYPE.Scale, 0, 0.2f,new Vector3(0,0,0), new Vector3(1,1,1));
 		yield return new WaitForSeconds(0.2f);
 		// isPause is what lets pauseAction react to touches, so it must not be set before the
 		// panel is fully shown.
@@ -241,7 +241,7 @@ public class PauseGuiScript : MonoBehaviour {
 	/// </summary>
 	public virtual void panelDismiss () {
 		isPause = false;
-		EZGUIHelper.AddTransitions(pausePanel.gameObject , EZAnimation.ANIM_TYPE.Scale, EZAnimation.EASING_TYPE.Linear,0.2f,new Vector3(1,1,1), new Vector3(0,0,0));
+		EZGUIHelper.AddTransitions(pausePanel.gameObject , EZAnimation.ANIM_TYPE.Scale, 0, 0.2f,new Vector3(1,1,1), new Vector3(0,0,0));
 	}
 	
 	/// <summary>
@@ -253,11 +253,11 @@ public class PauseGuiScript : MonoBehaviour {
 		EZPanelAction.AddFade(p, 0, 0.1f, new Color(1,1,1,1), new Color(0.5f,0.5f,0.5f,1));
 		var b = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
 		foreach(AutoSpriteControlBase a in b)
-			EZGUIHelper.AddTransitions(a.gameObject, EZAnimation.ANIM_TYPE.Scale, EZAnimation.EASING_TYPE.Linear, 0.1f , new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1f));
+			EZGUIHelper.AddTransitions(a.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1f));
 		var c = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
 		foreach (SpriteText s in c){
 			s.SetColor(new Color(0.5f,0.5f,0.5f,1));
-			EZGUIHelper.AddTransitions(s.gameObject, EZAnimation.ANIM_TYPE.Scale, EZAnimation.EASING_TYPE.Linear, 0.1f , new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1f));
+			EZGUIHelper.AddTransitions(s.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1f));
 		}
 	}
 	
@@ -268,11 +268,11 @@ public class PauseGuiScript : MonoBehaviour {
 		EZPanelAction.AddFade(p, 0, 0.1f, new Color(0.5f,0.5f,0.5f,1),new Color(1,1,1,1));
 		var b = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
 		foreach(AutoSpriteControlBase a in b)
-			EZGUIHelper.AddTransitions(a.gameObject, EZAnimation.ANIM_TYPE.Scale, EZAnimation.EASING_TYPE.Linear, 0.1f , new Vector3(1.2f, 1.2f, 1f), new Vector3(1f, 1f, 1f));
+			EZGUIHelper.AddTransitions(a.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1.2f, 1.2f, 1f), new Vector3(1f, 1f, 1f));
 		var c = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
 		foreach (SpriteText s in c){
 			s.SetColor(new Color(1,1,1,1));
-			EZGUIHelper.AddTransitions(s.gameObject, EZAnimation.ANIM_TYPE.Scale, EZAnimation.EASING_TYPE.Linear, 0.1f , new Vector3(1.2f, 1.2f, 1f), new Vector3(1, 1, 1));
+			EZGUIHelper.AddTransitions(s.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1.2f, 1.2f, 1f), new Vector3(1, 1, 1));
 		}
 	}
 
