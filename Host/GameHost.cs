@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class GameHost {
@@ -86,7 +87,8 @@ public static class GameHost {
         foreach (GameObject go in Engine.scene.ToArray()) {
             if (!go.active) continue;
             SpriteText text = go.GetComponent<SpriteText>();
-            if (text != null && !string.IsNullOrEmpty(text.Text)) sb.AppendLine("text " + go.name + ": " + text.Text);
+            // A colour code written into a text (a Color added to a string) colours what follows; it is not shown.
+            if (text != null && !string.IsNullOrEmpty(text.Text)) sb.AppendLine("text " + go.name + ": " + Regex.Replace(text.Text, @"RGBA\([^)]*\)", ""));
             if (go.GetComponent(typeof(UIButton)) != null) sb.AppendLine("button " + go.name);
         }
         return sb.ToString();

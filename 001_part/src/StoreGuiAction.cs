@@ -368,7 +368,7 @@ public class StoreGuiAction : MonoBehaviour
 							}
 						}
 					}
-					else if (ob == ((UIButton)this.closeBt).gameObject) this.SendMessage("dismissStoreConfirmPanel"); else if (ob == ((UIButton)this.goldBt).gameObject) this.setGoods(2); else if (ob == ((UIButton)this.tokenBt).gameObject) this.setGoods(3); else
+					else if (ob == ((UIButton)this.closeBt).gameObject) { AndroidMessage.buyNumber = 0; this.SendMessage("dismissStoreConfirmPanel"); } else if (ob == ((UIButton)this.goldBt).gameObject) this.setGoods(2); else if (ob == ((UIButton)this.tokenBt).gameObject) this.setGoods(3); else
 					{
 						switch (this.cur)
 						{

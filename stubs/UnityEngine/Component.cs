@@ -64,6 +64,7 @@ namespace UnityEngine {
         internal bool done;
         internal int resumeFrame;
         internal double resumeAt;
+        internal long seq;
     }
 
     public sealed class WaitForSeconds {

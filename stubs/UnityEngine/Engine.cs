@@ -20,6 +20,7 @@ namespace UnityEngine {
         static readonly List<(Object obj, double at)> timed = new List<(Object, double)>();
         static readonly List<Object> doomed = new List<Object>();
         static double fixedAcc;
+        static long seq;
 
         public static void Reset(string dataDir, int seed) {
             foreach (var g in scene) g.destroyed = true;
@@ -59,11 +60,10 @@ namespace UnityEngine {
                     }
             }
             Run(objs, m => m.update);
-            int n = coroutines.Count;
-            for (int i = 0; i < n; i++) {
-                var c = coroutines[i];
-                if (!c.done && frame >= c.resumeFrame && Time.now + Eps >= c.resumeAt) Advance(c);
-            }
+            // Due coroutines resume in the order their waits began (a coroutine started inside another waits first).
+            var due = coroutines.FindAll(c => !c.done && frame >= c.resumeFrame && Time.now + Eps >= c.resumeAt);
+            due.Sort((a, b) => a.seq.CompareTo(b.seq));
+            foreach (var c in due) if (!c.done) Advance(c);
             coroutines.RemoveAll(c => c.done);
             Run(objs, m => m.lateUpdate);
             try { Tick?.Invoke(dt); } catch (Exception ex) { Error(ex.ToString()); }
@@ -199,6 +199,7 @@ namespace UnityEngine {
             catch (Exception ex) { Error(ex.ToString()); more = false; }
             if (!more) { c.done = true; return; }
             c.resumeFrame = frame + 1;
+            c.seq = ++seq;
             c.resumeAt = c.routine.Current is WaitForSeconds w ? Time.now + w.seconds : 0;
         }
 

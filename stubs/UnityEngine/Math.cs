@@ -23,7 +23,6 @@ namespace UnityEngine {
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
     }
 
     public struct Vector3 {
@@ -51,8 +50,6 @@ namespace UnityEngine {
         internal static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         internal static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        internal static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
-        internal static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static float Angle(Vector3 from, Vector3 to) {
             float d = Dot(from.normalized, to.normalized);
@@ -111,21 +108,19 @@ namespace UnityEngine {
         static Quaternion FromAxes(Vector3 r, Vector3 u, Vector3 f) {
             float m00 = r.x, m01 = u.x, m02 = f.x, m10 = r.y, m11 = u.y, m12 = f.y, m20 = r.z, m21 = u.z, m22 = f.z;
             float t = m00 + m11 + m22;
-            Quaternion q;
             if (t > 0) {
                 float s = (float)Math.Sqrt(t + 1) * 2;
-                q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, s / 4);
+                return new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, s / 4);
             } else if (m00 > m11 && m00 > m22) {
                 float s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2;
-                q = new Quaternion(s / 4, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
+                return new Quaternion(s / 4, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
             } else if (m11 > m22) {
                 float s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2;
-                q = new Quaternion((m01 + m10) / s, s / 4, (m12 + m21) / s, (m02 - m20) / s);
+                return new Quaternion((m01 + m10) / s, s / 4, (m12 + m21) / s, (m02 - m20) / s);
             } else {
                 float s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2;
-                q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, s / 4, (m10 - m01) / s);
+                return new Quaternion((m02 + m20) / s, (m12 + m21) / s, s / 4, (m10 - m01) / s);
             }
-            return q;
         }
 
         // Euler angles in degrees, each in [0, 360), for the z-x-y order of Euler.
@@ -192,7 +187,6 @@ namespace UnityEngine {
     public struct Ray {
         internal Vector3 origin, direction;
         internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        internal Vector3 GetPoint(float d) => origin + direction * d;
     }
 
     public struct Bounds {
