@@ -81,11 +81,11 @@ public static class GameHost {
         Engine.key = null;
     }
 
-    // What the screen shows: each active text and each active button, in scene order.
+    // What the screen shows: each active text and each active button whose renderer is not switched off, in scene order.
     public static string Screen() {
         StringBuilder sb = new StringBuilder();
         foreach (GameObject go in Engine.scene.ToArray()) {
-            if (!go.active) continue;
+            if (!go.active || go.renderer != null && !go.renderer.enabled) continue;
             SpriteText text = go.GetComponent<SpriteText>();
             // A colour code written into a text (a Color added to a string) colours what follows; it is not shown.
             if (text != null && !string.IsNullOrEmpty(text.Text)) sb.AppendLine("text " + go.name + ": " + Regex.Replace(text.Text, @"RGBA\([^)]*\)", ""));

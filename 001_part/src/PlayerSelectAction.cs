@@ -499,8 +499,8 @@ public class PlayerSelectAction : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Charges the stored price for the hero in SelectedPlayer and sets its unlock flag. Heroes 1
-	/// to 5 take gold and hero 6 takes token. For example, 6000 gold with spendGold 5000 leaves
+	/// Charges the stored price for the hero in SelectedPlayer and sets its unlock flag, in gold,
+	/// as UnlockCharacter showed it. For example, 6000 gold with spendGold 5000 leaves
 	/// 1000. After that, setLockInvisble and setGold refresh the screen. Any other SelectedPlayer
 	/// charges nothing but still refreshes.
 	/// </summary>
@@ -534,7 +534,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==6)
 		{
-			ZPlayerPrefs.SetFloat("Token",ZPlayerPrefs.GetFloat("Token")-spendToken);
+			ZPlayerPrefs.SetFloat("Gold",ZPlayerPrefs.GetFloat("Gold")-spendGold);
 			ZPlayerPrefs.SetInt("RainUnlock",1);
 		}
 		else{}

@@ -233,6 +233,27 @@ public class KillSheepFlow : MonoBehaviour {
         Destroy(this.gameObject);
     }
     
+    /// <summary>
+    /// Same teardown as goMapFlow, but it then creates the weapon flow (the results' upgrade button).
+    /// </summary>
+    public virtual IEnumerator goWeaponFlow() {
+        createEnemyEnable = false;
+        Destroy(EVVERIACameraManager.getCamera(CameraName.BATTLECAMERA));
+        Destroy(EVVERIAControllerManager.getCurController());
+        foreach(GameObject e in EVVERIAEnemyManager.getCurEnemies()) Destroy(e);
+        Destroy(EVVERIAPlayerManager.getCurPlayer());
+        foreach(GameObject e in EVVERIAEffectManager.getCurEffects()) Destroy(e);
+        foreach(GameObject p in EVVERIAPropManager.getCurProps()) Destroy(p);
+        Destroy(EVVERIASceneManager.getCurScene());
+        Destroy(EVVERIAGuiManager.getGui(GuiName.BATTLEGUI));
+        yield return new WaitForSeconds(1);
+        EVVERIAFlowManager.createFlow(FlowName.WEAPONFLOW);
+        EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).SendMessage("playChooseGuiClip");
+        EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).audio.loop = true;
+        reportScore();
+        Destroy(this.gameObject);
+    }
+    
     public virtual void createWeaponGui() {
         EVVERIAGuiManager.createGui(GuiName.WEAPONGUI, new Vector3(0,0, -400), Quaternion.identity);
     }
