@@ -892,6 +892,8 @@ public class BtlClgFlow : MonoBehaviour
 		{
 			isRetrying  = true ;
 			setCreateEnemyEnable ( false ) ;
+			// A wave still in its spawn delay is dropped: it would otherwise index the table with wave 0.
+			StopCoroutine ( "createEnemies" ) ; isWaitingCreateEnemy  = false ;
 			sceneScript  = (Scene) EVVERIASceneManager.getCurScene (   ).GetComponent ( typeof(Scene) );
 			if ( sceneScript  ==null )
 			{
@@ -1563,7 +1565,7 @@ public class BtlClgFlow : MonoBehaviour
 				batchNum ++ ;
 				EVVERIAGuiManager.getGui ( GuiName.BATTLEGUI ).SendMessage ( "showBatchNum" , batchNum ) ;
 				// createEnemies reads batchNum when it spawns, so the increment must come first.
-				StartCoroutine ( createEnemies (  ) );
+				StartCoroutine ( "createEnemies" );
 				if ( batchNum  ==5 && ZPlayerPrefs.GetInt ( "WeaponTeaching" ) == 0 )
 				{
 					EVVERIAGuiManager.getGui ( GuiName.BATTLEGUI ).SendMessage ( "showWeaponTeaching" ) ;
