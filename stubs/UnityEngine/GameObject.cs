@@ -104,8 +104,5 @@ namespace UnityEngine {
         }
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.scene.FindAll(g => g.activeSelf && !g.destroyed && g.tag == tag).ToArray();
-
-        // A GameObject inspector value naming another prefab ("prefab/effect/X").
-        internal static GameObject Parse(string path) => (GameObject)Resources.Load(path);
     }
 }
