@@ -197,6 +197,15 @@ public class KillSheepFlow : MonoBehaviour {
     /// Same teardown as goChooseFlow, but it then creates the map flow.
     /// </summary>
     public virtual IEnumerator goMapFlow() {
+        return leaveFor(FlowName.MAPFLOW);
+    }
+
+    // The results' upgrade button: the same teardown, then the weapon flow.
+    public virtual IEnumerator goWeaponFlow() {
+        return leaveFor(FlowName.WEAPONFLOW);
+    }
+
+    public virtual IEnumerator leaveFor(FlowName next) {
         GameObject[] curEnemies = null;
         GameObject curPlayer = null;
         GameObject[] curEffects = null;
@@ -223,34 +232,13 @@ public class KillSheepFlow : MonoBehaviour {
         
         yield return new WaitForSeconds(1);
         
-        EVVERIAFlowManager.createFlow(FlowName.MAPFLOW);
+        EVVERIAFlowManager.createFlow(next);
         
         EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).SendMessage("playChooseGuiClip");
         EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).audio.loop = true;
         
         reportScore();
         
-        Destroy(this.gameObject);
-    }
-    
-    /// <summary>
-    /// Same teardown as goMapFlow, but it then creates the weapon flow (the results' upgrade button).
-    /// </summary>
-    public virtual IEnumerator goWeaponFlow() {
-        createEnemyEnable = false;
-        Destroy(EVVERIACameraManager.getCamera(CameraName.BATTLECAMERA));
-        Destroy(EVVERIAControllerManager.getCurController());
-        foreach(GameObject e in EVVERIAEnemyManager.getCurEnemies()) Destroy(e);
-        Destroy(EVVERIAPlayerManager.getCurPlayer());
-        foreach(GameObject e in EVVERIAEffectManager.getCurEffects()) Destroy(e);
-        foreach(GameObject p in EVVERIAPropManager.getCurProps()) Destroy(p);
-        Destroy(EVVERIASceneManager.getCurScene());
-        Destroy(EVVERIAGuiManager.getGui(GuiName.BATTLEGUI));
-        yield return new WaitForSeconds(1);
-        EVVERIAFlowManager.createFlow(FlowName.WEAPONFLOW);
-        EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).SendMessage("playChooseGuiClip");
-        EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).audio.loop = true;
-        reportScore();
         Destroy(this.gameObject);
     }
     
