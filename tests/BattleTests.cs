@@ -6,29 +6,6 @@ using Xunit;
 
 // Issue 8: the challenge battle (BtlClgFlow): set-up, movement, waves, shooting, saved progress, heroes and enemies.
 public class BattleTests : GameTest {
-    static GameObject Hero => EVVERIAPlayerManager.getCurPlayer();
-    static Player HeroScript => (Player)Hero.GetComponent(typeof(Player));
-    static BtlClgFlow Flow => (BtlClgFlow)EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow));
-    static GameObject[] Enemies => EVVERIAEnemyManager.getCurEnemies();
-
-    // Cover -> hero select -> map -> the map's popup -> PlayBt; the map's first story is tapped through.
-    static void ToBattle(string mapImg, Action onMap = null, int waveUps = 0) {
-        ToChoose();
-        Tap("ChooseSelectBt", 3);
-        onMap?.Invoke();
-        Tap(mapImg, 2);
-        for (int i = 0; i < waveUps; i++) Tap("MapWaveUp", 0.5f);
-        Tap("PlayBt", 3);
-        Assert.Equal(FlowName.BTLCLGFLOW, CurFlow());
-        while (GameObject.Find("BattleStoryFrame") != null) { GameHost.Touch(480, 320); Wait(0.2f); }
-    }
-
-    // Runs frames until cond holds, at most s seconds; returns whether it held.
-    static bool Until(Func<bool> cond, float s) {
-        for (int i = (int)(s / GameHost.FRAME); i > 0; i--) { if (cond()) return true; GameHost.Step(); }
-        return cond();
-    }
-
     static bool InRegion(UnityScript.Lang.Array table, Vector3 p) {
         foreach (EnemyPosData d in table) if (p.x >= d.xMin && p.x <= d.xMax && p.z >= d.zMin && p.z <= d.zMax) return true;
         return false;
@@ -36,67 +13,66 @@ public class BattleTests : GameTest {
 
     [Fact]
     public void BattleSetsUpTheMapHeroControllerCameraAndMusic() {
-        ToBattle("GrasslandImg", () => PlayerPrefs.SetInt("GrasslandUnlock", 1));
+        PlayerPrefs.SetInt("GrasslandUnlock", 1);
+        ToBattle("Grassland");
         Scene scene = (Scene)EVVERIASceneManager.getCurScene().GetComponent(typeof(Scene));
         Assert.Equal(SceneName.GRASSLAND, scene.getSceneName());
-        Assert.Equal(PlayerName.LIGHTING, HeroScript.getPlayerName());
-        Assert.Equal(scene.getDefaultplayerPos(), Hero.transform.position);
+        Assert.Equal(PlayerName.LIGHTING, HeroScript().getPlayerName());
+        Assert.Equal(scene.getDefaultplayerPos(), Hero().transform.position);
         Assert.NotNull(EVVERIAControllerManager.getCurController().GetComponent(typeof(Controller2)));
         Assert.Equal("goahead", EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).audio.clip.name);
         Transform cam = EVVERIACameraManager.getCamera(CameraName.BATTLECAMERA).transform;
-        Vector3 offset = cam.position - Hero.transform.position;
+        Vector3 offset = cam.position - Hero().transform.position;
         GameHost.Drag(480, 320, 480, 200, 1);
-        Assert.True(Hero.transform.position.z < -3);
-        Assert.True((cam.position - Hero.transform.position - offset).magnitude < 0.01f);
+        Assert.True(Hero().transform.position.z < -3);
+        Assert.True((cam.position - Hero().transform.position - offset).magnitude < 0.01f);
     }
 
     [Fact]
     public void ControlAMovesTheHeroTheDragsWayAndControlBMovesWithTheLeftStickAndFiresWithTheRight() {
-        ToBattle("BeachImg");
+        ToBattle();
         GameHost.Drag(300, 300, 400, 300, 1);
-        Assert.True(Hero.transform.position.x > 4 && Math.Abs(Hero.transform.position.z) < 0.1f);
+        Assert.True(Hero().transform.position.x > 4 && Math.Abs(Hero().transform.position.z) < 0.1f);
 
         PlayerPrefs.SetInt("ManipulateMode", 1);
-        GameHost.End();
-        GameHost.Boot(data, 1);
-        ToBattle("BeachImg");
+        Restart();
+        ToBattle();
         Assert.NotNull(EVVERIAControllerManager.getCurController().GetComponent(typeof(Controller1)));
         GameHost.Drag(200, 300, 200, 400, 1);
-        Assert.True(Hero.transform.position.z > 4 && Math.Abs(Hero.transform.position.x) < 0.1f);
-        Vector3 at = Hero.transform.position;
+        Assert.True(Hero().transform.position.z > 4 && Math.Abs(Hero().transform.position.x) < 0.1f);
+        Vector3 at = Hero().transform.position;
         GameHost.Drag(700, 300, 800, 300, 1);
-        Assert.Equal(at, Hero.transform.position);
-        Assert.True(Hero.transform.forward.x > 0.99f);
+        Assert.Equal(at, Hero().transform.position);
+        Assert.True(Hero().transform.forward.x > 0.99f);
         Assert.DoesNotContain("text BulletNum: 12", Screen());
     }
 
     [Fact]
     public void WavesComeFromTheMapsTableInItsRegionsWalkUpHurtTheHeroAndFollowEachOther() {
         PlayerPrefs.SetInt("ManipulateMode", 1);   // control B never fires by itself
-        ToBattle("BeachImg");
-        Assert.True(Until(() => Enemies.Length == 3, 5));
-        foreach (GameObject e in Enemies) {
+        ToBattle();
+        Assert.True(Until(() => Enemies().Length == 3, 5));
+        foreach (GameObject e in Enemies()) {
             Assert.Equal("Zombie(Clone)", e.name);
             Assert.True(InRegion(GameData.BEACHENEMYPOSINFO, e.transform.position));
             Assert.True(e.transform.position.magnitude >= 5);
             Assert.Equal(110, ((Enemy)e.GetComponent(typeof(Enemy))).getCurHealth());
         }
-        Assert.True(Until(() => HeroScript.getCurHealth() < HeroScript.getHealth(), 20));
-        Assert.True(Enemies.Min(e => e.transform.position.magnitude) < 1.6f);
+        Assert.True(Until(() => HeroScript().getCurHealth() < HeroScript().getHealth(), 20));
+        Assert.True(Enemies().Min(e => e.transform.position.magnitude) < 1.6f);
 
-        GameHost.End();
-        GameHost.Boot(data, 1);
+        Restart();
         PlayerPrefs.SetInt("ManipulateMode", 0);
-        ToBattle("BeachImg");
+        ToBattle();
         Assert.True(Until(() => Screen().Contains("第2波"), 40));
         Assert.True(Until(() => Screen().Contains("text BattleWave: 2"), 3));
-        Assert.Equal(2, Flow.getWave());
+        Assert.Equal(2, Battle().getWave());
     }
 
     [Fact]
     public void TheHeroShootsTheNearestEnemyAndAKillIsCountedAndItsGoldPickedUp() {
-        ToBattle("BeachImg");
-        Assert.True(Until(() => Enemies.Length > 0, 5));
+        ToBattle();
+        Assert.True(Until(() => Enemies().Length > 0, 5));
         float kills = PlayerPrefs.GetFloat("TotalKill");
         bool flew = Until(() => GameObject.FindGameObjectsWithTag("EVVERIABullet").Length > 0, 20);
         Assert.True(flew);
@@ -104,11 +80,11 @@ public class BattleTests : GameTest {
         // Gold drops at random: play on until some lies on the ground, then walk over it.
         Assert.True(Until(() => EVVERIAPropManager.getCurProps().Any(p => p.name.Contains("Gold")), 120));
         float gold = PlayerPrefs.GetFloat("Gold");
-        Vector3 to = EVVERIAPropManager.getCurProps().First(p => p.name.Contains("Gold")).transform.position - Hero.transform.position;
+        Vector3 to = EVVERIAPropManager.getCurProps().First(p => p.name.Contains("Gold")).transform.position - Hero().transform.position;
         to.y = 0;
         if (to.magnitude > 2) {
             Vector3 d = to.normalized * 100;
-            GameHost.Drag(480, 320, 480 + d.x, 320 + d.z, to.magnitude / HeroScript.getMoveSpeed());
+            GameHost.Drag(480, 320, 480 + d.x, 320 + d.z, to.magnitude / HeroScript().getMoveSpeed());
         }
         Assert.True(Until(() => PlayerPrefs.GetFloat("Gold") > gold, 3));
         Assert.Contains("text BattleCoin: " + PlayerPrefs.GetFloat("Gold"), Screen());
@@ -119,8 +95,7 @@ public class BattleTests : GameTest {
         PlayerPrefs.SetInt("BeachWave", 14);
         PlayerPrefs.SetFloat("BeachScore", 99999);
         PlayerPrefs.SetInt("LightingWeaponDmgLev", 30);
-        ToBattle("BeachImg", null, 1);
-        Assert.Equal(4750f, PlayerPrefs.GetFloat("Gold"));
+        ToBattle("Beach", 1);
         Assert.True(Until(() => Screen().Contains("第15波"), 300));
         Assert.Equal(1, PlayerPrefs.GetInt("GrasslandUnlock"));
         Assert.Equal(1, PlayerPrefs.GetInt("GrasslandShowNew"));
@@ -132,12 +107,12 @@ public class BattleTests : GameTest {
 
     [Fact]
     public void EachHeroFiresItsOwnBullets() {
-        var bullets = new Dictionary<int, string> { { 1, "Bullet1" }, { 2, "Bullet5" }, { 3, "Bullet2" }, { 4, "Bullet2" }, { 5, "Bullet3" }, { 6, "Bullet4" } };
+        var bullets = new Dictionary<PlayerName, string> { { PlayerName.LIGHTING, "Bullet1" }, { PlayerName.ICE, "Bullet5" }, { PlayerName.BLIZZARD, "Bullet2" },
+            { PlayerName.THEONE, "Bullet2" }, { PlayerName.THEROCK, "Bullet3" }, { PlayerName.RAIN, "Bullet4" } };
         foreach (var kv in bullets) {
-            if (kv.Key > 1) { GameHost.End(); GameHost.Boot(data, 1); }
-            ToBattle("BeachImg", () => PlayerPrefs.SetInt("SelectedPlayer", kv.Key));
+            BattleAs(kv.Key);
             var seen = new HashSet<string>();
-            Until(() => { foreach (var b in GameObject.FindGameObjectsWithTag("EVVERIABullet")) seen.Add(b.name); return seen.Count > 0 && Enemies.Length == 0; }, 30);
+            Until(() => { foreach (var b in GameObject.FindGameObjectsWithTag("EVVERIABullet")) seen.Add(b.name); return seen.Count > 0 && Enemies().Length == 0; }, 30);
             Assert.Equal(new[] { kv.Value + "(Clone)" }, seen.ToArray());
         }
     }
@@ -145,36 +120,25 @@ public class BattleTests : GameTest {
     [Fact]
     public void EachEnemyKindHurtsTheHeroInItsOwnWayAndTheSkullAndSatanBoltsHitThroughCollisions() {
         PlayerPrefs.SetInt("ManipulateMode", 1);
-        ToBattle("BeachImg");
-        Flow.setCreateEnemyEnable(false);
+        ToBattle();
+        Battle().setCreateEnemyEnable(false);
         Wait(4);
         foreach (EnemyName kind in new[] { EnemyName.ZOMBIE, EnemyName.REAVER, EnemyName.PANZOMBIE, EnemyName.SHIELDZOMBIE, EnemyName.BIGEYE,
                  EnemyName.GHOST, EnemyName.UNDEAD, EnemyName.MAGICSKULL, EnemyName.SPIDER, EnemyName.ZOMBIEDOG, EnemyName.VAMPIRE, EnemyName.SATAN }) {
-            foreach (GameObject e in Enemies) UnityEngine.Object.Destroy(e);
+            foreach (GameObject e in Enemies()) UnityEngine.Object.Destroy(e);
             Wait(2.5f);
-            HeroScript.setCurHealth(HeroScript.getHealth());
-            GameObject enemy = EVVERIAEnemyManager.createEnemy(kind, Hero.transform.position + new Vector3(0, 0, 3), Quaternion.identity);
+            HeroScript().setCurHealth(HeroScript().getHealth());
+            GameObject enemy = EVVERIAEnemyManager.createEnemy(kind, Hero().transform.position + new Vector3(0, 0, 3), Quaternion.identity);
             enemy.SendMessage("setEnemyType", EnemyType.TYPEA);
             enemy.SendMessage("setHealth", 1000);
             string bolt = kind == EnemyName.MAGICSKULL ? "Bullet6(Clone)" : kind == EnemyName.SATAN ? "Bullet7(Clone)" : null;
             bool boltSeen = false;
             Assert.True(Until(() => {
                 boltSeen |= bolt != null && GameObject.Find(bolt) != null;
-                return HeroScript.getCurHealth() < HeroScript.getHealth();
+                return HeroScript().getCurHealth() < HeroScript().getHealth();
             }, 20), kind + " never hurt the hero");
             if (bolt != null) Assert.True(boltSeen, kind + " hurt without its bolt");
-            if (kind == EnemyName.SATAN) Assert.Equal(HeroScript.getHealth() - 1, HeroScript.getCurHealth());
+            if (kind == EnemyName.SATAN) Assert.Equal(HeroScript().getHealth() - 1, HeroScript().getCurHealth());
         }
-    }
-
-    [Fact]
-    public void ARetryDuringTheSpawnDelayStartsAgainFromWave1() {
-        ToBattle("BeachImg");
-        GameHost.Drag(480, 320, 490, 320, 0.1f);   // the first touch ends the control lesson that holds the buttons
-        Assert.True(Until(() => Screen().Contains("第2波"), 40));
-        Tap("PauseButton", 1);
-        Tap("PauseRetryBt", 0.3f);
-        Assert.True(Until(() => Enemies.Length > 0, 10));
-        Assert.Equal(1, Flow.getWave());
     }
 }

@@ -12,8 +12,7 @@ public class BootTests : GameTest {
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedPlayer"));
         Assert.Equal(1, PlayerPrefs.GetInt("BeachUnlock"));
         PlayerPrefs.SetFloat("Gold", 1234);
-        GameHost.End();
-        GameHost.Boot(data, 1);
+        Restart();
         Assert.Equal(1234f, PlayerPrefs.GetFloat("Gold"));
     }
 
@@ -40,8 +39,7 @@ public class BootTests : GameTest {
         Assert.Contains("text CoverTapLabel: 触摸屏幕继续", Screen());
         Assert.Contains("button CoverSetting", Screen());
 
-        GameHost.End();
-        GameHost.Boot(data, 1);
+        Restart();
         Wait(6);
         Assert.DoesNotContain("触摸屏幕继续", Screen());
         GameHost.Touch(480, 320);

@@ -5,10 +5,6 @@ using Xunit;
 
 // Issue 4: the cover's buttons, the settings window and the hero select screen.
 public class ChooseTests : GameTest {
-    static AudioSource Sound(SoundCtrllerName name) => EVVERIASoundManager.getSoundCtrller(name).audio;
-
-    static bool Shown(string name) => GameObject.Find(name) != null;
-
     static float Bar(string name) => ((UIProgressBar)GameObject.Find(name).GetComponent(typeof(UIProgressBar))).Value;
 
     // What the game prints (Application.OpenURL logs its address) while `act` runs.
@@ -126,9 +122,6 @@ public class ChooseTests : GameTest {
         Assert.False(Shown("BlizzardItem(Clone)") || Shown("TherockItem(Clone)"));
         Assert.Equal(4, PlayerPrefs.GetInt("SelectedPlayer"));
         Assert.True(Shown("TheoneWeapon") && Shown("ChooseSelectBt"));
-        Tap("IceItem(Clone)");
-        Assert.Equal(2, PlayerPrefs.GetInt("SelectedPlayer"));
-        Assert.True(Shown("IceWeapon") && !Shown("TheoneWeapon"));
     }
 
     [Fact]

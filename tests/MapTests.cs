@@ -4,15 +4,6 @@ using Xunit;
 
 // Issue: the world map screen: pick a map and a start wave, start a battle or the sheep game.
 public class MapTests : GameTest {
-    // From the cover through hero select to the map.
-    static void ToMap() {
-        ToChoose();
-        Tap("ChooseSelectBt", 2);
-        Assert.Equal(FlowName.MAPFLOW, CurFlow());
-    }
-
-    static bool Shown(string name) => GameObject.Find(name) != null;
-
     [Fact]
     public void PickAMapShowsItsBestRecordOrThatItIsLocked() {
         PlayerPrefs.SetFloat("BeachScore", 1234);

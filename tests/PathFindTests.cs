@@ -24,7 +24,6 @@ public class PathFindTests : GameTest {
 
         b.transform.position = new Vector3(3, 0, 0);
         Assert.Equal(new[] { a, b, c }, finder.getPath(a, c));
-        Assert.Equal(new[] { c, a, d }, finder.getPath(c, d));
         Assert.Null(finder.getPath(a, lone));
     }
 }

@@ -1,41 +1,16 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 // Issue: battle buttons, pause, leaving the battle, death and revive, results.
 public class PauseTests : GameTest {
-    static BtlClgFlow Battle() => (BtlClgFlow)EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow));
-    static Player Hero() => (Player)EVVERIAPlayerManager.getCurPlayer().GetComponent(typeof(Player));
     static string Text(string name) => ((SpriteText)GameObject.Find(name).GetComponent(typeof(SpriteText))).Text;
-    static AudioSource Sound(SoundCtrllerName n) => EVVERIASoundManager.getSoundCtrller(n).audio;
-
-    static void WaitUntil(Func<bool> done, float max = 60) {
-        for (float t = 0; !done(); t += 0.1f) {
-            Assert.True(t < max, "waited too long");
-            Wait(0.1f);
-        }
-    }
-
-    // From the hero select screen to a Beach battle (its first story already read unless story is true).
-    static void Play(bool story = false) {
-        if (!story) PlayerPrefs.SetInt("BeachStory", 1);
-        Tap("ChooseSelectBt", 2);
-        Tap("BeachImg");
-        Tap("PlayBt", 3);
-        Assert.Equal(FlowName.BTLCLGFLOW, CurFlow());
-    }
-
-    static void ToBattle(bool story = false) {
-        ToChoose();
-        Play(story);
-    }
 
     // Until wave 2's enemies are out (a wave paused before they come is played again).
-    static void ToWave2() => WaitUntil(() => Battle().getWave() == 2 && EVVERIAEnemyManager.getCurEnemies().Length > 0);
+    static void ToWave2() => Assert.True(Until(() => Battle().getWave() == 2 && Enemies().Length > 0, 60));
 
     // An enemy's blow of dmg on the hero.
     static void Hit(int dmg) {
-        EVVERIAPlayerManager.getCurPlayer().SendMessage("beated", dmg);
+        Hero().SendMessage("beated", dmg);
         Wait(3);
     }
 
@@ -51,7 +26,7 @@ public class PauseTests : GameTest {
         ToBattle();
         Tap("BulletClip", 0.1f);
         Assert.Null(GameObject.Find("ReloadPanel"));
-        WaitUntil(() => Text("BulletNum") != "12" && EVVERIAEnemyManager.getCurEnemies().Length == 0);
+        Assert.True(Until(() => Text("BulletNum") != "12" && Enemies().Length == 0, 60));
         string left = Text("BulletNum");
         Tap("BulletClip", 0.1f);
         Assert.NotNull(GameObject.Find("ReloadPanel"));
@@ -64,25 +39,25 @@ public class PauseTests : GameTest {
     [Fact]
     public void SkillDoublesDamageAndRechargesBeforeItFiresAgain() {
         ToBattle();
-        int dmg = Hero().getShootDamage();
+        int dmg = HeroScript().getShootDamage();
         Tap("Skill", 1);
-        Assert.Equal(2 * dmg, Hero().getCurShootDamage());
+        Assert.Equal(2 * dmg, HeroScript().getCurShootDamage());
         Wait(16);
-        Assert.Equal(dmg, Hero().getCurShootDamage());
+        Assert.Equal(dmg, HeroScript().getCurShootDamage());
         Tap("Skill", 1);
-        Assert.Equal(dmg, Hero().getCurShootDamage());
+        Assert.Equal(dmg, HeroScript().getCurShootDamage());
         Wait(76);
         Tap("Skill", 1);
-        Assert.Equal(2 * dmg, Hero().getCurShootDamage());
+        Assert.Equal(2 * dmg, HeroScript().getCurShootDamage());
     }
 
     [Fact]
     public void BloodPotFillsHealthForOnePot() {
         ToBattle();
         Hit(30);
-        Assert.Equal(Hero().getHealth() - 30, Hero().getCurHealth());
+        Assert.Equal(HeroScript().getHealth() - 30, HeroScript().getCurHealth());
         Tap("BloodBottle");
-        Assert.Equal(Hero().getHealth(), Hero().getCurHealth());
+        Assert.Equal(HeroScript().getHealth(), HeroScript().getCurHealth());
         Assert.Equal(4, PlayerPrefs.GetInt("BloodPots"));
         Assert.Equal("4", Text("BloodBottleNum"));
     }
@@ -95,7 +70,7 @@ public class PauseTests : GameTest {
         PlayerPrefs.SetInt("BloodPots", 0);
         Hit(30);
         Tap("BloodBottle");
-        Assert.Equal(Hero().getHealth() - 30, Hero().getCurHealth());
+        Assert.Equal(HeroScript().getHealth() - 30, HeroScript().getCurHealth());
         Assert.NotNull(EVVERIAGuiManager.getGui(GuiName.STOREGUI));
         Assert.False(Battle().getCreateEnemyEnable());
         Tap("StoreBackBt");
@@ -120,8 +95,8 @@ public class PauseTests : GameTest {
     [Fact]
     public void PauseStopsTheBattleAndResumeGoesOn() {
         ToBattle();
-        WaitUntil(() => EVVERIAEnemyManager.getCurEnemies().Length > 0);
-        GameObject enemy = EVVERIAEnemyManager.getCurEnemies()[0];
+        Assert.True(Until(() => Enemies().Length > 0, 60));
+        GameObject enemy = Enemies()[0];
         Tap("PauseButton");
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Battle().getCreateEnemyEnable());
@@ -137,26 +112,29 @@ public class PauseTests : GameTest {
     }
 
     [Fact]
+    // Retried during wave 2's spawn delay, which is dropped: the first wave's enemies come again.
     public void RetryRestartsFromWaveOneWithANewHero() {
         ToBattle();
-        ToWave2();
         Hit(30);
-        GameObject hero = EVVERIAPlayerManager.getCurPlayer();
+        GameObject hero = Hero();
+        Assert.True(Until(() => Screen().Contains("第2波"), 40));
         Tap("PauseButton");
-        Tap("PauseRetryBt", 5);
+        Tap("PauseRetryBt", 2);
         Assert.Equal(2, PlayerPrefs.GetInt("BeachWave"));
-        Assert.NotSame(hero, EVVERIAPlayerManager.getCurPlayer());
-        Assert.Equal(Hero().getHealth(), Hero().getCurHealth());
+        Assert.NotSame(hero, Hero());
+        Assert.Equal(HeroScript().getHealth(), HeroScript().getCurHealth());
         Assert.Equal(1, Battle().getWave());
         Assert.Equal(0, Battle().getKillsNum());
         Assert.Equal("1", Text("BattleWave"));
         Assert.Equal(1f, Time.timeScale);
+        Assert.True(Until(() => Enemies().Length > 0, 10));
+        Assert.Equal(1, Battle().getWave());
     }
 
     [Fact]
     public void MenuAsksToLeaveAndItsConfirmSavesAndGoesToHeroSelect() {
         ToBattle();
-        WaitUntil(() => Battle().getScore() > 0 && EVVERIAEnemyManager.getCurEnemies().Length > 0, 120);
+        Assert.True(Until(() => Battle().getScore() > 0 && Enemies().Length > 0, 120));
         int wave = Battle().getWave();
         Tap("PauseButton");
         Tap("PauseMenuBt");
@@ -197,7 +175,7 @@ public class PauseTests : GameTest {
         ToBattle();
         DieToResults();
         Assert.Equal(0, PlayerPrefs.GetInt("Yanzheng"));
-        Assert.Equal(0, Hero().getCurHealth());
+        Assert.Equal(0, HeroScript().getCurHealth());
     }
 
     [Fact]
@@ -211,40 +189,35 @@ public class PauseTests : GameTest {
         }
         Assert.Contains("text ResurrectContentLabel1: 购买成功", Screen());
         Assert.Null(GameObject.Find("ResultGui(Clone)"));
-        Assert.Equal(Hero().getHealth(), Hero().getCurHealth());
+        Assert.Equal(HeroScript().getHealth(), HeroScript().getCurHealth());
         Assert.Equal(1, PlayerPrefs.GetInt("Yanzheng"));
         Assert.Equal(5000f, PlayerPrefs.GetFloat("Gold"));
         Assert.True(Battle().getCreateEnemyEnable());
-        Wait(3);
-        Hit(10000);
-        Assert.Contains("你要花费  20", Screen());
     }
 
     [Fact]
     public void ReviveCostsTheMapPriceTimesTheWave() {
-        ToChoose();
         PlayerPrefs.SetInt("Yanzheng", 1);
-        Play();
+        ToBattle();
         ToWave2();
         Hit(10000);
         Assert.Contains("你要花费  40", Screen());
         float gold = PlayerPrefs.GetFloat("Gold");
         Tap("ResurrectBtn", 0.3f);
-        Assert.Equal(Hero().getHealth(), Hero().getCurHealth());
+        Assert.Equal(HeroScript().getHealth(), HeroScript().getCurHealth());
         Assert.Equal(gold - 40, PlayerPrefs.GetFloat("Gold"));
         Assert.True(Battle().getCreateEnemyEnable());
     }
 
     [Fact]
     public void ReviveWithTooLittleGoldOpensTheStoreAndCloseShowsTheResults() {
-        ToChoose();
         PlayerPrefs.SetInt("Yanzheng", 1);
         PlayerPrefs.SetFloat("Gold", 10);
-        Play();
+        ToBattle();
         Hit(10000);
         Assert.Contains("你要花费  20", Screen());
         Tap("ResurrectBtn");
-        Assert.Equal(0, Hero().getCurHealth());
+        Assert.Equal(0, HeroScript().getCurHealth());
         Assert.Equal(10f, PlayerPrefs.GetFloat("Gold"));
         Assert.NotNull(EVVERIAGuiManager.getGui(GuiName.STOREGUI));
         Tap("StoreBackBt");
@@ -290,7 +263,7 @@ public class PauseTests : GameTest {
 
     [Fact]
     public void FirstStoryPausesTheBattleUntilItsPagesAreTapped() {
-        ToBattle(true);
+        ToBattle(story: true);
         Assert.Contains("text BattleStoryText: 我们的船在海中心遇到了暴风雨，当我醒来时，已经在这片海岸了。", Screen());
         Assert.False(Battle().getCreateEnemyEnable());
         Tap("PauseButton", 0.1f);

@@ -3,19 +3,6 @@ using Xunit;
 
 // Issue 9: battle pick-ups, treasure box, caged hero rescue and hero skills.
 public class PickupTests : GameTest {
-    // From the cover to a Beach battle with the selected hero, its first story already seen.
-    static void ToBattle() {
-        PlayerPrefs.SetInt("BeachStory", 1);
-        ToChoose();
-        Tap("ChooseSelectBt", 3);
-        Tap("BeachImg");
-        Tap("PlayBt", 3);
-        Assert.Equal(FlowName.BTLCLGFLOW, CurFlow());
-    }
-
-    static GameObject Hero() => EVVERIAPlayerManager.getCurPlayer();
-    static Player HeroScript() => (Player)Hero().GetComponent(typeof(Player));
-
     static GameObject Drop(PropName prop, float dx) =>
         EVVERIAPropManager.createProp(prop, Hero().transform.position + new Vector3(dx, 0.5f, 0), Quaternion.identity);
 
@@ -92,15 +79,13 @@ public class PickupTests : GameTest {
         Assert.InRange(kinds[6], 40, 80);
     }
 
-    static BtlClgFlow Flow() => (BtlClgFlow)EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow));
-
     static GameObject[] Props(PropName kind) =>
         System.Array.FindAll(EVVERIAPropManager.getCurProps(), p => ((Prop)p.GetComponent(typeof(Prop))).getPropName() == kind);
 
     [Fact]
     public void EveryTenthWaveATreasureBoxIsShotOpenAndShowersTokens() {
         ToBattle();
-        for (int i = 0; i < 400 && Flow().getWave() < 10; i++) {
+        for (int i = 0; i < 400 && Battle().getWave() < 10; i++) {
             Assert.Empty(Props(PropName.TREASUREBOX));
             Wait(1);
         }
@@ -121,8 +106,7 @@ public class PickupTests : GameTest {
     public void FromWaveTenOnTheBeachTheCagedBlizzardComesOutAndRunsOffWhenMet() {
         PlayerPrefs.SetInt("BeachWave", 15);
         PlayerPrefs.SetInt("BeachStory", 1);
-        ToChoose();
-        Tap("ChooseSelectBt", 3);
+        ToMap();
         Tap("BeachImg");
         Tap("MapWaveUp");
         Tap("PlayBt", 1.5f);
@@ -139,19 +123,12 @@ public class PickupTests : GameTest {
         Assert.True(caged == null, "Blizzard is still there");
     }
 
-    // A battle on the map, unlocked and its first story seen, from the wave the map's popup offers (+10 per WaveUp).
+    // After a restart, a battle on the unlocked map, from the wave the map's popup offers (+10 per WaveUp).
     void BattleOn(string map, int waveUps) {
-        GameHost.End();
-        GameHost.Boot(data, 1);
+        Restart();
         PlayerPrefs.SetInt(map + "Unlock", 1);
-        PlayerPrefs.SetInt(map + "Story", 1);
         PlayerPrefs.SetInt(map + "Wave", 30);
-        ToChoose();
-        Tap("ChooseSelectBt", 3);
-        Tap(map + "Img");
-        for (int i = 0; i < waveUps; i++) Tap("MapWaveUp");
-        Tap("PlayBt", 3);
-        Assert.Equal(FlowName.BTLCLGFLOW, CurFlow());
+        ToBattle(map, waveUps);
     }
 
     [Fact]
@@ -181,19 +158,9 @@ public class PickupTests : GameTest {
         return z;
     }
 
-    // A Beach battle with the hero selected (and unlocked) on the hero screen.
-    void BattleAs(PlayerName hero, string name) {
-        GameHost.End();
-        GameHost.Boot(data, 1);
-        PlayerPrefs.SetInt(name + "Unlock", 1);
-        PlayerPrefs.SetInt("SelectedPlayer", (int)hero);
-        ToBattle();
-        Assert.Equal(hero, HeroScript().getPlayerName());
-    }
-
     [Fact]
     public void EachHerosPassiveSkillStartsWhenItIsHit() {
-        BattleAs(PlayerName.LIGHTING, "Lighting");
+        BattleAs(PlayerName.LIGHTING);
         GameHost.Drag(480, 320, 580, 320, 1);
         float run = Hero().transform.position.x, x = run;
         Hero().SendMessage("beated", 10);
@@ -204,7 +171,7 @@ public class PickupTests : GameTest {
         GameHost.Drag(480, 320, 580, 320, 1);
         Assert.Equal(1f, (Hero().transform.position.x - x) / run, 2);
 
-        BattleAs(PlayerName.ICE, "Ice");
+        BattleAs(PlayerName.ICE);
         HeroScript().lockFire();
         GameObject near = Zombie(2.5f), far = Zombie(-4.5f);
         Wait(0.1f);
@@ -216,14 +183,14 @@ public class PickupTests : GameTest {
         Wait(0.5f);
         Assert.NotEqual(nearAt, near.transform.position);
 
-        BattleAs(PlayerName.BLIZZARD, "Blizzard");
+        BattleAs(PlayerName.BLIZZARD);
         Hero().SendMessage("beated", 10);
         Assert.Equal(2 * HeroScript().getShootDamage(), HeroScript().getCurShootDamage());
         Wait(5.1f);
         Assert.Equal(HeroScript().getShootDamage(), HeroScript().getCurShootDamage());
 
         foreach (PlayerName healer in new[] { PlayerName.THEONE, PlayerName.RAIN }) {
-            BattleAs(healer, healer == PlayerName.RAIN ? "Rain" : "Theone");
+            BattleAs(healer);
             Hero().SendMessage("beated", 10);
             Assert.Equal(HeroScript().getHealth() - 9, HeroScript().getCurHealth());
         }

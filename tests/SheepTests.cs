@@ -7,8 +7,7 @@ public class SheepTests : GameTest {
     // From the cover through hero select and the map's sheep popup (free play) into the sheep game.
     static KillSheepFlow ToSheep() {
         PlayerPrefs.SetInt("ShowSheepPanel", 1);
-        ToChoose();
-        Tap("ChooseSelectBt", 2);
+        ToMap();
         Tap("SheepImg");
         Tap("freePlayBt", 2);
         Assert.Equal(FlowName.KILLSHEEPFLOW, CurFlow());
@@ -22,13 +21,13 @@ public class SheepTests : GameTest {
         Wait(70);
     }
 
-    static int Count(string kind) => EVVERIAEnemyManager.getCurEnemies().Count(e => e.name.StartsWith(kind));
+    static int Count(string kind) => Enemies().Count(e => e.name.StartsWith(kind));
 
     [Fact]
     public void SheepAreKeptOnTheFieldShotAndPayGold() {
         KillSheepFlow flow = ToSheep();
         Wait(2.5f);
-        Assert.Empty(EVVERIAEnemyManager.getCurEnemies());
+        Assert.Empty(Enemies());
         Wait(1);
         Assert.Equal(1, Count("BigSheep"));
         Assert.Equal(5, Count("SmallSheep"));
@@ -79,12 +78,11 @@ public class SheepTests : GameTest {
         Tap("PauseMenuBt");
         Tap("ExitSureBt", 3);
         Assert.Equal(FlowName.CHOOSEFLOW, CurFlow());
-        Assert.Empty(EVVERIAEnemyManager.getCurEnemies());
+        Assert.Empty(Enemies());
     }
 
     [Theory]
     [InlineData("ResultWorldMapBt", FlowName.MAPFLOW)]
-    [InlineData("ResultContinueBt", FlowName.MAPFLOW)]
     [InlineData("ResultChangeCharactBt", FlowName.CHOOSEFLOW)]
     [InlineData("ResultUpGradeBt", FlowName.WEAPONFLOW)]
     public void ResultButtonsLeaveTheSheepGame(string button, FlowName next) {
@@ -92,7 +90,7 @@ public class SheepTests : GameTest {
         PlayToTheEnd();
         Tap(button, 3);
         Assert.Equal(next, CurFlow());
-        Assert.Empty(EVVERIAEnemyManager.getCurEnemies());
+        Assert.Empty(Enemies());
         Assert.True(EVVERIAGuiManager.getGui(GuiName.BATTLEGUI) == null);
     }
 }

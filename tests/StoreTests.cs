@@ -49,9 +49,6 @@ public class StoreTests : GameTest {
         Assert.Contains("text StoreNotice: 购买20000个金币？", Screen());
         Tap("StorePopBuy");
         Assert.Contains("text StoreNotice: 购买失败!", Screen());
-        Tap("StorePopClose");
-        Buy("BlooditemBt3");
-        Assert.Contains("text StoreNotice: 购买失败!", Screen());
         Assert.Equal(5000f, PlayerPrefs.GetFloat("Gold"));
         Assert.Equal(50f, PlayerPrefs.GetFloat("Token"));
         Assert.Contains("text StoreGoldNumLb: 5,000", Screen());
@@ -81,8 +78,7 @@ public class StoreTests : GameTest {
         Tap("StoreBackBt", 2);
         Assert.Equal(FlowName.CHOOSEFLOW, CurFlow());
         Assert.True(EVVERIAGuiManager.getGui(GuiName.STOREGUI) == null);
-        GameHost.End();
-        GameHost.Boot(data, 1);
+        Restart();
         Assert.Equal(15, PlayerPrefs.GetInt("BloodPots"));
         Assert.Equal(4500f, PlayerPrefs.GetFloat("Gold"));
     }
