@@ -46,4 +46,13 @@ public class BootTests : GameTest {
         Wait(1);
         Assert.Contains("text CoverTapLabel: 触摸屏幕继续", Screen());
     }
+
+    [Fact]
+    public void BackKeyQuitsAndTheQuitSaves() {
+        PlayerPrefs.SetFloat("Gold", 42);
+        GameHost.Key(KeyCode.Escape);
+        Assert.True(Engine.quitRequested);
+        Restart();
+        Assert.Equal(42f, PlayerPrefs.GetFloat("Gold"));
+    }
 }
