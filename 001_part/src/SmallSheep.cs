@@ -22,7 +22,7 @@ public class SmallSheep : MonoBehaviour {
 		gameObject.SendMessage("setEnemyName",EnemyName.SMALLSHEEP);
 		gameObject.SendMessage("setBodyRadius",1.0f);
 		gameObject.SendMessage("setBodyHeight",1.0f);
-		gameObject.SendMessage("setAttackRange",(object)0.0f); // boxed: a constant 0 would bind to the SendMessageOptions overload
+		gameObject.SendMessage("setAttackRange",(object)0.0f); // boxed, so the value is sent: a constant 0 would bind to the engine's SendMessageOptions overload
 		gameObject.SendMessage("setisShowIndicate",false);
 		
 		//play sound

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class SpriteRoot : MonoBehaviour
 {
-    internal enum ANCHOR_METHOD { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
+    internal enum ANCHOR_METHOD { UpperLeft, MiddleCenter }
 
     internal ANCHOR_METHOD anchor = ANCHOR_METHOD.UpperLeft;
     internal Color color = new Color(1, 1, 1, 1);
@@ -36,9 +36,8 @@ public class SpriteRoot : MonoBehaviour
         if (gameObject == null) return;
         BoxCollider box = gameObject.GetComponent(typeof(BoxCollider)) as BoxCollider;
         if (box == null) return;
-        int a = (int)anchor;
         box.size = new Vector3(w, h, 0);
-        box.center = new Vector3((1 - a % 3) * w / 2, (a / 3 - 1) * h / 2, 0);
+        box.center = anchor == ANCHOR_METHOD.MiddleCenter ? Vector3.zero : new Vector3(w / 2, -h / 2, 0);
     }
 }
 

@@ -114,8 +114,7 @@ public class UIScrollList : MonoBehaviour
     {
         SelectedItem = item;
         if (scriptWithMethodToInvoke == null || string.IsNullOrEmpty(methodToInvokeOnSelect)) return;
-        MethodInfo m = scriptWithMethodToInvoke.GetType().GetMethod(methodToInvokeOnSelect,
-            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-        if (m != null) m.Invoke(scriptWithMethodToInvoke, null);
+        MethodInfo m = Engine.Lookup(scriptWithMethodToInvoke.GetType(), methodToInvokeOnSelect)[0];
+        if (m != null) Engine.Call(scriptWithMethodToInvoke, m, null);
     }
 }

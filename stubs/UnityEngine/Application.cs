@@ -13,7 +13,6 @@ namespace UnityEngine {
         public static float time => (float)now;
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        internal static float fixedDeltaTime => 0.02f;
     }
 
     public static class Screen {

@@ -5,8 +5,8 @@ namespace UnityEngine {
     public class Camera : Behaviour {
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5;
-        internal float fieldOfView = 60;
-        internal float nearClipPlane = 0.3f;
+        const float fieldOfView = 60;
+        const float nearClipPlane = 0.3f;
 
         float Aspect => (float)Screen.width / Screen.height;
         float TanHalfFov => (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);

@@ -1,10 +1,8 @@
-// Stand-in for UnityEngine.Component, Behaviour, MonoBehaviour, Coroutine, WaitForSeconds and SendMessageOptions.
+// Stand-in for UnityEngine.Component, Behaviour, MonoBehaviour, Coroutine and WaitForSeconds.
 using System;
 using System.Collections;
 
 namespace UnityEngine {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public class Component : Object {
         internal GameObject go;
         internal bool awoken, started, compDead;

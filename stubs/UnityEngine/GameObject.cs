@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine {
     public sealed class GameObject : Object {
         internal readonly List<Component> components = new List<Component>();
-        internal Transform tf;
         internal int layer, bornFrame;
         internal bool activeSelf = true, destroyed, inScene;
 
@@ -17,6 +16,7 @@ namespace UnityEngine {
         internal GameObject() { }
 
         internal override bool IsDead => destroyed;
+        internal Transform tf => (Transform)components[0];
         public string tag { get; internal set; } = "Untagged";
         public GameObject gameObject => this;
         public Transform transform => tf;
@@ -43,11 +43,10 @@ namespace UnityEngine {
         }
 
         internal Component AddComponent(Type t) {
-            if (t == typeof(Transform) && tf != null) return tf;
+            if (t == typeof(Transform) && components.Count > 0) return tf;
             var c = (Component)Activator.CreateInstance(t);
             c.go = this;
             components.Add(c);
-            if (c is Transform t2) tf = t2;
             return c;
         }
 
@@ -79,12 +78,10 @@ namespace UnityEngine {
             return r;
         }
 
-        public void SendMessage(string methodName) => Send(methodName, null, false, true);
-        public void SendMessage(string methodName, object value) => Send(methodName, value, true, true);
-        public void SendMessage(string methodName, SendMessageOptions options) =>
-            Send(methodName, null, false, options == SendMessageOptions.RequireReceiver);
-        void Send(string method, object arg, bool hasArg, bool require) {
-            if (!Engine.Dispatch(this, method, arg, hasArg) && require)
+        public void SendMessage(string methodName) => Send(methodName, null, false);
+        public void SendMessage(string methodName, object value) => Send(methodName, value, true);
+        void Send(string method, object arg, bool hasArg) {
+            if (!Engine.Dispatch(this, method, arg, hasArg))
                 Engine.Error("SendMessage " + method + " has no receiver! (" + name + ")");
         }
 

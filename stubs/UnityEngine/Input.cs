@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode: the touches and key the host sets for the next frame.
 namespace UnityEngine {
     public enum TouchPhase { Began, Moved, Stationary, Ended }
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public struct Touch {
         // The host makes the frame's touches.

@@ -37,7 +37,7 @@ namespace UnityEngine {
         internal static Vector3 one => new Vector3(1, 1, 1);
 
         internal float sqrMagnitude => x * x + y * y + z * z;
-        internal float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        internal float magnitude => (float)Math.Sqrt(sqrMagnitude);
         public Vector3 normalized {
             get {
                 float m = magnitude;
@@ -60,14 +60,10 @@ namespace UnityEngine {
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         // Equal when closer than 1e-5 (squared distance below 1e-10).
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-        public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
-        public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
     }
 
     public struct Quaternion {

@@ -5,7 +5,6 @@ using System.Globalization;
 
 namespace UnityEngine {
     public class AnimationState {
-        internal string name;
         public float length { get; internal set; }
         public float speed { get; set; } = 1;
         public int layer { get; set; }
@@ -24,7 +23,7 @@ namespace UnityEngine {
                 foreach (string c in value.Split(',', StringSplitOptions.RemoveEmptyEntries)) {
                     string[] p = c.Split(':');
                     string n = p[0].Trim();
-                    states[n] = new AnimationState { name = n, length = p.Length > 1 ? float.Parse(p[1], CultureInfo.InvariantCulture) : 1 };
+                    states[n] = new AnimationState { length = p.Length > 1 ? float.Parse(p[1], CultureInfo.InvariantCulture) : 1 };
                 }
             }
         }

@@ -21,6 +21,5 @@ namespace UnityEngine {
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Prefab.Clone(original, true, position, rotation);
 
         internal Object ShallowCopy() => (Object)MemberwiseClone();
-        public override string ToString() => name + " (" + GetType().Name + ")";
     }
 }

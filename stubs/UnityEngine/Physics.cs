@@ -64,9 +64,9 @@ namespace UnityEngine {
             contacts.Clear();
         }
 
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) {
-            if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
-            else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
+        public static void IgnoreCollision(Collider a, Collider b) {
+            ignored.Add((a, b));
+            ignored.Add((b, a));
         }
 
         // Enabled colliders of active scene objects.

@@ -207,7 +207,6 @@ namespace UnityEngine {
                 g.components.Add(k);
                 map[c] = k;
                 if (k is Transform t) {
-                    g.tf = t;
                     t.children = new List<Transform>();
                     t.parentT = parent;
                     parent?.children.Add(t);

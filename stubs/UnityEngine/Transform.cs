@@ -10,7 +10,6 @@ namespace UnityEngine {
         internal Vector3 localScl = Vector3.one;
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
-        internal Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
         public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
@@ -27,9 +26,6 @@ namespace UnityEngine {
         public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
 
         public Vector3 forward => rotation * Vector3.forward;
-        internal Vector3 up => rotation * Vector3.up;
-        internal Vector3 right => rotation * Vector3.right;
-        internal int childCount => children.Count;
 
         // Setting the parent keeps the world pose.
         public Transform parent {
