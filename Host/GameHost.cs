@@ -1,10 +1,7 @@
 // The start program's part of the Unity player and the phone: it makes the scene's objects, runs the frame loop
 // and turns typed commands into touches, keys and application events. The tests boot the game through it too.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Text;
