@@ -80,12 +80,7 @@ public class BattleTests : GameTest {
         // Gold drops at random: play on until some lies on the ground, then walk over it.
         Assert.True(Until(() => EVVERIAPropManager.getCurProps().Any(p => p.name.Contains("Gold")), 120));
         float gold = PlayerPrefs.GetFloat("Gold");
-        Vector3 to = EVVERIAPropManager.getCurProps().First(p => p.name.Contains("Gold")).transform.position - Hero().transform.position;
-        to.y = 0;
-        if (to.magnitude > 2) {
-            Vector3 d = to.normalized * 100;
-            GameHost.Drag(480, 320, 480 + d.x, 320 + d.z, to.magnitude / HeroScript().getMoveSpeed());
-        }
+        WalkTo(EVVERIAPropManager.getCurProps().First(p => p.name.Contains("Gold")).transform.position);
         Assert.True(Until(() => PlayerPrefs.GetFloat("Gold") > gold, 3));
         Assert.Contains("text BattleCoin: " + PlayerPrefs.GetFloat("Gold"), Screen());
     }

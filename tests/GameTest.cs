@@ -52,6 +52,15 @@ public abstract class GameTest : IDisposable {
 
     protected static GameObject[] Enemies() => EVVERIAEnemyManager.getCurEnemies();
 
+    // The hero walks (control A drag) onto the ground point p, unless it is already within near units.
+    protected static void WalkTo(Vector3 p, float near = 2) {
+        Vector3 to = p - Hero().transform.position;
+        to.y = 0;
+        if (to.magnitude <= near) return;
+        Vector3 d = to.normalized * 100;
+        GameHost.Drag(480, 320, 480 + d.x, 320 + d.z, to.magnitude / HeroScript().getMoveSpeed());
+    }
+
     // From a new start to the cover: the first story is waited out, so the cover takes taps.
     protected static void ToCover() {
         Wait(30);

@@ -96,8 +96,7 @@ public class PickupTests : GameTest {
         for (int i = 0; i < 60 && box != null; i++) Wait(1);
         Assert.True(box == null, "the box is still closed");
         Assert.Equal(2, Props(PropName.TOKEN).Length);
-        GameHost.Drag(480, 220, 480, 320, 0.5f);
-        Wait(3);
+        foreach (GameObject token in Props(PropName.TOKEN)) { WalkTo(token.transform.position, 0.3f); Wait(2); }
         Assert.Equal(52f, PlayerPrefs.GetFloat("Token"));
         Assert.Contains("text BattleToken: 52", Screen());
     }

@@ -71,10 +71,10 @@ public class Blizzard : MonoBehaviour {
 
 			//发射第一个子弹
 			bullet1 = EVVERIABulletManager.createBullet(BulletName.BULLET2, transform.position, transform.rotation);
-			// Any failed creation returns early and leaves isFiring true, which blocks every later
-			// shot.
+			// Any failed creation clears isFiring and returns early, so the next shot can fire.
 			if(bullet1 == null) {
 				print("bullet create failed!");
+				isFiring = false;
 				return;
 			}
 			// Left barrel: offset to the left and turned 3 degrees; the second bullet mirrors both
@@ -96,6 +96,7 @@ public class Blizzard : MonoBehaviour {
 			bgLight1 = EVVERIAEffectManager.createEffect(EffectName.BULLETGNDLGT2, transform.position, transform.rotation);
 			if(bgLight1 == null) {
 				print("bullet ground light create failed!");
+				isFiring = false;
 				return;
 			}
 			bgLight1.transform.Translate(new Vector3(-0.36f, 0.1f, 0.8f));
@@ -107,6 +108,7 @@ public class Blizzard : MonoBehaviour {
 			light1 = EVVERIALightManager.createLight(LightName.POINTLIGHT, transform.position, transform.rotation);
 			if(light1 == null) {
 				print("bullet light create failed!");
+				isFiring = false;
 				return;
 			}
 			Light light1Main = (Light)light1.GetComponent(typeof(Light));
@@ -121,6 +123,7 @@ public class Blizzard : MonoBehaviour {
 			bulletShell1 = EVVERIABulletShellManager.createBulletShell(BulletShellName.BULLETSHELL1, transform.position);
 			if(bulletShell1 == null) {
 				print("bulletshell create failed!");
+				isFiring = false;
 				return;
 			}
 			bulletShell1.transform.Translate(new Vector3(UnityEngine.Random.Range(-0.5f, -0.3f), 0.8f, UnityEngine.Random.Range(0.5f, 0.7f)));
@@ -132,6 +135,7 @@ public class Blizzard : MonoBehaviour {
 			bullet2 = EVVERIABulletManager.createBullet(BulletName.BULLET2, transform.position, transform.rotation);
 			if(bullet2 == null) {
 				print("bullet create failed!");
+				isFiring = false;
 				return;
 			}
 			bullet2.transform.Translate(new Vector3(0.36f, 0.88f, 0.8f));
@@ -151,6 +155,7 @@ public class Blizzard : MonoBehaviour {
 			bgLight2 = EVVERIAEffectManager.createEffect(EffectName.BULLETGNDLGT2, transform.position, transform.rotation);
 			if(bgLight2 == null) {
 				print("bullet ground light create failed!");
+				isFiring = false;
 				return;
 			}
 			bgLight2.transform.Translate(new Vector3(0.36f, 0.1f, 0.8f));
@@ -161,6 +166,7 @@ public class Blizzard : MonoBehaviour {
 			light2 = EVVERIALightManager.createLight(LightName.POINTLIGHT, transform.position, transform.rotation);
 			if(light2 == null) {
 				print("bullet light create failed!");
+				isFiring = false;
 				return;
 			}
 			Light light2Main = (Light)light2.GetComponent(typeof(Light));
@@ -175,6 +181,7 @@ public class Blizzard : MonoBehaviour {
 			bulletShell2 = EVVERIABulletShellManager.createBulletShell(BulletShellName.BULLETSHELL1, transform.position);
 			if(bulletShell2 == null) {
 				print("bulletshell create failed!");
+				isFiring = false;
 				return;
 			}
 			bulletShell2.transform.Translate(new Vector3(UnityEngine.Random.Range(0.3f, 0.5f), 0.8f, UnityEngine.Random.Range(0.5f, 0.7f)));

@@ -892,7 +892,8 @@ public class BtlClgFlow : MonoBehaviour
 		{
 			isRetrying  = true ;
 			setCreateEnemyEnable ( false ) ;
-			// A wave still in its spawn delay is dropped: it would otherwise index the table with wave 0.
+			// A wave still spawning or in its spawn delay is dropped: it would otherwise go on with the old
+			// run, or index the table with wave 0.
 			StopCoroutine ( "createEnemies" ) ; isWaitingCreateEnemy  = false ;
 			sceneScript  = (Scene) EVVERIASceneManager.getCurScene (   ).GetComponent ( typeof(Scene) );
 			if ( sceneScript  ==null )

@@ -21,6 +21,7 @@ private Vector3         startPosition;
 private Vector3         curPosition;
 private float          existTime;		//生存时间
 private GameObject      lastEnemy;		//上次击中目标				
+private System.Collections.Generic.List<GameObject> hitEnemies;	//击中过的目标
 
 
 
@@ -99,10 +100,10 @@ public bool   isEnemyInAttackRange ( GameObject  enemy  )
 		GameObject bulletObj4;
 			
 		bool inRange;
-		bulletObj1 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,Quaternion.identity);
-		bulletObj2 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,Quaternion.identity);
-		bulletObj3 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,Quaternion.identity);
-		bulletObj4 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,Quaternion.identity);
+		bulletObj1 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,transform.rotation);
+		bulletObj2 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,transform.rotation);
+		bulletObj3 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,transform.rotation);
+		bulletObj4 = (GameObject)Instantiate(Resources.Load("prefab/bullet/EmptyBullet"),transform.position,transform.rotation);
 		inRange = false;
 		bulletObj1.transform.Translate(0,0,-1);
 		bulletObj3.transform.Translate(0,0,1);
@@ -143,6 +144,7 @@ public void Awake ()
 	curThrough = 0;
 	existTime = 3;
 	lastEnemy = null;
+	hitEnemies = new System.Collections.Generic.List<GameObject>();
 }	
 	
 public void Start ()
@@ -159,7 +161,10 @@ public void Update ()
 {	GameObject[] enemies = null;
 	curPosition = transform.position;
 	if(isOverRange())
+	{
 		gameObject.active = false;
+		return;
+	}
 	if(bulletOwner == BulletOwner.PLAYER)
 	{	enemies = EVVERIAEnemyManager.getCurEnemies();
 		foreach(GameObject enemy in enemies)	
@@ -172,11 +177,11 @@ public void Update ()
 				print("enemy's script not found!");
 				break;
 			}
-			// lastEnemy keeps the same enemy from being hit on consecutive frames while still in
-			// range.
-			if(isEnemyInAttackRange(enemy)&& enemy != lastEnemy)
+			// hitEnemies keeps each enemy from being hit twice by the same bullet.
+			if(isEnemyInAttackRange(enemy)&& !hitEnemies.Contains(enemy))
 			{
 				lastEnemy = enemy;
+				hitEnemies.Add(enemy);
 				if(eny.isSpoutBlood)						//必须是可喷血的怪物
 				{							//喷血
 					GameObject bloodEffect = null;
@@ -224,6 +229,7 @@ public void Update ()
 				if(curThrough == throughNum)
 				{
 					gameObject.active=false;
+					break;
 				}
 				
 			}

@@ -24,12 +24,12 @@ public class Debuger : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After more than ten frames, 10 divided by the summed delta time gives the rate. For example,
+	/// After ten frames, 10 divided by the summed delta time gives the rate. For example,
 	/// 0.5 s gives 20.
 	/// </summary>
 	public virtual void Update()
 	{
-		if (frCount > 10)
+		if (frCount >= 10)
 		{
 			framerateInfo = "framerate : " + (10 / frTime);
 			frCount = 0;

@@ -233,9 +233,9 @@ public class EZGUIHelper : MonoBehaviour {
 		EZTransition Trans = new EZTransition(string.Empty);
 		Trans.MainSubject = panel;
 		AnimParams anim = Trans.AddElement(type);
-		// In To mode the animation runs from start (vec) to end (vec2), with linear easing after
+		// In FromTo mode the animation runs from start (vec) to end (vec2), with linear easing after
 		// delayTime seconds.
-		anim.mode = EZAnimation.ANIM_MODE.To;
+		anim.mode = EZAnimation.ANIM_MODE.FromTo;
 		anim.duration = durationTime;
 		anim.delay = delayTime;
 		anim.easing = EZAnimation.EASING_TYPE.Linear;
@@ -308,7 +308,7 @@ public class EZGUIHelper : MonoBehaviour {
 		EZTransition fade = list.list[0];
 		fade.Remove(0);
 		AnimParams anim = fade.AddElement(EZAnimation.ANIM_TYPE.FadeSprite);
-		anim.mode = EZAnimation.ANIM_MODE.To;
+		anim.mode = EZAnimation.ANIM_MODE.FromTo;
 		anim.duration = durationTime;
 		anim.delay = delayTime;
 		anim.easing = EZAnimation.EASING_TYPE.Linear;
@@ -336,7 +336,7 @@ public class EZGUIHelper : MonoBehaviour {
 		// the animation type.
 		Trans.MainSubject = obj;
 		AnimParams anim = Trans.AddElement(type);
-		anim.mode = EZAnimation.ANIM_MODE.To;
+		anim.mode = EZAnimation.ANIM_MODE.FromTo;
 		anim.duration = durationTime;
 		anim.delay = delayTime;
 		anim.easing = EZAnimation.EASING_TYPE.Linear;

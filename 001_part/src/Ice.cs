@@ -63,6 +63,7 @@ public class Ice : MonoBehaviour
 			curBullet = EVVERIABulletManager.createBullet(BulletName.BULLET5, transform.position, transform.rotation);
 			if(curBullet == null) {
 				print("bullet create failed!");
+				isFiring = false;
 				return;
 			}
 			// Moves the bullet in its local space to the muzzle, and angles it 4 degrees to the
@@ -86,6 +87,7 @@ public class Ice : MonoBehaviour
 			GameObject bulletLight = EVVERIALightManager.createLight(LightName.POINTLIGHT, transform.position, transform.rotation);
 			if(bulletLight == null) {
 				print("bullet light create failed!");
+				isFiring = false;
 				return;
 			}
 			Light bulletLightLight = bulletLight.GetComponent(typeof(Light)) as Light;
@@ -100,6 +102,7 @@ public class Ice : MonoBehaviour
 			GameObject curBulletShell = EVVERIABulletShellManager.createBulletShell(BulletShellName.BULLETSHELL1, transform.position);
 			if(curBulletShell == null) {
 				print("bulletshell create failed!");
+				isFiring = false;
 				return;
 			}
 			// The offset is in world axes, so the rotation below swings it around the player by

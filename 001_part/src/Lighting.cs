@@ -32,8 +32,7 @@ public class Lighting : MonoBehaviour {
 	
 	/// <summary>
 	/// Fires two bullets 0.2 seconds apart, left then right. isFiring drops calls made while a
-	/// volley runs, but any failed create exits through yield break and leaves isFiring true, so no
-	/// later call fires again.
+	/// volley runs; any failed create clears it and exits through yield break.
 	/// </summary>
 	public virtual IEnumerator eachFire() {
 		if (!isFiring) {
@@ -43,6 +42,7 @@ public class Lighting : MonoBehaviour {
 			                                                            transform.rotation);
 			if (bullet1 == null) {
 				print("bullet create failed!");
+				isFiring = false;
 				yield break;
 			}
 			// Left barrel offset in local space; the second bullet mirrors it with +0.42 on x and
@@ -67,6 +67,7 @@ public class Lighting : MonoBehaviour {
 			              transform.rotation);
 			if (bulletGndLgt1 == null) {
 				print("bullet ground light create failed!");
+				isFiring = false;
 				yield break;
 			}
 			bulletGndLgt1.transform.Translate(new Vector3(-0.42f, 0.1f, 0.79f));
@@ -81,6 +82,7 @@ public class Lighting : MonoBehaviour {
 			              transform.rotation);
 			if (bulletLgt1 == null) {
 				print("bullet light create failed!");
+				isFiring = false;
 				yield break;
 			}
 			var lgtComp = bulletLgt1.GetComponent(typeof(Light)) as Light;
@@ -96,6 +98,7 @@ public class Lighting : MonoBehaviour {
 			          transform.position);
 			if (bulletShell1 == null) {
 				print("bulletshell create failed!");
+				isFiring = false;
 				yield break;
 			}
 			// The shell offset is taken in world axes, and RotateAround then turns it by the
@@ -112,6 +115,7 @@ public class Lighting : MonoBehaviour {
 			                                                             transform.rotation);
 			if (bullet2 == null) {
 				print("bullet create failed!");
+				isFiring = false;
 				yield break;
 			}
 			bullet2.transform.Translate(new Vector3(0.42f, 0.92f, 0.79f));
@@ -130,6 +134,7 @@ public class Lighting : MonoBehaviour {
 			              transform.rotation);
 			if (bulletGndLgt2 == null) {
 				print("bullet ground light create failed!");
+				isFiring = false;
 				yield break;
 			}
 			bulletGndLgt2.transform.Translate(new Vector3(0.42f, 0.1f, 0.79f));
@@ -142,6 +147,7 @@ public class Lighting : MonoBehaviour {
 			              transform.rotation);
 			if (bulletLgt2 == null) {
 				print("bullet light create failed!");
+				isFiring = false;
 				yield break;
 			}
 			lgtComp = bulletLgt2.GetComponent(typeof(Light)) as Light;
@@ -157,6 +163,7 @@ public class Lighting : MonoBehaviour {
 			          transform.position);
 			if (bulletShell2 == null) {
 				print("bulletshell create failed!");
+				isFiring = false;
 				yield break;
 			}
 			bulletShell2.transform.Translate(new Vector3(Random.Range(0.3f, 0.5f), 0.8f, Random.Range(0.5f, 0.7f)));

@@ -753,8 +753,8 @@ public class Player : MonoBehaviour
 	
 	/// <summary>
 	/// Living enemies within 1 unit on the XZ plane are pushed away along their offset from the
-	/// player. Translate works in the enemy's local space, so the push direction follows each
-	/// enemy's rotation.
+	/// player. The push is in world space, so it is straight away from the player whatever way
+	/// the enemy faces.
 	/// </summary>
 	public virtual void  shoveEnemy(  ) 
 	{
@@ -766,7 +766,7 @@ public class Player : MonoBehaviour
 			{
 				if (!(Helper.vector2SqrMagnitude(new Vector2(uaa.transform.position.x - transform.position.x, uaa.transform.position.z - transform.position.z)) >= Helper.floatSqr(1)))
 				{
-					uaa.transform.Translate(new Vector3(uaa.transform.position.x - transform.position.x, 0, uaa.transform.position.z - transform.position.z));
+					uaa.transform.Translate(new Vector3(uaa.transform.position.x - transform.position.x, 0, uaa.transform.position.z - transform.position.z), Space.World);
 				}
 			}
 		}

@@ -91,6 +91,7 @@ public class Rain : MonoBehaviour
 			if ( bullet1 == null )
 			{
 				print( "bullet create failed!" );
+				isFiring = false;
 				return;
 			}
 			// Offsets are in the player's local space because the bullet starts with the player's
@@ -117,6 +118,7 @@ public class Rain : MonoBehaviour
 			if ( bltGndLight1 == null )
 			{
 				print( "bullet ground light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltGndLight1.transform.Translate(new Vector3( 0.45f, 0.1f, 0.5f));
@@ -127,6 +129,7 @@ public class Rain : MonoBehaviour
 			if ( bltLight1 == null )
 			{
 				print( "bullet light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltLit = ((Light)bltLight1.GetComponent(typeof(Light)));
@@ -144,6 +147,7 @@ public class Rain : MonoBehaviour
 			if ( bullet2 == null )
 			{
 				print( "bullet create failed!" );
+				isFiring = false;
 				return;
 			}
 			bullet2.transform.Translate(new Vector3( 0.45f, 0.84f, 0.5f));
@@ -163,6 +167,7 @@ public class Rain : MonoBehaviour
 			if ( bltGndLight2 == null )
 			{
 				print( "bullet ground light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltGndLight2.transform.Translate(new Vector3( 0.45f, 0.1f, 0.5f));
@@ -172,6 +177,7 @@ public class Rain : MonoBehaviour
 			if ( bltLight2 == null )
 			{
 				print( "bullet light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltLit = ((Light)bltLight2.GetComponent(typeof(Light)));
@@ -186,6 +192,7 @@ public class Rain : MonoBehaviour
 			if ( bullet3 == null )
 			{
 				print( "bullet create failed!" );
+				isFiring = false;
 				return;
 			}
 			bullet3.transform.Translate(new Vector3( 0.45f, 0.84f, 0.5f));
@@ -206,6 +213,7 @@ public class Rain : MonoBehaviour
 			if ( bltGndLight3 == null )
 			{
 				print( "bullet ground light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltGndLight3.transform.Translate(new Vector3( 0.45f, 0.1f, 0.5f));
@@ -216,6 +224,7 @@ public class Rain : MonoBehaviour
 			if ( bltLight3 == null )
 			{
 				print( "bullet light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltLit = ((Light)bltLight3.GetComponent(typeof(Light)));
@@ -230,6 +239,7 @@ public class Rain : MonoBehaviour
 			if ( bullet4 == null )
 			{
 				print( "bullet create failed!" );
+				isFiring = false;
 				return;
 			}
 			bullet4.transform.Translate(new Vector3( 0.45f, 0.84f, 0.5f));
@@ -249,6 +259,7 @@ public class Rain : MonoBehaviour
 			if ( bltGndLight4 == null )
 			{
 				print( "bullet ground light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltGndLight4.transform.Translate(new Vector3( 0.45f, 0.1f, 0.5f));
@@ -258,6 +269,7 @@ public class Rain : MonoBehaviour
 			if ( bltLight4 == null )
 			{
 				print( "bullet light create failed!" );
+				isFiring = false;
 				return;
 			}
 			bltLit = ((Light)bltLight4.GetComponent(typeof(Light)));
@@ -272,6 +284,7 @@ public class Rain : MonoBehaviour
 			if ( bltShell == null )
 			{
 				print( "bulletshell create failed!" );
+				isFiring = false;
 				return;
 			}
 			// Random offsets vary where each shell appears, x 0.3 to 0.5 and z 0.5 to 0.7 ahead.
@@ -325,7 +338,7 @@ public class Rain : MonoBehaviour
 				// The effect spawns above the head at the collider's height and is parented so it
 				// follows the player.
 				life = EVVERIAEffectManager.createEffect( EffectName.LIFE, this.transform.position + new Vector3( 0, gameObject.collider.bounds.size.y, 0 ), this.transform.rotation );
-				life.transform.parent = this.transform;
+				if (life != null) life.transform.parent = this.transform;
 				EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playAddHealthClip" );
 			}
 			// With the Awake values, one cycle takes 2 s of effect plus 5 s of cooldown, so at

@@ -396,7 +396,7 @@ public class SettingGuiScript : MonoBehaviour
 	public virtual IEnumerator panelDismiss()
 	{
 		canButtonPress = false;
-		EZGUIHelper.AddTransitions(settingPanel.gameObject, EZAnimation.ANIM_TYPE.Translate, 0, 0.2f, new Vector3(1f, 1f, 1f), new Vector3(0f, 0f, 0f));
+		EZGUIHelper.AddTransitions(settingPanel.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.2f, new Vector3(1f, 1f, 1f), new Vector3(0f, 0f, 0f));
 		EZGUIHelper.AddTransitions(backPanel.gameObject, EZAnimation.ANIM_TYPE.Translate, 0, 0.1f, panelPosition, backPanelPosition);
 		// The wait equals the longest 0.2 s transition, so the object is destroyed only after the
 		// exit animation ends.

@@ -64,8 +64,7 @@ public class Theone :MonoBehaviour
 		
 		Light objLight;
 		
-		// Guards re-entry; on an early return below the flag stays true and later calls fire
-		// nothing.
+		// Guards re-entry; an early return below clears the flag first.
 		if (isFiring == false)
 		{
 			isFiring = true;
@@ -74,6 +73,7 @@ public class Theone :MonoBehaviour
 			if (playerBullet == null)
 			{
 				print("bullet create failed!");
+				isFiring = false ;
 				return ;
 			}
 			// Offsets are in the bullet's local space, so they follow the hero's facing; the -4
@@ -98,6 +98,7 @@ public class Theone :MonoBehaviour
 			if (bulletGroundLight == null)
 			{
 				print("bullet ground light create failed!");
+				isFiring = false ;
 				return ;
 			}
 			bulletGroundLight.transform.Translate(new Vector3(0.2f,0.1f,1));
@@ -110,6 +111,7 @@ public class Theone :MonoBehaviour
 			if (bulletLight == null)
 			{
 				print("bullet light create failed!");
+				isFiring = false ;
 				return ;
 			}
 			// Assumes the created light object carries a Light component.
@@ -126,6 +128,7 @@ public class Theone :MonoBehaviour
 			if (bulletShell == null)
 			{
 				print("bulletshell create failed!");
+				isFiring = false ;
 				return ;
 			}
 			
@@ -183,7 +186,7 @@ public class Theone :MonoBehaviour
 				// The effect is raised by the collider height to sit above the hero, and parented
 				// so it follows.
 				life = EVVERIAEffectManager.createEffect(EffectName.LIFE,transform.position + new Vector3(0,gameObject.collider.bounds.size.y,0),transform.rotation);
-				life.transform.parent = transform ;
+				if (life != null) life.transform.parent = transform ;
 				
 				EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playAddHealthClip");
 			}

@@ -53,7 +53,7 @@ public class Therock :MonoBehaviour
 		
 		Light objLight;
 		
-		// Guards re-entry; an early return below leaves the flag set and blocks further shots.
+		// Guards re-entry; an early return below clears the flag first.
 		if (isFiring == false)
 		{
 			isFiring = true;
@@ -62,6 +62,7 @@ public class Therock :MonoBehaviour
 			if (playerBullet == null)
 			{
 				print("bullet create failed!");
+				isFiring = false ;
 				return ;
 			}
 			// Local offsets place the muzzle further right and lower than the first hero's.
@@ -84,6 +85,7 @@ public class Therock :MonoBehaviour
 			if (bulletGroundLight == null)
 			{
 				print("bullet ground light create failed!");
+				isFiring = false ;
 				return ;
 			}
 			bulletGroundLight.transform.Translate(new Vector3(0.36f,0.1f,0.8f));
@@ -95,6 +97,7 @@ public class Therock :MonoBehaviour
 			if (bulletLight == null)
 			{
 				print("bullet light create failed!");
+				isFiring = false ;
 				return ;
 			}
 			objLight = bulletLight.GetComponent(typeof(Light)) as Light;
@@ -110,6 +113,7 @@ public class Therock :MonoBehaviour
 			if (bulletShell == null)
 			{
 				print("bulletshell create failed!");
+				isFiring = false ;
 				return ;
 			}
 			

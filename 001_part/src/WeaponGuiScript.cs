@@ -963,7 +963,7 @@ public class WeaponGuiScript : MonoBehaviour {
 		stareffect4.transform.localPosition = EZGUIHelper.matchScreen_ControlPosition(new Vector3(654,333,-0.2f));
 		stareffect5 = (GameObject)Instantiate(Resources.Load("prefab/gui/effect/WeaponStarBlueEffect"));
 		stareffect5.transform.parent = mainPanel.gameObject.transform;
-		stareffect5.transform.localPosition = EZGUIHelper.matchScreen_ControlPosition(new Vector3(126144,333,-0.2f));
+		stareffect5.transform.localPosition = EZGUIHelper.matchScreen_ControlPosition(new Vector3(726,333,-0.2f));
 	
 		
 		yield return new WaitForSeconds(1);

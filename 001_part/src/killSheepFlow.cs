@@ -162,6 +162,7 @@ public class KillSheepFlow : MonoBehaviour {
         GameObject[] curProps = null;
         
         createEnemyEnable = false;
+        countDownEnable = false;
         
         Destroy(EVVERIACameraManager.getCamera(CameraName.BATTLECAMERA));
         
@@ -212,6 +213,7 @@ public class KillSheepFlow : MonoBehaviour {
         GameObject[] curProps = null;
         
         createEnemyEnable = false;
+        countDownEnable = false;
         
         Destroy(EVVERIACameraManager.getCamera(CameraName.BATTLECAMERA));
         
