@@ -11,6 +11,33 @@ public class BattleTests : GameTest {
         return false;
     }
 
+    // A control B battle with no waves and no enemy left: the hero never fires by itself.
+    static void QuietBattle() {
+        PlayerPrefs.SetInt("ManipulateMode", 1);
+        ToBattle();
+        Battle().setCreateEnemyEnable(false);
+        Wait(4);
+        foreach (GameObject e in Enemies()) UnityEngine.Object.Destroy(e);
+        Wait(0.1f);
+    }
+
+    // A zombie of 1000 health that does not walk.
+    static Enemy StillZombie(Vector3 at, float yaw = 0) {
+        GameObject e = EVVERIAEnemyManager.createEnemy(EnemyName.ZOMBIE, at, Quaternion.Euler(0, yaw, 0));
+        e.SendMessage("setEnemyType", EnemyType.TYPEA);
+        e.SendMessage("setHealth", 1000);
+        e.SendMessage("lockMove");
+        return (Enemy)e.GetComponent(typeof(Enemy));
+    }
+
+    // A hero's bullet of 10 damage standing at the given place and heading.
+    static void Shot(BulletName name, Vector3 at, float yaw, int through) {
+        GameObject b = EVVERIABulletManager.createBullet(name, at, Quaternion.Euler(0, yaw, 0));
+        b.SendMessage("setBulletOwner", BulletOwner.PLAYER);
+        b.SendMessage("setDamage", 10);
+        b.SendMessage("setThroughNum", through);
+    }
+
     [Fact]
     public void BattleSetsUpTheMapHeroControllerCameraAndMusic() {
         PlayerPrefs.SetInt("GrasslandUnlock", 1);
@@ -135,5 +162,36 @@ public class BattleTests : GameTest {
             if (bolt != null) Assert.True(boltSeen, kind + " hurt without its bolt");
             if (kind == EnemyName.SATAN) Assert.Equal(HeroScript().getHealth() - 1, HeroScript().getCurHealth());
         }
+    }
+
+    // Ice's bullet tests points along its own heading; a bullet hits each enemy once and no more enemies than it pierces.
+    [Fact]
+    public void BulletsHitAlongTheirHeadingEachEnemyOnceUpToTheirPierceCount() {
+        QuietBattle();
+        Enemy ahead = StillZombie(new Vector3(10, 0, 8));
+        Shot(BulletName.BULLET5, new Vector3(8, 0.5f, 8), 90, 10);
+        Wait(0.1f);
+        Assert.Equal(990, ahead.getCurHealth());
+
+        Enemy[] two = { StillZombie(new Vector3(-8, 0, 8)), StillZombie(new Vector3(-8, 0, 8)) };
+        Shot(BulletName.BULLET1, new Vector3(-8, 0.5f, 8), 0, 3);
+        Wait(0.5f);
+        Assert.All(two, e => Assert.Equal(990, e.getCurHealth()));
+
+        Enemy[] three = { StillZombie(new Vector3(8, 0, -8)), StillZombie(new Vector3(8, 0, -8)), StillZombie(new Vector3(8, 0, -8)) };
+        Shot(BulletName.BULLET1, new Vector3(8, 0.5f, -8), 0, 2);
+        Wait(0.5f);
+        Assert.Equal(2, three.Count(e => e.getCurHealth() < 1000));
+    }
+
+    // An enemy within a unit of the hero is pushed straight away from it, whatever way it faces.
+    [Fact]
+    public void TheHeroShovesAnEnemyTooCloseStraightAway() {
+        QuietBattle();
+        Vector3 hero = Hero().transform.position;
+        Enemy close = StillZombie(hero + new Vector3(0.5f, 0, 0), -90);
+        GameHost.Step();
+        Vector3 off = close.transform.position - hero;
+        Assert.True(off.x > 0.9f && Math.Abs(off.z) < 0.01f, off.x + "," + off.z);
     }
 }

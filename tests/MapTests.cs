@@ -133,12 +133,14 @@ public class MapTests : GameTest {
         Tap("SheepImg");
         Assert.Contains("text tokenPlayNum: 1", Screen());
         Assert.Contains("text time: 00:49:", Screen());
-        Tap("tokenPlayBt", 2);
+        Tap("tokenPlayBt", 0.3f);
+        Tap("tokenPlayBt", 2);   // a second tap in the wait opens no second store
         Assert.NotNull(EVVERIAGuiManager.getGui(GuiName.STOREGUI));
         Assert.Equal(FlowName.MAPFLOW, CurFlow());
         Assert.Equal(0f, PlayerPrefs.GetFloat("Token"));
 
         Tap("StoreBackBt");
+        Assert.Null(GameObject.Find("StoreGui(Clone)"));
         PlayerPrefs.SetFloat("Token", 5);
         Tap("tokenPlayBt", 2);
         Assert.Equal(4f, PlayerPrefs.GetFloat("Token"));

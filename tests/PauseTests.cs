@@ -38,8 +38,10 @@ public class PauseTests : GameTest {
 
     [Fact]
     public void SkillDoublesDamageAndRechargesBeforeItFiresAgain() {
+        PlayerPrefs.SetInt("Yanzheng", 1);
         ToBattle();
         int dmg = HeroScript().getShootDamage();
+        System.Console.WriteLine("DBG health " + HeroScript().getCurHealth() + " " + Screen().Replace("\n"," | "));
         Tap("Skill", 1);
         Assert.Equal(2 * dmg, HeroScript().getCurShootDamage());
         Wait(16);
@@ -49,6 +51,15 @@ public class PauseTests : GameTest {
         Wait(76);
         Tap("Skill", 1);
         Assert.Equal(2 * dmg, HeroScript().getCurShootDamage());
+
+        // A death in the cooldown after the skill's end, and a revive, leave the next skill's damage to return.
+        Wait(16);
+        Hit(10000);
+        Tap("ResurrectBtn", 0.5f);
+        Tap("Skill", 1);
+        Assert.Equal(2 * dmg, HeroScript().getCurShootDamage());
+        Wait(16);
+        Assert.Equal(dmg, HeroScript().getCurShootDamage());
     }
 
     [Fact]
@@ -129,6 +140,14 @@ public class PauseTests : GameTest {
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Until(() => Enemies().Length > 0, 10));
         Assert.Equal(1, Battle().getWave());
+
+        // Retried while wave 1 is still coming out: only the new run's three come.
+        Assert.True(Until(() => Enemies().Length == 1, 10));
+        Tap("PauseButton");
+        Tap("PauseRetryBt", 0.1f);
+        var seen = new System.Collections.Generic.HashSet<GameObject>();
+        Until(() => { seen.UnionWith(Enemies()); return false; }, 9);
+        Assert.Equal(3, seen.Count);
     }
 
     [Fact]

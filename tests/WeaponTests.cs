@@ -61,6 +61,16 @@ public class WeaponTests : GameTest {
         Assert.Contains("text ChooseDamageLevelLabel: 等级2", Screen());
         GameHost.Boot(data, 1);
         Assert.Equal(10, PlayerPrefs.GetInt("LightingWeaponDmgLev"));
+
+        // Back during the tier step's effect still keeps the paid level.
+        Restart();
+        ToWeapon(() => PlayerPrefs.SetInt("LightingWeaponDmgLev", 19));
+        Tap("WeaponDamageBt", 0.3f);
+        Tap("WeaponBackBt", 2);
+        Assert.Equal(FlowName.CHOOSEFLOW, CurFlow());
+        GameHost.Boot(data, 1);
+        Assert.Equal(20, PlayerPrefs.GetInt("LightingWeaponDmgLev"));
+        Assert.Equal(20f, PlayerPrefs.GetFloat("Token"));
     }
 
     // Rows 10 and 20 of the damage table cost tokens: the token icon shows, tokens are charged, gold is not; the
@@ -71,7 +81,11 @@ public class WeaponTests : GameTest {
         Assert.Contains("text WeaponDamageSpend: 10", Screen());
         Assert.True(GameObject.Find("WeaponDamageToken").renderer.enabled);
         Assert.False(GameObject.Find("WeaponDamageCoin").renderer.enabled);
-        Tap("WeaponDamageBt", 2);
+        Tap("WeaponDamageBt", 1);
+        Transform[] stars = Array.FindAll(GameObject.Find("WeaponGui(Clone)").GetComponentsInChildren<Transform>(), t => t.name == "WeaponStarBlueEffect(Clone)");
+        Assert.True(stars.Length >= 5);
+        Assert.All(stars, s => Assert.InRange(s.transform.localPosition.x, -480f, 480f));
+        Wait(1);
         Assert.Equal(40f, PlayerPrefs.GetFloat("Token"));
         Assert.Equal(5000f, PlayerPrefs.GetFloat("Gold"));
         Assert.Equal(10, PlayerPrefs.GetInt("LightingWeaponDmgLev"));

@@ -243,6 +243,7 @@ public class Enemy : MonoBehaviour {
         float leftDis = 0, rightDis = 0;
         Vector3 temp = new Vector3(0, 0, 0);
         float tempd = 0;
+        int count = 0;
 
         // Two throwaway objects act as probes, so the enemy's own transform is not moved while
         // searching. Both are destroyed at the end of this method.
@@ -306,12 +307,13 @@ public class Enemy : MonoBehaviour {
         {
                 temp = Quaternion.Euler(0, Random.Range(0, 360), 0) * transform.TransformDirection(Vector3.forward);
                 tempd = Random.Range(1.0f, 10.0f);
-                // This search has no try limit: if every direction within the chosen distance is
-                // blocked, the loop keeps picking again within the same frame.
-                while (Physics.Raycast(transform.position + new Vector3(0, 0.2f, 0), temp, tempd) == true)
+                // The count cap stops the search after 1000 blocked tries, as in turnAround, so a
+                // boxed-in enemy still gets a heading, though that one may point into a wall.
+                while (Physics.Raycast(transform.position + new Vector3(0, 0.2f, 0), temp, tempd) == true && count < 1000)
                 {
                     temp = Quaternion.Euler(0, Random.Range(0, 360), 0) * transform.TransformDirection(Vector3.forward);
                     tempd = Random.Range(1.0f, 10.0f);
+                    count++;
                 }
                 transform.rotation = Quaternion.LookRotation(temp);
                 avoidColliderDis = tempd;
@@ -666,6 +668,7 @@ public class Enemy : MonoBehaviour {
         curHealth = 0;
         curDamage = damage;
         turnAroundEnable = true;
+        turnAroundLock = 0;
         moveEnable = true;
         attackEnable = true;
         beatedEnable = true;
@@ -765,6 +768,8 @@ public class Enemy : MonoBehaviour {
         else
         {
             GameObject curPlayer = EVVERIAPlayerManager.getCurPlayer();
+            if (curPlayer == null)
+                return;
             Vector3 dir = gameObject.transform.position - curPlayer.transform.position;
             float Transparency = 0.1f;
             // Only the ground-plane distance is used. Within 5 units (squared distance 25) the
@@ -816,6 +821,8 @@ public class Enemy : MonoBehaviour {
                 else if (enemyType == EnemyType.TYPEB)
                     indicate = (GameObject)Instantiate(EnemyBIndicatePic);
             }
+            if (indicate == null)
+                return;
             indicate.transform.parent = GameObject.Find("EnemyIndicatorPanel").transform;
             
             (indicate.GetComponent("EnemyIndicateScript") as EnemyIndicateScript).reset(IndicatorPos);

@@ -157,6 +157,7 @@ public class MapGuiScript : MonoBehaviour
 	private bool isShake = false;
 	private bool isHelpShake = false;
 	private bool isBoundLighting = false;
+	private int boundLightingNum = 0;
 	
 	private ArrayList tipsArr = new ArrayList(new object[]{"杀掉大羊你将获得一堆金条。","被大羊碰一下就会结束游戏，要当心。","看到头像下的图标了吗？那是你解救同伴的条件。","每个角色的武器都有三种级别和外形。","杰西卡的武器能够穿透敌人进行攻击。",
 															"每打败十波敌人，你都能得到一个奖励宝箱。","撒旦背上的翅膀可不仅仅是装饰。","战斗中经常注意补充自己的生命。","幽灵的速度很快！",
@@ -929,10 +930,12 @@ public class MapGuiScript : MonoBehaviour
 	{	
 		bound.gameObject.active = true;
 		// isBoundLighting is a single flag shared by every bound. Clearing it stops all running
-		// fade loops at their next 0.4 s check. Starting any new one sets it again.
+		// fade loops at their next 0.4 s check. Starting any new one sets it again, and its number
+		// ends the older loops at their next check.
 		isBoundLighting = true;
+		int num = ++boundLightingNum;
 		
-		while(isBoundLighting == true)
+		while(isBoundLighting == true && num == boundLightingNum)
 		{
 			// Pulses the outline between full and half alpha, 0.4 s each way.
 			EZGUIHelper.AddFade(bound.gameObject, EZAnimation.ANIM_TYPE.FadeSprite, 0, 0.4f, new Color(1f,1f,1f,1f), new Color(1f,1f,1f,0.5f));

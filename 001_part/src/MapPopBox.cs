@@ -465,16 +465,19 @@ public class MapPopBox : MonoBehaviour
 						{
 							buttonRelease(tokenPlayPanel);
 							EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playMetalBtnClip");
+							isActive=false;
 							yield return new WaitForSeconds(1);
 							// Tokens are spent only when the balance covers tokenNum; otherwise
-							// the store is opened with argument 3. On success the stored time is
-							// reset after the flow message is sent.
+							// the store is opened with argument 3 and the popup takes input
+							// again. On success the stored time is reset after the flow message
+							// is sent.
 							if(ZPlayerPrefs.GetFloat("Token") >= tokenNum){
 								ZPlayerPrefs.SetFloat("Token",ZPlayerPrefs.GetFloat("Token")-tokenNum);
 								EVVERIAFlowManager.getCurFlow().SendMessage("goKillSheepFlow");
 								ZPlayerPrefs.SetInt("KillSheepFreePlay",0);
 								ZPlayerPrefs.SetString("KillSheepSysTime",System.DateTime.Now.ToBinary().ToString());
 							}else{
+								isActive=true;
 								EVVERIAFlowManager.getCurFlow().SendMessage("createStoreGui", 3);
 							}
 						}

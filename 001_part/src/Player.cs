@@ -496,7 +496,9 @@ public class Player : MonoBehaviour
 		}
 		// An active power-up is stopped by name, which only works because activeSkill starts it
 		// with the string overload of StartCoroutine. The cleanup here repeats the normal end of
-		// the skill so that the damage override, emission colour and effects are not left behind.
+		// the skill so that the damage override, emission colour and effects are not left behind;
+		// the override is released only while the aureole stands, as the normal end releases it
+		// and removes the aureole together.
 		if (isActiveSkilling)
 		{
 			StopCoroutine( "doActiveSkill" );
@@ -509,7 +511,10 @@ public class Player : MonoBehaviour
 				}
 			}
 			transform.localScale = new Vector3(1, 1, 1);
-			resetCurShootDamage();
+			if (aureole != null)
+			{
+				resetCurShootDamage();
+			}
 			rootTransform.renderer.material.SetColor( "_Emission", new Color(0, 0, 0, 1));
 			if (flash1 != null)
 			{

@@ -626,7 +626,7 @@ public class WeaponGuiActions : MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// Deducts the cost, raises one level, refreshes the screen and then stores the levels. The
+	/// Deducts the cost, raises one level, stores the levels and then refreshes the screen. The
 	/// effect coroutine receives the new level.
 	/// </summary>
 	virtual public IEnumerator purchase(){
@@ -660,21 +660,6 @@ public class WeaponGuiActions : MonoBehaviour{
          	default:
          		break;
          }
-         // When damage reaches 10 or 20, the bar is first shown full. After 0.5 s the tier effect
-         // plays, and after another 1 s setValueOfProgress below empties the bar for the new tier.
-         if(UpGradeType == "Damage")
-			if(dmgLev == 10 || dmgLev == 20){
-				damagePro.Value = 1f;
-				yield return new WaitForSeconds(0.5f);//延迟
-				showDmgBarEff();
-				yield return new WaitForSeconds(1f);
-			}//满了则有等待，使效果更明显
-		// On a tier change this runs only after the 1.5 s of waits, so the levels are saved that
-		// much later.
-		setValueOfProgress(dmgLev,capLev,cbtLev);
-		setStore();
-		setSpend();
-        setUpGradeBtVisitable();
 		//升完级后进度条数据存储
 		int weaponNum = ZPlayerPrefs.GetInt("SelectedPlayer");
 		if(weaponNum ==1){
@@ -704,6 +689,21 @@ public class WeaponGuiActions : MonoBehaviour{
 		}else{
 			
 		}
+         // When damage reaches 10 or 20, the bar is first shown full. After 0.5 s the tier effect
+         // plays, and after another 1 s setValueOfProgress below empties the bar for the new tier.
+         if(UpGradeType == "Damage")
+			if(dmgLev == 10 || dmgLev == 20){
+				damagePro.Value = 1f;
+				yield return new WaitForSeconds(0.5f);//延迟
+				showDmgBarEff();
+				yield return new WaitForSeconds(1f);
+			}//满了则有等待，使效果更明显
+		// On a tier change this runs only after the 1.5 s of waits; the levels are already saved
+		// above, so leaving the screen meanwhile keeps the upgrade.
+		setValueOfProgress(dmgLev,capLev,cbtLev);
+		setStore();
+		setSpend();
+        setUpGradeBtVisitable();
 		GameObject.Find("WeaponGui(Clone)").BroadcastMessage("setWepTex");
 	}
     virtual public void Main() {}
