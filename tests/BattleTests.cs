@@ -141,10 +141,7 @@ public class BattleTests : GameTest {
 
     [Fact]
     public void EachEnemyKindHurtsTheHeroInItsOwnWayAndTheSkullAndSatanBoltsHitThroughCollisions() {
-        PlayerPrefs.SetInt("ManipulateMode", 1);
-        ToBattle();
-        Battle().setCreateEnemyEnable(false);
-        Wait(4);
+        QuietBattle();
         foreach (EnemyName kind in new[] { EnemyName.ZOMBIE, EnemyName.REAVER, EnemyName.PANZOMBIE, EnemyName.SHIELDZOMBIE, EnemyName.BIGEYE,
                  EnemyName.GHOST, EnemyName.UNDEAD, EnemyName.MAGICSKULL, EnemyName.SPIDER, EnemyName.ZOMBIEDOG, EnemyName.VAMPIRE, EnemyName.SATAN }) {
             foreach (GameObject e in Enemies()) UnityEngine.Object.Destroy(e);

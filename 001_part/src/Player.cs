@@ -511,10 +511,6 @@ public class Player : MonoBehaviour
 				}
 			}
 			transform.localScale = new Vector3(1, 1, 1);
-			if (aureole != null)
-			{
-				resetCurShootDamage();
-			}
 			rootTransform.renderer.material.SetColor( "_Emission", new Color(0, 0, 0, 1));
 			if (flash1 != null)
 			{
@@ -522,6 +518,7 @@ public class Player : MonoBehaviour
 			}
 			if (aureole != null)
 			{
+				resetCurShootDamage();
 				Destroy( aureole );
 			}
 			if (flash2 != null)

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class EZAnimation
 {
-    public enum ANIM_MODE { FromTo, To, By }
+    public enum ANIM_MODE { FromTo, By }
     // ResultGuiScript casts 4 (slide) and 9 (grow) to this type.
     public enum ANIM_TYPE { FadeSprite, FadeText, Shake, Translate = 4, Scale = 9 }
     public enum EASING_TYPE { Linear, BackOut }
@@ -26,7 +26,6 @@ public class AnimParams
     private float elapsed;
     private bool begun;
     private Vector3 from, to;
-    private Color fromColor, toColor;
 
     internal void Run(GameObject s)
     {
@@ -43,7 +42,7 @@ public class AnimParams
     }
 
     // Linear from the start value to the end value once the delay has run; the end value is set exactly at delay+duration.
-    // FromTo runs from vec (color) to vec2 (color2), To from the current value to vec (color), By from the current value by vec.
+    // FromTo runs from vec (color) to vec2 (color2), By from the current value by vec.
     private void Step(float dt)
     {
         if (subject == null) { Stop(); return; }
@@ -54,28 +53,15 @@ public class AnimParams
         {
             begun = true;
             Vector3 cur = type == EZAnimation.ANIM_TYPE.Scale ? t.localScale : t.localPosition;
-            from = mode == EZAnimation.ANIM_MODE.FromTo ? vec : cur;
-            to = mode == EZAnimation.ANIM_MODE.By ? cur + vec : mode == EZAnimation.ANIM_MODE.To ? vec : vec2;
-            fromColor = mode == EZAnimation.ANIM_MODE.To ? Tint(t) : color;
-            toColor = mode == EZAnimation.ANIM_MODE.To ? color : color2;
+            from = mode == EZAnimation.ANIM_MODE.By ? cur : vec;
+            to = mode == EZAnimation.ANIM_MODE.By ? cur + vec : vec2;
         }
         float k = duration > 0 ? System.Math.Min((elapsed - delay) / duration, 1f) : 1f;
         if (type == EZAnimation.ANIM_TYPE.Translate) t.localPosition = from + (to - from) * k;
         else if (type == EZAnimation.ANIM_TYPE.Scale) t.localScale = from + (to - from) * k;
-        else Fade(t, new Color(fromColor.r + (toColor.r - fromColor.r) * k, fromColor.g + (toColor.g - fromColor.g) * k,
-            fromColor.b + (toColor.b - fromColor.b) * k, fromColor.a + (toColor.a - fromColor.a) * k));
+        else Fade(t, new Color(color.r + (color2.r - color.r) * k, color.g + (color2.g - color.g) * k,
+            color.b + (color2.b - color.b) * k, color.a + (color2.a - color.a) * k));
         if (k >= 1) Stop();
-    }
-
-    // The subject's own colour, where a To fade starts.
-    private Color Tint(Transform t)
-    {
-        foreach (Component comp in t.gameObject.components)
-        {
-            if (comp is SpriteRoot) return ((SpriteRoot)comp).color;
-            if (comp is SpriteText) return ((SpriteText)comp).color;
-        }
-        return new Color(1, 1, 1, 1);
     }
 
     // A fade recolours the sprites (or texts) of the subject and of everything under it.
