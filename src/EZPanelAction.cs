@@ -21,11 +21,9 @@ public class EZPanelAction : MonoBehaviour {
     public static void AddFade(UIPanel panel, float delayTime, float durationTime,Color c1,  Color c2)
     {
       
-        EZTransitionList transitionList = panel.Transitions;
-
         // The panel needs at least one transition, or this index fails; only the first transition
         // is changed.
-        EZTransition transition = transitionList.list[0];
+        EZTransition transition = panel.Transitions.list[0];
 
         // Drops the element at index 0 before adding this fade, so each call replaces one element
         // instead of only adding another.
@@ -50,9 +48,7 @@ public class EZPanelAction : MonoBehaviour {
     public static void AddFadeText(UIPanel panel, float delayTime, float durationTime, Color c1, Color c2)
     {
 
-        EZTransitionList transitionList = panel.Transitions;
-
-        EZTransition transition = transitionList.list[0];
+        EZTransition transition = panel.Transitions.list[0];
 
         transition.Remove(0);
 
@@ -75,9 +71,7 @@ public class EZPanelAction : MonoBehaviour {
     public static void AddFade1(UIPanel panel, float delayTime, float durationTime, Color c1, Color c2)
     {
 
-        EZTransitionList transitionList = panel.Transitions;
-
-        EZTransition transition = transitionList.list[0];
+        EZTransition transition = panel.Transitions.list[0];
 
         transition.Remove(0);
 

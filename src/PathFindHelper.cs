@@ -95,17 +95,16 @@ public static class PathFindHelper
 		var g_score = new Dictionary<T, float>();
 		g_score[start] = 0;
  
-		var f_score = new Dictionary<T, float>();
-		f_score[start] = HeuristicCostEstimate( start, goal );
+		var h_score = new Dictionary<T, float>();
+		h_score[start] = HeuristicCostEstimate( start, goal );
  
-		// f_score holds only the heuristic, while fScore holds g plus heuristic and is what
-		// selects the next node.
-		var fScore = new Dictionary<T, float>();
-		fScore[start] = f_score[start];
+		// f_score, g plus the heuristic, selects the next node.
+		var f_score = new Dictionary<T, float>();
+		f_score[start] = h_score[start];
  
 		while( openset.Count != 0 )
 		{
-			T current = LowestScore( openset, fScore );
+			T current = LowestScore( openset, f_score );
 			if( current.Equals( goal ))
 			{
 				List<T> path = new List<T>();
@@ -138,8 +137,8 @@ public static class PathFindHelper
 				{
 					came_from[neighbour] = current;
 					g_score[neighbour] = tentative_g_score;
-					f_score[neighbour] = HeuristicCostEstimate( neighbour, goal );
-					fScore[neighbour] = g_score[neighbour] + f_score[neighbour];
+					h_score[neighbour] = HeuristicCostEstimate( neighbour, goal );
+					f_score[neighbour] = g_score[neighbour] + h_score[neighbour];
 				}
 			}
 		}
