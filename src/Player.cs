@@ -762,13 +762,13 @@ public class Player : MonoBehaviour
 	{
 		GameObject[] enemies = null;
 		enemies = EVVERIAEnemyManager.getCurEnemies();
-		foreach (GameObject uaa in enemies)
+		foreach (GameObject enemy in enemies)
 		{
-			if ((uaa.GetComponent( "Enemy"  ) as Enemy).getEnemyState() != EnemyStates.DEAD)
+			if ((enemy.GetComponent( "Enemy"  ) as Enemy).getEnemyState() != EnemyStates.DEAD)
 			{
-				if (!(Helper.vector2SqrMagnitude(new Vector2(uaa.transform.position.x - transform.position.x, uaa.transform.position.z - transform.position.z)) >= Helper.floatSqr(1)))
+				if (!(Helper.vector2SqrMagnitude(new Vector2(enemy.transform.position.x - transform.position.x, enemy.transform.position.z - transform.position.z)) >= Helper.floatSqr(1)))
 				{
-					uaa.transform.Translate(new Vector3(uaa.transform.position.x - transform.position.x, 0, uaa.transform.position.z - transform.position.z), Space.World);
+					enemy.transform.Translate(new Vector3(enemy.transform.position.x - transform.position.x, 0, enemy.transform.position.z - transform.position.z), Space.World);
 				}
 			}
 		}
