@@ -77,7 +77,7 @@ public class Ice : MonoBehaviour
 			Physics.IgnoreCollision(curBullet.collider, gameObject.collider);
 			bullets = EVVERIABulletManager.getCurBullets();
 			foreach(GameObject b in bullets) {
-				otherBullet = b as GameObject;
+				otherBullet = b;
 				if(otherBullet != curBullet) {
 					Physics.IgnoreCollision(curBullet.collider, otherBullet.collider);
 				}

@@ -185,7 +185,7 @@ public class Therock :MonoBehaviour
 		foreach (Component obj in objs)
 		{
 			objTransform = obj as Transform ;
-			if ( (objTransform.gameObject as GameObject).name == "Root" )
+			if ( objTransform.gameObject.name == "Root" )
 				rootTransform = objTransform ;
 		}
 		if (rootTransform == null)
