@@ -21,15 +21,15 @@ public void   setBsVelocity ( Vector3  bsVel  )
 //弹壳从开始降落到达地板开始增加向上速度
 public void   drop ()
 {
-	Vector3  vel;
-	vel = new Vector3();
+	Vector3  nextPosition;
+	nextPosition = new Vector3();
 	// Motion stops after the second ground contact, leaving the shell in place.
 	if(dropTime < 2)
 	{
-		vel = transform.position + bsVelocity*Time.deltaTime;
+		nextPosition = transform.position + bsVelocity*Time.deltaTime;
 		// The step that would reach y zero is skipped; the shell bounces with half horizontal and
 		// a fifth of vertical speed, reversed.
-		if(vel.y <= 0)  
+		if(nextPosition.y <= 0)  
 		{
 			Vector3 temp;
 			temp = new Vector3();
@@ -38,7 +38,7 @@ public void   drop ()
 			dropTime ++;
 		}
 		else
-			transform.position = vel;
+			transform.position = nextPosition;
 		
 		bsVelocity.y = bsVelocity.y + gravityAcc*Time.deltaTime;	
 	}	
