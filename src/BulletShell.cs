@@ -31,10 +31,7 @@ public void   drop ()
 		// a fifth of vertical speed, reversed.
 		if(nextPosition.y <= 0)  
 		{
-			Vector3 temp;
-			temp = new Vector3();
-			temp = new Vector3(bsVelocity.x*0.5f,-bsVelocity.y*0.2f,bsVelocity.z*0.5f);
-			bsVelocity = temp;
+			bsVelocity = new Vector3(bsVelocity.x*0.5f,-bsVelocity.y*0.2f,bsVelocity.z*0.5f);
 			dropTime ++;
 		}
 		else
