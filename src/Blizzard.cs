@@ -262,13 +262,13 @@ public class Blizzard : MonoBehaviour {
 		passiveSkillInterval = 10;
 
 		//初始化原始模型
-		Component[] temps = transform.GetComponentsInChildren(typeof(Transform));
-		Transform eachTemp = null;
-		foreach (Component eachTempC in temps) {
-			eachTemp = (Transform)eachTempC;
+		Component[] childTransforms = transform.GetComponentsInChildren(typeof(Transform));
+		Transform eachTransform = null;
+		foreach (Component eachComponent in childTransforms) {
+			eachTransform = (Transform)eachComponent;
 			//找到根transform
-			if(eachTemp.gameObject.name == "Root") {
-				rootTransform = eachTemp;
+			if(eachTransform.gameObject.name == "Root") {
+				rootTransform = eachTransform;
 			}
 		}
 		if (rootTransform == null) {
