@@ -17,14 +17,14 @@ public class RainWepTex : MonoBehaviour
 	{
 		int wDmgLev;
 		int wCapLev;
-		int ccRate;
+		int wCbtLev;
 		
 		Texture2D ret = null;
 		// Only the damage level picks the texture; the capacity and other levels are read but not
 		// used.
 		wDmgLev = ZPlayerPrefs.GetInt( "RainWeaponDmgLev" );
 		wCapLev = ZPlayerPrefs.GetInt( "RainWeaponCapLev" );
-		ccRate = ZPlayerPrefs.GetInt( "RainWeaponCbtLev" );
+		wCbtLev = ZPlayerPrefs.GetInt( "RainWeaponCbtLev" );
 		// Levels 0-9 use wepTex1, 10-19 wepTex2 and 20 or higher wepTex3. A missing key returns 0,
 		// which gives wepTex1.
 		if (wDmgLev < 20)
