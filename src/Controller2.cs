@@ -56,9 +56,7 @@ public class Controller2 : MonoBehaviour
 		// released.
 		if (Input.touchCount > 0)
 		{
-			Touch[] _touches = null;
-			_touches = Input.touches;
-			curTouch = _touches[0];
+			curTouch = Input.touches[0];
 			
 			if (curTouch.phase == TouchPhase.Began)
 			{

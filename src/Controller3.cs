@@ -57,9 +57,7 @@ public class Controller3 : MonoBehaviour
 						
 		if (Input.touchCount > 0)
 		{
-			Touch[] _touches = null;
-			_touches = Input.touches;
-			curTouch = _touches[0];
+			curTouch = Input.touches[0];
 			
 			if (curTouch.phase == TouchPhase.Began)
 			{
