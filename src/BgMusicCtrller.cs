@@ -41,11 +41,10 @@ public class BgMusicCtrller : MonoBehaviour
 
 	public virtual void playGameoverClip ()
 	{
-		bool temp=true;
 		if(audio.isPlaying)							audio.Stop();
 		// Turns looping off for the game-over clip. No other method turns it back on, so later
 		// clips on this source play once unless loop is set elsewhere.
-		if(audio.loop==temp)					audio.loop=false;
+		if(audio.loop)					audio.loop=false;
 		audio.clip=gameoverClip;
 		audio.Play();
 	}
