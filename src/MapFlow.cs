@@ -30,9 +30,9 @@ public class MapFlow : MonoBehaviour
     {
         UnityEngine.Object.Destroy(EVVERIAGuiManager.getGui(GuiName.MAPGUI));
         EVVERIAFlowManager.createFlow(FlowName.CHOOSEFLOW);
-        ((Camera)(((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))))).enabled = false;
+        ((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))).enabled = false;
         yield return new WaitForSeconds(0.5f);
-        ((Camera)(((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))))).enabled = true;
+        ((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))).enabled = true;
         UnityEngine.Object.Destroy(gameObject);
     }
 
@@ -86,9 +86,9 @@ public class MapFlow : MonoBehaviour
 
         // Battle music plays once here, while the sheep-fold flow sets looping on.
         EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).audio.loop = false;
-        ((Camera)(((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))))).enabled = false;
+        ((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))).enabled = false;
         yield return new WaitForSeconds(0.5f);
-        ((Camera)(((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))))).enabled = true;
+        ((Camera)EVVERIACameraManager.getCamera(CameraName.GUICAMERA).GetComponent(typeof(Camera))).enabled = true;
         // Only the first battle entry turns the sheep panel flag on; later entries leave it as it
         // is.
         if (ZPlayerPrefs.GetInt("ShowSheepPanel") == 0)
