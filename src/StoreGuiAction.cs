@@ -83,62 +83,62 @@ public class StoreGuiAction : MonoBehaviour
 	
 	public virtual void init()
 	{
-		this.buttonPanel = (UIPanel)((GameObject)GameObject.Find("StorePopButtonPanel")).GetComponent(typeof(UIPanel));
-		this.BloodBt1 = (UIButton)((GameObject)GameObject.Find("StoreBloodBt1")).GetComponent(typeof(UIButton));
-		this.BloodImg1 = (UIButton)((GameObject)GameObject.Find("StoreBloodImg1")).GetComponent(typeof(UIButton));
-		this.GoldBt1 = (UIButton)((GameObject)GameObject.Find("StoreGoldBt1")).GetComponent(typeof(UIButton));
-		this.GoldImg1 = (UIButton)((GameObject)GameObject.Find("StoreGoldImg1")).GetComponent(typeof(UIButton));
-		this.TokenBt1 = (UIButton)((GameObject)GameObject.Find("StoreTokenBt1")).GetComponent(typeof(UIButton));
-		this.TokenImg1 = (UIButton)((GameObject)GameObject.Find("StoreTokenImg1")).GetComponent(typeof(UIButton));
-		this.BloodBt2 = (UIButton)((GameObject)GameObject.Find("StoreBloodBt2")).GetComponent(typeof(UIButton));
-		this.GoldBt2 = (UIButton)((GameObject)GameObject.Find("StoreGoldBt2")).GetComponent(typeof(UIButton));
-		this.TokenBt2 = (UIButton)((GameObject)GameObject.Find("StoreTokenBt2")).GetComponent(typeof(UIButton));
-		this.BackButton = (UIButton)((GameObject)GameObject.Find("StoreBackBt")).GetComponent(typeof(UIButton));
-		this.BlooditemBt1 = (UIButton)((GameObject)GameObject.Find("BlooditemBt1")).GetComponent(typeof(UIButton));
-		this.BlooditemBt2 = (UIButton)((GameObject)GameObject.Find("BlooditemBt2")).GetComponent(typeof(UIButton));
-		this.BlooditemBt3 = (UIButton)((GameObject)GameObject.Find("BlooditemBt3")).GetComponent(typeof(UIButton));
-		this.BlooditemBt4 = (UIButton)((GameObject)GameObject.Find("BlooditemBt4")).GetComponent(typeof(UIButton));
-		this.BlooditemBt5 = (UIButton)((GameObject)GameObject.Find("BlooditemBt5")).GetComponent(typeof(UIButton));
-		this.BlooditemBt6 = (UIButton)((GameObject)GameObject.Find("BlooditemBt6")).GetComponent(typeof(UIButton));
-		this.BlooditemImg1 = (UIButton)((GameObject)GameObject.Find("BlooditemImg1")).GetComponent(typeof(UIButton));
-		this.BlooditemImg2 = (UIButton)((GameObject)GameObject.Find("BlooditemImg2")).GetComponent(typeof(UIButton));
-		this.BlooditemImg3 = (UIButton)((GameObject)GameObject.Find("BlooditemImg3")).GetComponent(typeof(UIButton));
-		this.BlooditemImg4 = (UIButton)((GameObject)GameObject.Find("BlooditemImg4")).GetComponent(typeof(UIButton));
-		this.BlooditemImg5 = (UIButton)((GameObject)GameObject.Find("BlooditemImg5")).GetComponent(typeof(UIButton));
-		this.BlooditemImg6 = (UIButton)((GameObject)GameObject.Find("BlooditemImg6")).GetComponent(typeof(UIButton));
-		this.GolditemBt1 = (UIButton)((GameObject)GameObject.Find("GolditemBt1")).GetComponent(typeof(UIButton));
-		this.GolditemBt2 = (UIButton)((GameObject)GameObject.Find("GolditemBt2")).GetComponent(typeof(UIButton));
-		this.GolditemBt3 = (UIButton)((GameObject)GameObject.Find("GolditemBt3")).GetComponent(typeof(UIButton));
-		this.GolditemBt4 = (UIButton)((GameObject)GameObject.Find("GolditemBt4")).GetComponent(typeof(UIButton));
-		this.GolditemBt5 = (UIButton)((GameObject)GameObject.Find("GolditemBt5")).GetComponent(typeof(UIButton));
-		this.GolditemBt6 = (UIButton)((GameObject)GameObject.Find("GolditemBt6")).GetComponent(typeof(UIButton));
-		this.GolditemImg1 = (UIButton)((GameObject)GameObject.Find("GolditemImg1")).GetComponent(typeof(UIButton));
-		this.GolditemImg2 = (UIButton)((GameObject)GameObject.Find("GolditemImg2")).GetComponent(typeof(UIButton));
-		this.GolditemImg3 = (UIButton)((GameObject)GameObject.Find("GolditemImg3")).GetComponent(typeof(UIButton));
-		this.GolditemImg4 = (UIButton)((GameObject)GameObject.Find("GolditemImg4")).GetComponent(typeof(UIButton));
-		this.GolditemImg5 = (UIButton)((GameObject)GameObject.Find("GolditemImg5")).GetComponent(typeof(UIButton));
-		this.GolditemImg6 = (UIButton)((GameObject)GameObject.Find("GolditemImg6")).GetComponent(typeof(UIButton));
-		this.TokenitemBt1 = (UIButton)((GameObject)GameObject.Find("TokenitemBt1")).GetComponent(typeof(UIButton));
-		this.TokenitemBt2 = (UIButton)((GameObject)GameObject.Find("TokenitemBt2")).GetComponent(typeof(UIButton));
-		this.TokenitemBt3 = (UIButton)((GameObject)GameObject.Find("TokenitemBt3")).GetComponent(typeof(UIButton));
-		this.TokenitemBt4 = (UIButton)((GameObject)GameObject.Find("TokenitemBt4")).GetComponent(typeof(UIButton));
-		this.TokenitemBt5 = (UIButton)((GameObject)GameObject.Find("TokenitemBt5")).GetComponent(typeof(UIButton));
-		this.TokenitemBt6 = (UIButton)((GameObject)GameObject.Find("TokenitemBt6")).GetComponent(typeof(UIButton));
-		this.TokenitemImg1 = (UIButton)((GameObject)GameObject.Find("TokenitemImg1")).GetComponent(typeof(UIButton));
-		this.TokenitemImg2 = (UIButton)((GameObject)GameObject.Find("TokenitemImg2")).GetComponent(typeof(UIButton));
-		this.TokenitemImg3 = (UIButton)((GameObject)GameObject.Find("TokenitemImg3")).GetComponent(typeof(UIButton));
-		this.TokenitemImg4 = (UIButton)((GameObject)GameObject.Find("TokenitemImg4")).GetComponent(typeof(UIButton));
-		this.TokenitemImg5 = (UIButton)((GameObject)GameObject.Find("TokenitemImg5")).GetComponent(typeof(UIButton));
-		this.TokenitemImg6 = (UIButton)((GameObject)GameObject.Find("TokenitemImg6")).GetComponent(typeof(UIButton));
-		this.buyBt = (UIButton)((GameObject)GameObject.Find("StorePopBuy")).GetComponent(typeof(UIButton));
-		this.closeBt = (UIButton)((GameObject)GameObject.Find("StorePopClose")).GetComponent(typeof(UIButton));
-		this.okBt = (UIButton)((GameObject)GameObject.Find("StorePopOk")).GetComponent(typeof(UIButton));
-		this.coin = (UIButton)((GameObject)GameObject.Find("StorePopCoin")).GetComponent(typeof(UIButton));
-		this.money = (UIButton)((GameObject)GameObject.Find("StorePopMoney")).GetComponent(typeof(UIButton));
-		this.goldBt = (UIButton)((GameObject)GameObject.Find("StoreGoldBt")).GetComponent(typeof(UIButton));
-		this.goldNum = (SpriteText)((GameObject)GameObject.Find("StoreGoldNumLb")).GetComponent(typeof(SpriteText));
-		this.tokenBt = (UIButton)((GameObject)GameObject.Find("StoreTokenBt")).GetComponent(typeof(UIButton));
-		this.tokenNum = (SpriteText)((GameObject)GameObject.Find("StoreTokenNumLb")).GetComponent(typeof(SpriteText));
+		this.buttonPanel = (UIPanel)GameObject.Find("StorePopButtonPanel").GetComponent(typeof(UIPanel));
+		this.BloodBt1 = (UIButton)GameObject.Find("StoreBloodBt1").GetComponent(typeof(UIButton));
+		this.BloodImg1 = (UIButton)GameObject.Find("StoreBloodImg1").GetComponent(typeof(UIButton));
+		this.GoldBt1 = (UIButton)GameObject.Find("StoreGoldBt1").GetComponent(typeof(UIButton));
+		this.GoldImg1 = (UIButton)GameObject.Find("StoreGoldImg1").GetComponent(typeof(UIButton));
+		this.TokenBt1 = (UIButton)GameObject.Find("StoreTokenBt1").GetComponent(typeof(UIButton));
+		this.TokenImg1 = (UIButton)GameObject.Find("StoreTokenImg1").GetComponent(typeof(UIButton));
+		this.BloodBt2 = (UIButton)GameObject.Find("StoreBloodBt2").GetComponent(typeof(UIButton));
+		this.GoldBt2 = (UIButton)GameObject.Find("StoreGoldBt2").GetComponent(typeof(UIButton));
+		this.TokenBt2 = (UIButton)GameObject.Find("StoreTokenBt2").GetComponent(typeof(UIButton));
+		this.BackButton = (UIButton)GameObject.Find("StoreBackBt").GetComponent(typeof(UIButton));
+		this.BlooditemBt1 = (UIButton)GameObject.Find("BlooditemBt1").GetComponent(typeof(UIButton));
+		this.BlooditemBt2 = (UIButton)GameObject.Find("BlooditemBt2").GetComponent(typeof(UIButton));
+		this.BlooditemBt3 = (UIButton)GameObject.Find("BlooditemBt3").GetComponent(typeof(UIButton));
+		this.BlooditemBt4 = (UIButton)GameObject.Find("BlooditemBt4").GetComponent(typeof(UIButton));
+		this.BlooditemBt5 = (UIButton)GameObject.Find("BlooditemBt5").GetComponent(typeof(UIButton));
+		this.BlooditemBt6 = (UIButton)GameObject.Find("BlooditemBt6").GetComponent(typeof(UIButton));
+		this.BlooditemImg1 = (UIButton)GameObject.Find("BlooditemImg1").GetComponent(typeof(UIButton));
+		this.BlooditemImg2 = (UIButton)GameObject.Find("BlooditemImg2").GetComponent(typeof(UIButton));
+		this.BlooditemImg3 = (UIButton)GameObject.Find("BlooditemImg3").GetComponent(typeof(UIButton));
+		this.BlooditemImg4 = (UIButton)GameObject.Find("BlooditemImg4").GetComponent(typeof(UIButton));
+		this.BlooditemImg5 = (UIButton)GameObject.Find("BlooditemImg5").GetComponent(typeof(UIButton));
+		this.BlooditemImg6 = (UIButton)GameObject.Find("BlooditemImg6").GetComponent(typeof(UIButton));
+		this.GolditemBt1 = (UIButton)GameObject.Find("GolditemBt1").GetComponent(typeof(UIButton));
+		this.GolditemBt2 = (UIButton)GameObject.Find("GolditemBt2").GetComponent(typeof(UIButton));
+		this.GolditemBt3 = (UIButton)GameObject.Find("GolditemBt3").GetComponent(typeof(UIButton));
+		this.GolditemBt4 = (UIButton)GameObject.Find("GolditemBt4").GetComponent(typeof(UIButton));
+		this.GolditemBt5 = (UIButton)GameObject.Find("GolditemBt5").GetComponent(typeof(UIButton));
+		this.GolditemBt6 = (UIButton)GameObject.Find("GolditemBt6").GetComponent(typeof(UIButton));
+		this.GolditemImg1 = (UIButton)GameObject.Find("GolditemImg1").GetComponent(typeof(UIButton));
+		this.GolditemImg2 = (UIButton)GameObject.Find("GolditemImg2").GetComponent(typeof(UIButton));
+		this.GolditemImg3 = (UIButton)GameObject.Find("GolditemImg3").GetComponent(typeof(UIButton));
+		this.GolditemImg4 = (UIButton)GameObject.Find("GolditemImg4").GetComponent(typeof(UIButton));
+		this.GolditemImg5 = (UIButton)GameObject.Find("GolditemImg5").GetComponent(typeof(UIButton));
+		this.GolditemImg6 = (UIButton)GameObject.Find("GolditemImg6").GetComponent(typeof(UIButton));
+		this.TokenitemBt1 = (UIButton)GameObject.Find("TokenitemBt1").GetComponent(typeof(UIButton));
+		this.TokenitemBt2 = (UIButton)GameObject.Find("TokenitemBt2").GetComponent(typeof(UIButton));
+		this.TokenitemBt3 = (UIButton)GameObject.Find("TokenitemBt3").GetComponent(typeof(UIButton));
+		this.TokenitemBt4 = (UIButton)GameObject.Find("TokenitemBt4").GetComponent(typeof(UIButton));
+		this.TokenitemBt5 = (UIButton)GameObject.Find("TokenitemBt5").GetComponent(typeof(UIButton));
+		this.TokenitemBt6 = (UIButton)GameObject.Find("TokenitemBt6").GetComponent(typeof(UIButton));
+		this.TokenitemImg1 = (UIButton)GameObject.Find("TokenitemImg1").GetComponent(typeof(UIButton));
+		this.TokenitemImg2 = (UIButton)GameObject.Find("TokenitemImg2").GetComponent(typeof(UIButton));
+		this.TokenitemImg3 = (UIButton)GameObject.Find("TokenitemImg3").GetComponent(typeof(UIButton));
+		this.TokenitemImg4 = (UIButton)GameObject.Find("TokenitemImg4").GetComponent(typeof(UIButton));
+		this.TokenitemImg5 = (UIButton)GameObject.Find("TokenitemImg5").GetComponent(typeof(UIButton));
+		this.TokenitemImg6 = (UIButton)GameObject.Find("TokenitemImg6").GetComponent(typeof(UIButton));
+		this.buyBt = (UIButton)GameObject.Find("StorePopBuy").GetComponent(typeof(UIButton));
+		this.closeBt = (UIButton)GameObject.Find("StorePopClose").GetComponent(typeof(UIButton));
+		this.okBt = (UIButton)GameObject.Find("StorePopOk").GetComponent(typeof(UIButton));
+		this.coin = (UIButton)GameObject.Find("StorePopCoin").GetComponent(typeof(UIButton));
+		this.money = (UIButton)GameObject.Find("StorePopMoney").GetComponent(typeof(UIButton));
+		this.goldBt = (UIButton)GameObject.Find("StoreGoldBt").GetComponent(typeof(UIButton));
+		this.goldNum = (SpriteText)GameObject.Find("StoreGoldNumLb").GetComponent(typeof(SpriteText));
+		this.tokenBt = (UIButton)GameObject.Find("StoreTokenBt").GetComponent(typeof(UIButton));
+		this.tokenNum = (SpriteText)GameObject.Find("StoreTokenNumLb").GetComponent(typeof(SpriteText));
 	}
 	
 	public virtual void setStore()
@@ -213,32 +213,32 @@ public class StoreGuiAction : MonoBehaviour
 	public virtual void buttonPress(UIPanel p)
 	{
 		EZPanelAction.AddFade(p, 0, 0.1f, new Color(1, 1, 1, 1f), new Color(0.5f, 0.5f, 0.5f, 1f));
-		Component[] item = (Component[])((Component)p).gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
+		Component[] item = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
 		Component[] texts;
 		int i = 0;
-		for (i = 0; i < item.Length; i++) EZGUIHelper.AddTransitions(((Component)item[i]).gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1f, 1f, 1f), new Vector3(1.2f, 1.2f, 1f));
-		texts = (Component[])((Component)p).gameObject.GetComponentsInChildren(typeof(SpriteText));
+		for (i = 0; i < item.Length; i++) EZGUIHelper.AddTransitions(item[i].gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1f, 1f, 1f), new Vector3(1.2f, 1.2f, 1f));
+		texts = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
 		int j = 0;
 		for (j = 0; j < texts.Length; j++)
 		{
 			((SpriteText)texts[j]).SetColor(new Color(0.5f, 0.5f, 0.5f, 1f));
-			EZGUIHelper.AddTransitions(((Component)texts[j]).gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1f, 1f, 1f), new Vector3(1.2f, 1.2f, 1f));
+			EZGUIHelper.AddTransitions(texts[j].gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1f, 1f, 1f), new Vector3(1.2f, 1.2f, 1f));
 		}
 	}
 	
 	public virtual void buttonRelease(UIPanel p)
 	{
 		EZPanelAction.AddFade(p, 0, 0.1f, new Color(0.5f, 0.5f, 0.5f, 1f), new Color(1, 1, 1, 1f));
-		Component[] item = (Component[])((Component)p).gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
+		Component[] item = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
 		Component[] texts;
 		int i = 0;
-		for (i = 0; i < item.Length; i++) EZGUIHelper.AddTransitions(((Component)item[i]).gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1.2f, 1.2f, 1f), new Vector3(1f, 1f, 1f));
-		texts = (Component[])((Component)p).gameObject.GetComponentsInChildren(typeof(SpriteText));
+		for (i = 0; i < item.Length; i++) EZGUIHelper.AddTransitions(item[i].gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1.2f, 1.2f, 1f), new Vector3(1f, 1f, 1f));
+		texts = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
 		int j = 0;
 		for (j = 0; j < texts.Length; j++)
 		{
 			((SpriteText)texts[j]).SetColor(new Color(1, 1, 1, 1));
-			EZGUIHelper.AddTransitions(((Component)texts[j]).gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1.2f, 1.2f, 1f), new Vector3(1f, 1f, 1f));
+			EZGUIHelper.AddTransitions(texts[j].gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1.2f, 1.2f, 1f), new Vector3(1f, 1f, 1f));
 		}
 	}
 	
