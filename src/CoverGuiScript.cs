@@ -114,13 +114,13 @@ public class CoverGuiScript:MonoBehaviour{
 		EZGUIHelper.resizeLabel(coverVersionLabelVt,coverVersionLabel,20,0.3f);
 		EZGUIHelper.resizeLabel(storyTextVt1,storyText1,35,0.2f);
 		// Wrap width is the full design width scaled, so story lines break at screen edges.
-		storyText1.maxWidth=960*widthRate;
+		storyText1.maxWidth=GameData.SCREENWIDTH*widthRate;
 		// Both story texts start fully transparent; each step makes one visible and hides the
 		// other.
 		storyText1.SetColor(new Color(1,1,1,0));
 		
 		EZGUIHelper.resizeLabel(storyTextVt2,storyText2,35,0.2f);
-		storyText2.maxWidth=960*widthRate;
+		storyText2.maxWidth=GameData.SCREENWIDTH*widthRate;
 		storyText2.SetColor(new Color(1,1,1,0));
 	}
 	
