@@ -172,12 +172,12 @@ public class WeaponGuiActions : MonoBehaviour{
        		// gems, and only the matching currency icon stays visible.
        		if(spendGold != 0){
        			damageSpend.Text = Helper.intToStringNormalize(spendGold);
-				((UIButton)damageCoin).renderer.enabled = true;
-				((UIButton)damageToken).renderer.enabled = false;
+				damageCoin.renderer.enabled = true;
+				damageToken.renderer.enabled = false;
        		}else{
        			damageSpend.Text = Helper.intToStringNormalize(spendToken);
-				((UIButton)damageCoin).renderer.enabled = false;
-				((UIButton)damageToken).renderer.enabled = true;
+				damageCoin.renderer.enabled = false;
+				damageToken.renderer.enabled = true;
        		}
 		}
 		#region 设置武器等级
@@ -353,7 +353,7 @@ public class WeaponGuiActions : MonoBehaviour{
 		spriteText = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
 		foreach(SpriteText st in spriteText){
 			st.SetColor(new Color(0.5f, 0.5f, 0.5f, 1f));
-			EZGUIHelper.AddTransitions((GameObject)st.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1));
+			EZGUIHelper.AddTransitions(st.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1));
 		}
 	}
 	virtual public void buttonRelease(UIPanel p){
@@ -367,7 +367,7 @@ public class WeaponGuiActions : MonoBehaviour{
 		spriteText = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
 		foreach(SpriteText st in spriteText){
 			st.SetColor(new Color(1f, 1f, 1f, 1f));
-			EZGUIHelper.AddTransitions((GameObject)st.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1.2f, 1.2f, 1), new Vector3(1, 1, 1));
+			EZGUIHelper.AddTransitions(st.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f, new Vector3(1.2f, 1.2f, 1), new Vector3(1, 1, 1));
 		}
 	}
 	
