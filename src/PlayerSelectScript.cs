@@ -1433,7 +1433,7 @@ public class PlayerSelectScript : MonoBehaviour
 	{
 		// percent is how far the list has moved past the current item, as a fraction of one item.
 		// For example, ScrollPosition 0.6 with 4 items and curPosition 2 gives percent 0.4.
-		float percent = (float)((chooseScrollList.ScrollPosition * chooseScrollList.Count) - curPosition);
+		float percent = (chooseScrollList.ScrollPosition * chooseScrollList.Count) - curPosition;
 
 		// The left neighbour shrinks as percent grows and the right neighbour grows. At percent
 		// 0.4, left is 1.3 and right is 1.2, so the two sizes trade off across one item's width.
