@@ -757,10 +757,9 @@ public class WeaponGuiScript : MonoBehaviour {
 	
 	virtual public void Update()
 	{
-		bool wug = true;
 		// The weapon spins at 15 degrees per second, scaled by frame time. All six weapons turn,
 		// but only the selected one is active.
-		if(isWepRotate == wug)
+		if(isWepRotate == true)
 		{
 			RainWeapon.transform.Rotate(Vector3.up*Time.deltaTime*15);
 			BlizzardWeapon.transform.Rotate(Vector3.up*Time.deltaTime*15);
