@@ -388,30 +388,30 @@ public class PlayerSelectScript : MonoBehaviour
 		// Lighting and Rain are always listed, hence the base of 2. Each other hero adds one item
 		// only when its unlock flag is 1. The array sizes must match the number of CreateItem
 		// calls below.
-		int num = 2;
+		int itemCount = 2;
 		if (ZPlayerPrefs.GetInt("IceUnlock") == 1)
 		{
-			num++;
+			itemCount++;
 		}
 		if (ZPlayerPrefs.GetInt("BlizzardUnlock") == 1)
 		{
-			num++;
+			itemCount++;
 		}
 		if (ZPlayerPrefs.GetInt("TherockUnlock") == 1)
 		{
-			num++;
+			itemCount++;
 		}
 		if (ZPlayerPrefs.GetInt("TheoneUnlock") == 1)
 		{
-			num++;
+			itemCount++;
 		}
 		
 		// playerIndex maps a fixed hero slot (0 Lighting, 1 Ice, 2 Blizzard, 3 Therock, 4 Rain, 5
 		// Theone) to that hero's position in the list. Slots for heroes that are not listed stay
 		// 0.
 		playerIndex = new int[6];
-		itemObj = new GameObject[num];
-		listItem = new UIListItem[num];
+		itemObj = new GameObject[itemCount];
+		listItem = new UIListItem[itemCount];
 
 		// k is the next list position. The order of the blocks below fixes the scroll order:
 		// Lighting, Ice, Blizzard, Therock, Rain, Theone.
@@ -1611,18 +1611,18 @@ public class PlayerSelectScript : MonoBehaviour
 	public virtual void setGold()
 	{
 		// Gold and token are stored as floats and truncated to whole numbers for display.
-		int num1 = (int)ZPlayerPrefs.GetFloat("Gold");
-		int num2 = (int)ZPlayerPrefs.GetFloat("Token");
+		int gold = (int)ZPlayerPrefs.GetFloat("Gold");
+		int token = (int)ZPlayerPrefs.GetFloat("Token");
 
-		goldNum.Text = Helper.intToStringNormalize(num1);
-		tokenNum.Text = Helper.intToStringNormalize(num2);
+		goldNum.Text = Helper.intToStringNormalize(gold);
+		tokenNum.Text = Helper.intToStringNormalize(token);
 	}
 
 	public virtual void ArmControl()
 	{
 		int dmg = 0;
 		int cap = 0;
-		int chnt = 0;
+		int cbt = 0;
 
 		// SelectedPlayer codes follow the ones playerChange writes: 1 Lighting, 2 Ice, 3 Blizzard,
 		// 4 Theone, 5 Therock, 6 Rain. Any other code leaves the bars untouched.
@@ -1632,46 +1632,46 @@ public class PlayerSelectScript : MonoBehaviour
 		{
 			dmg = ZPlayerPrefs.GetInt("LightingWeaponDmgLev");
 			cap = ZPlayerPrefs.GetInt("LightingWeaponCapLev");
-			chnt =ZPlayerPrefs.GetInt("LightingWeaponCbtLev");
+			cbt =ZPlayerPrefs.GetInt("LightingWeaponCbtLev");
 		}
 		else if (player == 2)
 		{
 			dmg = ZPlayerPrefs.GetInt("IceWeaponDmgLev");
 			cap = ZPlayerPrefs.GetInt("IceWeaponCapLev");
-			chnt = ZPlayerPrefs.GetInt("IceWeaponCbtLev");
+			cbt = ZPlayerPrefs.GetInt("IceWeaponCbtLev");
 			
 		}
 		else if (player == 3)
 		{
 			dmg = ZPlayerPrefs.GetInt("BlizzardWeaponDmgLev");
 			cap = ZPlayerPrefs.GetInt("BlizzardWeaponCapLev");
-			chnt = ZPlayerPrefs.GetInt("BlizzardWeaponCbtLev");
+			cbt = ZPlayerPrefs.GetInt("BlizzardWeaponCbtLev");
 		}
 		else if (player == 4)
 		{
 			dmg = ZPlayerPrefs.GetInt("TheoneWeaponDmgLev");
 			cap = ZPlayerPrefs.GetInt("TheoneWeaponCapLev");
-			chnt = ZPlayerPrefs.GetInt("TheoneWeaponCbtLev");
+			cbt = ZPlayerPrefs.GetInt("TheoneWeaponCbtLev");
 		}
 		else if (player == 5)
 		{
 			dmg = ZPlayerPrefs.GetInt("TherockWeaponDmgLev");
 			cap = ZPlayerPrefs.GetInt("TherockWeaponCapLev");
-			chnt = ZPlayerPrefs.GetInt("TherockWeaponCbtLev");
+			cbt = ZPlayerPrefs.GetInt("TherockWeaponCbtLev");
 			
 		}
 		else if (player == 6)
 		{	
 			dmg = ZPlayerPrefs.GetInt("RainWeaponDmgLev");		
 			cap = ZPlayerPrefs.GetInt("RainWeaponCapLev");	
-			chnt = ZPlayerPrefs.GetInt("RainWeaponCbtLev");		
+			cbt = ZPlayerPrefs.GetInt("RainWeaponCbtLev");		
 		}
 		else
 		{
 			return;
 		}
 
-		setWepLev(dmg, cap, chnt);
+		setWepLev(dmg, cap, cbt);
 	}
 
 	//scrollList事件
