@@ -93,14 +93,14 @@ public class PlayerSelectAction : MonoBehaviour
 		// buttonRelease reverses exactly this, so each press needs a matching release or the panel
 		// stays dark and enlarged.
 		EZPanelAction.AddFade(p,0f,0.1f,new Color(1f,1f,1f,1.0f),new Color(0.5f,0.5f,0.5f,1.0f));
-		Component[] ada=p.gameObject.GetComponentsInChildren<AutoSpriteControlBase>();
-		foreach(AutoSpriteControlBase item in ada)
+		Component[] controls=p.gameObject.GetComponentsInChildren<AutoSpriteControlBase>();
+		foreach(AutoSpriteControlBase item in controls)
 		{
 			EZGUIHelper.AddTransitions(item.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,new Vector3(1f,1f,1f),new Vector3(1.2f,1.2f,1f));
 		}
 		
-		Component[] ad=p.gameObject.GetComponentsInChildren<SpriteText>();
-		foreach(SpriteText item in ad)
+		Component[] texts=p.gameObject.GetComponentsInChildren<SpriteText>();
+		foreach(SpriteText item in texts)
 		{
 			item.SetColor(new Color(0.5f,0.5f,0.5f,1.0f));
 			EZGUIHelper.AddTransitions(item.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,new Vector3(1f,1f,1f),new Vector3(1.2f,1.2f,1f));	
@@ -110,14 +110,14 @@ public class PlayerSelectAction : MonoBehaviour
 	public virtual void buttonRelease(UIPanel p)
 	{
 		EZPanelAction.AddFade(p,0f,0.1f,new Color(0.5f,0.5f,0.5f,1.0f),new Color(1f,1f,1f,1.0f));
-		Component[] ada=p.gameObject.GetComponentsInChildren<AutoSpriteControlBase>();
-		foreach(AutoSpriteControlBase item in ada)
+		Component[] controls=p.gameObject.GetComponentsInChildren<AutoSpriteControlBase>();
+		foreach(AutoSpriteControlBase item in controls)
 		{
 			EZGUIHelper.AddTransitions(item.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,new Vector3(1.2f,1.2f,1f),new Vector3(1f,1f,1f));
 		}
 
-		Component[] ad=p.gameObject.GetComponentsInChildren<SpriteText>();
-		foreach(SpriteText item in ad)
+		Component[] texts=p.gameObject.GetComponentsInChildren<SpriteText>();
+		foreach(SpriteText item in texts)
 		{
 			item.SetColor(new Color(1f,1f,1f,1f));
 			EZGUIHelper.AddTransitions(item.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,new Vector3(1.2f,1.2f,1f),new Vector3(1f,1f,1f));	
@@ -553,14 +553,14 @@ public class PlayerSelectAction : MonoBehaviour
 	public virtual void UnlockCharacter()
 	{
 		// The stored float is truncated, so 4999.9 gold becomes 4999 and fails the 5000 check.
-		int hahahaToken=(int)ZPlayerPrefs.GetFloat("Token");
-		int hahaGold=(int)ZPlayerPrefs.GetFloat("Gold");
+		int token=(int)ZPlayerPrefs.GetFloat("Token");
+		int gold=(int)ZPlayerPrefs.GetFloat("Gold");
 
 		PlayerSelectScript popping=(this.gameObject.GetComponent("PlayerSelectScript") as PlayerSelectScript);
 		int nowSelect=ZPlayerPrefs.GetInt("SelectedPlayer");
 		if(nowSelect==1)
 		{
-			if(hahaGold>=5000)
+			if(gold>=5000)
 			{
 				spendGold=5000;
 				isGoStore=false;
@@ -570,7 +570,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==2)
 		{
-			if(hahaGold>=2500)
+			if(gold>=2500)
 			{
 				spendGold=2500;
 				isGoStore=false;
@@ -580,7 +580,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==3)
 		{
-			if(hahaGold>=2500)
+			if(gold>=2500)
 			{
 				spendGold=2500;
 				isGoStore=false;
@@ -590,7 +590,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==4)
 		{
-			if(hahaGold>=10000)
+			if(gold>=10000)
 			{
 				spendGold=10000;
 				isGoStore=false;
@@ -600,7 +600,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==5)
 		{
-			if(hahaGold>=5000)
+			if(gold>=5000)
 			{
 				spendGold=5000;
 				isGoStore=false;
@@ -610,7 +610,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==6)
 		{
-			if(hahaGold>=12500)
+			if(gold>=12500)
 			{
 				spendGold=12500;
 				isGoStore=false;
