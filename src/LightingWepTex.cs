@@ -9,7 +9,7 @@ public class LightingWepTex : MonoBehaviour {
 	
 	/// <summary>
 	/// Only the damage level picks the texture: 0 to 9 gives wepTex1, 10 to 19 wepTex2, 20 and up
-	/// wepTex3. The capacity and combat levels are read but not used.
+	/// wepTex3. The capacity and reload-time levels are read but not used.
 	/// </summary>
 	public virtual Texture2D getCurWepTex() {
 		var curWepDmgLev = ZPlayerPrefs.GetInt("LightingWeaponDmgLev");

@@ -653,9 +653,8 @@ public class MapGuiScript : MonoBehaviour
 	//Check the time to change the sheep alarm icon and mark icon.
 	public virtual void detectSheepTime()
 	{
-		// The stored value is read as a DateTime binary value. When the key is missing,
-		// ZPlayerPrefs presumably returns null; Convert.ToInt64 turns null into 0, the elapsed
-		// time is then huge and the free play is granted.
+		// The stored value is read as a DateTime binary value. Before the first hunt it is "0"
+		// (PersistentData), so the elapsed time is huge and the free play is granted.
 		long lastSysTime = System.Convert.ToInt64(ZPlayerPrefs.GetString("KillSheepSysTime"));
 		System.DateTime lastDt = System.DateTime.FromBinary(lastSysTime);
 		System.TimeSpan ts = System.DateTime.Now.Subtract(lastDt);

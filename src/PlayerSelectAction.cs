@@ -553,14 +553,14 @@ public class PlayerSelectAction : MonoBehaviour
 	public virtual void UnlockCharacter()
 	{
 		// The stored float is truncated, so 4999.9 gold becomes 4999 and fails the 5000 check.
-		int token=(int)ZPlayerPrefs.GetFloat("Token");
-		int gold=(int)ZPlayerPrefs.GetFloat("Gold");
+		int hahahaToken=(int)ZPlayerPrefs.GetFloat("Token");
+		int hahaGold=(int)ZPlayerPrefs.GetFloat("Gold");
 
 		PlayerSelectScript popping=(this.gameObject.GetComponent("PlayerSelectScript") as PlayerSelectScript);
 		int nowSelect=ZPlayerPrefs.GetInt("SelectedPlayer");
 		if(nowSelect==1)
 		{
-			if(gold>=5000)
+			if(hahaGold>=5000)
 			{
 				spendGold=5000;
 				isGoStore=false;
@@ -570,7 +570,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==2)
 		{
-			if(gold>=2500)
+			if(hahaGold>=2500)
 			{
 				spendGold=2500;
 				isGoStore=false;
@@ -580,7 +580,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==3)
 		{
-			if(gold>=2500)
+			if(hahaGold>=2500)
 			{
 				spendGold=2500;
 				isGoStore=false;
@@ -590,7 +590,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==4)
 		{
-			if(gold>=10000)
+			if(hahaGold>=10000)
 			{
 				spendGold=10000;
 				isGoStore=false;
@@ -600,7 +600,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==5)
 		{
-			if(gold>=5000)
+			if(hahaGold>=5000)
 			{
 				spendGold=5000;
 				isGoStore=false;
@@ -610,7 +610,7 @@ public class PlayerSelectAction : MonoBehaviour
 		}
 		else if(nowSelect==6)
 		{
-			if(gold>=12500)
+			if(hahaGold>=12500)
 			{
 				spendGold=12500;
 				isGoStore=false;

@@ -549,7 +549,7 @@ public class SoundEffCtrller : MonoBehaviour {
 	 * 
 	 */		
 	public void playBlzdDeadClip(){
-		// The "Speak" clips stand beside the Dead and Wound clips for each named enemy, so each of
+		// The "Speak" clips stand beside the Dead and Wound clips for each hero, so each of
 		// them has three events.
 		audio.PlayOneShot(blzdDeadClip);
 	}

@@ -759,7 +759,7 @@ public class WeaponGuiScript : MonoBehaviour {
 	{
 		// The weapon spins at 15 degrees per second, scaled by frame time. All six weapons turn,
 		// but only the selected one is active.
-		if(isWepRotate == true)
+		if(isWepRotate)
 		{
 			RainWeapon.transform.Rotate(Vector3.up*Time.deltaTime*15);
 			BlizzardWeapon.transform.Rotate(Vector3.up*Time.deltaTime*15);
