@@ -19,7 +19,7 @@ public class Ghost : MonoBehaviour
 	virtual public void eachTurnAround()
 	{
 		GameObject curPlayer = null;
-		curPlayer = (EVVERIAPlayerManager.getCurPlayer() as GameObject);
+		curPlayer = EVVERIAPlayerManager.getCurPlayer();
 		if ( curPlayer == null )
 		{
 			print( "player not found!" );
@@ -59,7 +59,7 @@ public class Ghost : MonoBehaviour
 		// hit.
 		if ( this.isAttacking == false )
 		{
-			curPlayer = (EVVERIAPlayerManager.getCurPlayer() as GameObject);
+			curPlayer = EVVERIAPlayerManager.getCurPlayer();
 			if ( curPlayer == null )
 			{
 				print( "player not found!" );
@@ -74,7 +74,7 @@ public class Ghost : MonoBehaviour
 			
 			curPlayer.SendMessage( "beated",
 				dmg );
-			(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playGhostAttackClip" );
+			EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playGhostAttackClip" );
 			yield return new WaitForSeconds(atkInterval);
 			this.isAttacking = false;
 		}
@@ -89,13 +89,13 @@ public class Ghost : MonoBehaviour
 			return;
 		}
 		
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playGhostWoundClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playGhostWoundClip" );
 	}
 	
 	
 	virtual public void  eachDead()
 	{
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playGhostDeadClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playGhostDeadClip" );
 	}
 	
 	
@@ -107,7 +107,7 @@ public class Ghost : MonoBehaviour
 	virtual public void Awake()
 	{
 		spdChgInterval = 1f;
-		spdChgTimer = (new EvveriaTimer() as EvveriaTimer);
+		spdChgTimer = new EvveriaTimer();
 		atkInterval = 1f;
 		isAttacking = false;
 		// eachMove reads both speeds through this component.

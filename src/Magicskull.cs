@@ -16,7 +16,7 @@ public class Magicskull : MonoBehaviour
 	virtual public void eachTurnAround()
 	{
 		GameObject curPlayer = null;
-		curPlayer = (EVVERIAPlayerManager.getCurPlayer() as GameObject);
+		curPlayer = EVVERIAPlayerManager.getCurPlayer();
 		if ( curPlayer == null )
 		{
 			print( "player not found!" );
@@ -99,7 +99,7 @@ public class Magicskull : MonoBehaviour
 					}
 				}
 				
-				(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playSkltMgAttackClip" );
+				EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playSkltMgAttackClip" );
 			}
 			
 			// The time between shots is the attack clip length plus atkInterval.
@@ -115,13 +115,13 @@ public class Magicskull : MonoBehaviour
 			return;
 		}
 		
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playSkltWoundClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playSkltWoundClip" );
 	}
 	
 	
 	virtual public void eachDead()
 	{
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playSkltDeadClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playSkltDeadClip" );
 	}
 	
 	

@@ -13,7 +13,7 @@ public class Panzombie : MonoBehaviour
 	virtual public void eachTurnAround()
 	{
 		GameObject curPlayer = null;
-		curPlayer = (EVVERIAPlayerManager.getCurPlayer() as GameObject);
+		curPlayer = EVVERIAPlayerManager.getCurPlayer();
 		if ( curPlayer == null )
 		{
 			print( "player not found!" );
@@ -34,7 +34,7 @@ public class Panzombie : MonoBehaviour
 		GameObject curPlayer = null;
 		if ( this.isAttacking == false )
 		{
-			curPlayer = (EVVERIAPlayerManager.getCurPlayer() as GameObject);
+			curPlayer = EVVERIAPlayerManager.getCurPlayer();
 			if ( curPlayer == null )
 			{
 				print( "player not found!" );
@@ -50,7 +50,7 @@ public class Panzombie : MonoBehaviour
 			// Damage lands as soon as the attack begins, not when the clip reaches its strike.
 			curPlayer.SendMessage( "beated",
 				dmg );
-			(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playZmbAttackClip" );
+			EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playZmbAttackClip" );
 			yield return new WaitForSeconds(atkInterval);
 			this.isAttacking = false;
 		}
@@ -64,13 +64,13 @@ public class Panzombie : MonoBehaviour
 			return;
 		}
 		
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playPanZmbWoundClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playPanZmbWoundClip" );
 	}
 	
 	
 	virtual public void eachDead()
 	{
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playZmbDeadClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playZmbDeadClip" );
 	}
 	
 	

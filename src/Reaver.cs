@@ -13,7 +13,7 @@ public class Reaver : MonoBehaviour
 	virtual public void eachTurnAround()
 	{
 		GameObject curPlayer = null;
-		curPlayer = ( EVVERIAPlayerManager.getCurPlayer() as GameObject );
+		curPlayer = EVVERIAPlayerManager.getCurPlayer();
 		if ( curPlayer == null )
 		{
 			print( "player not found!" );
@@ -35,7 +35,7 @@ public class Reaver : MonoBehaviour
 		Enemy enemyScript = null;
 		if ( this.isAttacking == false )
 		{
-			curPlayer = ( EVVERIAPlayerManager.getCurPlayer() as GameObject );
+			curPlayer = EVVERIAPlayerManager.getCurPlayer();
 			if ( curPlayer == null )
 			{
 				print( "player not found!" );
@@ -56,7 +56,7 @@ public class Reaver : MonoBehaviour
 				EVVERIAEffectManager.createEffect( EffectName.EXPLODE,
 					this.transform.position,
 					this.transform.rotation );
-				(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playReaverAttackClip" );
+				EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playReaverAttackClip" );
 				// The explosion effect and sound get half a second before the object is removed.
 				yield return new WaitForSeconds(0.5f);
 				UnityEngine.Object.Destroy( this.gameObject );
@@ -74,13 +74,13 @@ public class Reaver : MonoBehaviour
 			return;
 		}
 		
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playReaverWoundClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playReaverWoundClip" );
 	}
 	
 	
 	virtual public void eachDead()
 	{
-		(EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ) as GameObject).SendMessage( "playReaverDeadClip" );
+		EVVERIASoundManager.getSoundCtrller( SoundCtrllerName.SOUNDEFFCTRLLER ).SendMessage( "playReaverDeadClip" );
 	}
 
 	
