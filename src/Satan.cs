@@ -274,14 +274,14 @@ public class Satan : MonoBehaviour {
 			EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playSatanWoundClip");	
 		
 		//dizzy(if health<2/3)
-		if(enemyScript.getCurHealth() < ((float)enemyScript.getHealth())*0.67f && dizzyNum==2)
+		if(enemyScript.getCurHealth() < enemyScript.getHealth()*0.67f && dizzyNum==2)
 		{
 			StartCoroutine(satanDizzy());
 			dizzyNum--;
 		}
 		else
 			//dizzy(if health<1/3)
-			if(enemyScript.getCurHealth() < ((float)enemyScript.getHealth())*0.33f && dizzyNum==1)
+			if(enemyScript.getCurHealth() < enemyScript.getHealth()*0.33f && dizzyNum==1)
 		{
 			StartCoroutine(satanDizzy());
 			dizzyNum--;
