@@ -40,33 +40,29 @@ public class SmallSheep : MonoBehaviour {
 		//constrain in the floor
 		if(this.transform.position.x < -8.0f)
 		{
-			float temp=-8.0f;
 			Vector3 vec=this.transform.position;
-			vec.x=temp;
+			vec.x=-8.0f;
 			this.transform.position=vec;
 		}
 		
 		if(this.transform.position.x > 8.0f)
 		{
-			float temp=8.0f;
 			Vector3 vec=this.transform.position;
-			vec.x=temp;
+			vec.x=8.0f;
 			this.transform.position=vec;
 		}
 			
 		if(this.transform.position.z < -8.0f)
 		{
-			float temp=-8.0f;
 			Vector3 vec=this.transform.position;
-			vec.z=temp;
+			vec.z=-8.0f;
 			this.transform.position=vec;
 		}
 
 		if(this.transform.position.z > 8.0f)
 		{
-			float temp=8.0f;
 			Vector3 vec=this.transform.position;
-			vec.z=temp;
+			vec.z=8.0f;
 			this.transform.position=vec;
 		}	
 	}
