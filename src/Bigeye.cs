@@ -11,15 +11,15 @@ public class Bigeye : MonoBehaviour {
 	
 	public virtual void eachTurnAround()
 	{
-		GameObject tmpPlayer = null;
+		GameObject curPlayer = null;
 		Vector3 dir;
 		
-		tmpPlayer = EVVERIAPlayerManager.getCurPlayer ();
-		if (tmpPlayer == null) {
+		curPlayer = EVVERIAPlayerManager.getCurPlayer ();
+		if (curPlayer == null) {
 			print ("player not found!");
 			return;	
 		}
-		dir = tmpPlayer.transform.position - this.transform.position;
+		dir = curPlayer.transform.position - this.transform.position;
 		// When the timer expires, it faces straight along one axis toward the player, alternating
 		// between x and z each time.
 		if (dirChgTimer.isTimeUp()) {
@@ -43,7 +43,7 @@ public class Bigeye : MonoBehaviour {
 		// heading; nearer, it looks straight at the player.
 		if (Helper.vector2SqrMagnitude (dir) > Helper.floatSqr (2))
 			return;
-		this.transform.LookAt(tmpPlayer.transform.position);
+		this.transform.LookAt(curPlayer.transform.position);
 	}
 	
 	public virtual void eachMove()
