@@ -80,8 +80,8 @@ public class TreasureBox : MonoBehaviour {
 		curHealth=1;
 		isOpen=false;
 
-		float num;
-		num=Random.Range(0f, 1f);
+		float randNum;
+		randNum=Random.Range(0f, 1f);
 		// On the beach scene up to wave 20 the chest always holds 2 tokens. Both branches assume
 		// the current flow has a BtlClgFlow component.
 		if( (EVVERIASceneManager.getCurScene().GetComponent(typeof(Scene)) as Scene).getSceneName()==SceneName.BEACH
@@ -90,9 +90,9 @@ public class TreasureBox : MonoBehaviour {
 		}else{
 			// Roll of 0..1: 85% big coins equal to half the wave, rounded down (wave 7 gives 3,
 			// wave 1 gives none); 10% one token; 4% two tokens.
-			if( num<=0.85f ) bigGoldNum=(EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow).getWave()/2;
-			else if( num<=0.95f ) tokenNum=1;
-			else if( num<=0.99f ) tokenNum=2;
+			if( randNum<=0.85f ) bigGoldNum=(EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow).getWave()/2;
+			else if( randNum<=0.95f ) tokenNum=1;
+			else if( randNum<=0.99f ) tokenNum=2;
 			else tokenNum=5;  // 1%的有5个
 		}
 	}
