@@ -241,8 +241,8 @@ public class Enemy : MonoBehaviour {
         GameObject gaoA = null, gaoB = null;
         bool flagLeft = true, flagRight = true;
         float leftDis = 0, rightDis = 0;
-        Vector3 temp = new Vector3(0, 0, 0);
-        float tempd = 0;
+        Vector3 randDir = new Vector3(0, 0, 0);
+        float randDis = 0;
         int count = 0;
 
         // Two throwaway objects act as probes, so the enemy's own transform is not moved while
@@ -305,18 +305,18 @@ public class Enemy : MonoBehaviour {
         }
         else
         {
-                temp = Quaternion.Euler(0, Random.Range(0, 360), 0) * transform.TransformDirection(Vector3.forward);
-                tempd = Random.Range(1.0f, 10.0f);
+                randDir = Quaternion.Euler(0, Random.Range(0, 360), 0) * transform.TransformDirection(Vector3.forward);
+                randDis = Random.Range(1.0f, 10.0f);
                 // The count cap stops the search after 1000 blocked tries, as in turnAround, so a
                 // boxed-in enemy still gets a heading, though that one may point into a wall.
-                while (Physics.Raycast(transform.position + new Vector3(0, 0.2f, 0), temp, tempd) == true && count < 1000)
+                while (Physics.Raycast(transform.position + new Vector3(0, 0.2f, 0), randDir, randDis) == true && count < 1000)
                 {
-                    temp = Quaternion.Euler(0, Random.Range(0, 360), 0) * transform.TransformDirection(Vector3.forward);
-                    tempd = Random.Range(1.0f, 10.0f);
+                    randDir = Quaternion.Euler(0, Random.Range(0, 360), 0) * transform.TransformDirection(Vector3.forward);
+                    randDis = Random.Range(1.0f, 10.0f);
                     count++;
                 }
-                transform.rotation = Quaternion.LookRotation(temp);
-                avoidColliderDis = tempd;
+                transform.rotation = Quaternion.LookRotation(randDir);
+                avoidColliderDis = randDis;
         }
 
         Destroy(gaoA);
@@ -419,8 +419,8 @@ public class Enemy : MonoBehaviour {
     public virtual void turnAround()
     {
         RaycastHit rch = new RaycastHit();
-        Vector3 temp = new Vector3(0, 0, 0);
-        float tempd = 0;
+        Vector3 randDir = new Vector3(0, 0, 0);
+        float randDis = 0;
         int count = 0;
 
         // Steering runs only while no avoidance leg is in progress; avoidColliderDis is counted
@@ -429,19 +429,19 @@ public class Enemy : MonoBehaviour {
         {
             if (isThroughOtherEnemy == false && isSomeoneOnSide() == true)
             {
-                temp = Quaternion.Euler(0, Random.Range(-90, 90), 0) * transform.TransformDirection(Vector3.forward);
-                tempd = Random.Range(1.0f, 5.0f);
+                randDir = Quaternion.Euler(0, Random.Range(-90, 90), 0) * transform.TransformDirection(Vector3.forward);
+                randDis = Random.Range(1.0f, 5.0f);
                 count = 0;
                 // The count cap stops the search after 1000 blocked tries, so a boxed-in enemy
                 // still gets a heading, though that one may point into a wall.
-                while (Physics.Raycast(transform.position + new Vector3(0, 0.2f, 0), temp, tempd) == true && count < 1000)
+                while (Physics.Raycast(transform.position + new Vector3(0, 0.2f, 0), randDir, randDis) == true && count < 1000)
                 {
-                    temp = Quaternion.Euler(0, Random.Range(-90, 90), 0) * transform.TransformDirection(Vector3.forward);
-                    tempd = Random.Range(1.0f, 5.0f);
+                    randDir = Quaternion.Euler(0, Random.Range(-90, 90), 0) * transform.TransformDirection(Vector3.forward);
+                    randDis = Random.Range(1.0f, 5.0f);
                     count++;
                 }
-                transform.rotation = Quaternion.LookRotation(temp);
-                avoidColliderDis = tempd;
+                transform.rotation = Quaternion.LookRotation(randDir);
+                avoidColliderDis = randDis;
             }
             else
             {
