@@ -771,7 +771,7 @@ public class Enemy : MonoBehaviour {
             if (curPlayer == null)
                 return;
             Vector3 dir = gameObject.transform.position - curPlayer.transform.position;
-            float Transparency = 0.1f;
+            float indicateScale = 0.1f;
             // Only the ground-plane distance is used. Within 5 units (squared distance 25) the
             // indicator is removed.
             if (Helper.floatSqr(dir.x) + Helper.floatSqr(dir.z) < 25)
@@ -781,13 +781,13 @@ public class Enemy : MonoBehaviour {
                 return;
             }
             
-            // The value called Transparency is 1.0 at a distance of 5, falls linearly to 0.5 at a
+            // The indicator scale is 1.0 at a distance of 5, falls linearly to 0.5 at a
             // distance of 20 (squared 400), and stays 0.5 beyond. Example: a squared distance of
             // 212.5 gives 0.75.
             if (Helper.floatSqr(dir.x) + Helper.floatSqr(dir.z) >= 400)
-                Transparency = 0.5f;
+                indicateScale = 0.5f;
             else 
-                Transparency = (1 - (Helper.floatSqr(dir.x) + Helper.floatSqr(dir.z) - 25) / 375) * 0.5f + 0.5f;
+                indicateScale = (1 - (Helper.floatSqr(dir.x) + Helper.floatSqr(dir.z) - 25) / 375) * 0.5f + 0.5f;
             dir.Normalize();
             
             Vector2 IndicatorPos;
@@ -797,7 +797,7 @@ public class Enemy : MonoBehaviour {
             if (Helper.floatSqr(dir.x) > Helper.floatSqr(dir.z))
             {
                 if (dir.x > 0)
-                    IndicatorPos = new Vector2(Screen.width - 50 * widthRate * Transparency, 
+                    IndicatorPos = new Vector2(Screen.width - 50 * widthRate * indicateScale, 
                                                Screen.height - (Screen.height * 0.5f * dir.z + Screen.height * 0.5f));
                 else
                     IndicatorPos = new Vector2(0,
@@ -810,7 +810,7 @@ public class Enemy : MonoBehaviour {
                                                0);
                 else
                     IndicatorPos = new Vector2(Screen.width * 0.5f * dir.x + Screen.width * 0.5f,
-                                               Screen.height - 50 * heightRate * Transparency);
+                                               Screen.height - 50 * heightRate * indicateScale);
             }
             
             // Only TYPEA and TYPEB enemies have an indicator prefab.
@@ -826,7 +826,7 @@ public class Enemy : MonoBehaviour {
             indicate.transform.parent = GameObject.Find("EnemyIndicatorPanel").transform;
             
             (indicate.GetComponent("EnemyIndicateScript") as EnemyIndicateScript).reset(IndicatorPos);
-            (indicate.GetComponent("EnemyIndicateScript") as EnemyIndicateScript).resize(Transparency);
+            (indicate.GetComponent("EnemyIndicateScript") as EnemyIndicateScript).resize(indicateScale);
             
             EnemyIndicateTimer.setTime(Time.time + 0.2f);
         }
