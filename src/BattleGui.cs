@@ -78,8 +78,8 @@ public class BattleGui : MonoBehaviour
         rect.width = rect.width / 1;
         rect.height = rect.height / 1;
         button.transform.position = new Vector3(rect.x, rect.y, button.transform.position.z);
-        ((SpriteRoot)(button)).width = rect.width;
-        ((SpriteRoot)(button)).height = rect.height;
+        button.width = rect.width;
+        button.height = rect.height;
     }
 
     public virtual void setDrawMoveBtnValue(Boolean isDraw)
@@ -418,12 +418,12 @@ public class BattleGui : MonoBehaviour
         init();
         resizeButton(moveBtnBigRect, moveBtnBig);
         resizeButton(moveBtnSmallRect, moveBtnSmall);
-        (((GameObject)(((UnityEngine.Component)moveBtnBig).gameObject))).SetActiveRecursively(false);
-        (((GameObject)(((UnityEngine.Component)moveBtnSmall).gameObject))).SetActiveRecursively(false);
+        moveBtnBig.gameObject.SetActiveRecursively(false);
+        moveBtnSmall.gameObject.SetActiveRecursively(false);
         resizeButton(fireBtnSmallRect, fireBtnSmall);
         resizeButton(fireBtnBigRect, fireBtnBig);
-        (((GameObject)(((UnityEngine.Component)fireBtnBig).gameObject))).SetActiveRecursively(false);
-        (((GameObject)(((UnityEngine.Component)fireBtnSmall).gameObject))).SetActiveRecursively(false);
+        fireBtnBig.gameObject.SetActiveRecursively(false);
+        fireBtnSmall.gameObject.SetActiveRecursively(false);
     }
 
     public virtual void Start()
@@ -442,24 +442,24 @@ public class BattleGui : MonoBehaviour
     {
         if (isDrawMoveBtn)
         {
-            (((GameObject)(((UnityEngine.Component)moveBtnBig).gameObject))).SetActiveRecursively(true);
-            (((GameObject)(((UnityEngine.Component)moveBtnSmall).gameObject))).SetActiveRecursively(true);
+            moveBtnBig.gameObject.SetActiveRecursively(true);
+            moveBtnSmall.gameObject.SetActiveRecursively(true);
         }
         else
         {
-            (((GameObject)(((UnityEngine.Component)moveBtnBig).gameObject))).SetActiveRecursively(false);
-            (((GameObject)(((UnityEngine.Component)moveBtnSmall).gameObject))).SetActiveRecursively(false);
+            moveBtnBig.gameObject.SetActiveRecursively(false);
+            moveBtnSmall.gameObject.SetActiveRecursively(false);
         }
 
         if (isDrawFireBtn)
         {
-            (((GameObject)(((UnityEngine.Component)fireBtnBig).gameObject))).SetActiveRecursively(true);
-            (((GameObject)(((UnityEngine.Component)fireBtnSmall).gameObject))).SetActiveRecursively(true);
+            fireBtnBig.gameObject.SetActiveRecursively(true);
+            fireBtnSmall.gameObject.SetActiveRecursively(true);
         }
         else
         {
-            (((GameObject)(((UnityEngine.Component)fireBtnBig).gameObject))).SetActiveRecursively(false);
-            (((GameObject)(((UnityEngine.Component)fireBtnSmall).gameObject))).SetActiveRecursively(false);
+            fireBtnBig.gameObject.SetActiveRecursively(false);
+            fireBtnSmall.gameObject.SetActiveRecursively(false);
         }
     }
 
