@@ -284,9 +284,9 @@ public class ResultGuiScript : MonoBehaviour
 		}
 	public void setParentPosition()
 		{
-		(mainPanel.transform as Transform).localPosition = mainPanelPosition;
-		(storePanel.transform as Transform).localPosition = storePanelPosition;
-		(blackPanel.transform as Transform).localPosition = blackPanelPosition;
+		mainPanel.transform.localPosition = mainPanelPosition;
+		storePanel.transform.localPosition = storePanelPosition;
+		blackPanel.transform.localPosition = blackPanelPosition;
 		}
 	public void setItemsInPosition()
 		{
@@ -408,9 +408,9 @@ public class ResultGuiScript : MonoBehaviour
 			EZGUIHelper.resizeLabelAsChild(new Vector2(-227,-42),killsLabel,30,0.3f);
 			// Each figure is read from the battle flow that is current when the screen starts; the
 			// empty string in front turns the number into text.
-			waveNum.text = string.Empty + ((EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow) as BtlClgFlow).getWave();
-			scoreNum.text = string.Empty + ((EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow) as BtlClgFlow).getScore();
-			killsNum.text = string.Empty + ((EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow) as BtlClgFlow).getKillsNum();
+			waveNum.text = string.Empty + (EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow).getWave();
+			scoreNum.text = string.Empty + (EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow).getScore();
+			killsNum.text = string.Empty + (EVVERIAFlowManager.getCurFlow().GetComponent(typeof(BtlClgFlow)) as BtlClgFlow).getKillsNum();
 
 			EZGUIHelper.resizeLabelAsChild(new Vector2(15,-130),waveNum,30,0.3f);
 			EZGUIHelper.resizeLabelAsChild(new Vector2(15,-86),scoreNum,30,0.3f);
@@ -420,9 +420,9 @@ public class ResultGuiScript : MonoBehaviour
 			{
 			// The score comes back as a non-integer and is cut to an int, dropping any fraction,
 			// before it is shown.
-			int bigNum = ((EVVERIAFlowManager.getCurFlow().GetComponent(typeof(KillSheepFlow)) as KillSheepFlow) as KillSheepFlow).getKillBigNum();
-			int smallNum = ((EVVERIAFlowManager.getCurFlow().GetComponent(typeof(KillSheepFlow)) as KillSheepFlow) as KillSheepFlow).getKillSmallNum();
-			int score = (int)((EVVERIAFlowManager.getCurFlow().GetComponent(typeof(KillSheepFlow)) as KillSheepFlow) as KillSheepFlow).getScore();
+			int bigNum = (EVVERIAFlowManager.getCurFlow().GetComponent(typeof(KillSheepFlow)) as KillSheepFlow).getKillBigNum();
+			int smallNum = (EVVERIAFlowManager.getCurFlow().GetComponent(typeof(KillSheepFlow)) as KillSheepFlow).getKillSmallNum();
+			int score = (int)(EVVERIAFlowManager.getCurFlow().GetComponent(typeof(KillSheepFlow)) as KillSheepFlow).getScore();
 			// Sheep mode reuses the battle score label for its score and moves it to its own row
 			// below.
 			bigKillsNum.text = Helper.intToStringNormalize(bigNum);
