@@ -460,10 +460,10 @@ public class ResultGuiScript : MonoBehaviour
 	public IEnumerator panelShow()
 		{
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playWinOpenClip");
-		EZGUIHelper.AddTransitions(mainPanel.gameObject,(EZAnimation.ANIM_TYPE)9,0,0.2f,
+		EZGUIHelper.AddTransitions(mainPanel.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.2f,
 			new Vector3(0,0,0),new Vector3(1,1,1));
 
-		EZGUIHelper.AddTransitions(storePanel.gameObject,(EZAnimation.ANIM_TYPE)4,0,0.2f,
+		EZGUIHelper.AddTransitions(storePanel.gameObject,EZAnimation.ANIM_TYPE.Translate,0,0.2f,
 			storePanelPosition,panelPosition);
 		yield return new WaitForSeconds(0.2f);
 		isResult = true;
@@ -475,10 +475,10 @@ public class ResultGuiScript : MonoBehaviour
 	public IEnumerator panelDismiss()
 		{
 		isResult = false;
-		EZGUIHelper.AddTransitions(mainPanel.gameObject,(EZAnimation.ANIM_TYPE)9,0,0.2f,
+		EZGUIHelper.AddTransitions(mainPanel.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.2f,
 			new Vector3(1,1,1),new Vector3(0,0,0));
 
-		EZGUIHelper.AddTransitions(storePanel.gameObject,(EZAnimation.ANIM_TYPE)4,0,0.2f,
+		EZGUIHelper.AddTransitions(storePanel.gameObject,EZAnimation.ANIM_TYPE.Translate,0,0.2f,
 			panelPosition,storePanelPosition);
 
 		yield return new WaitForSeconds(0.2f);
@@ -495,7 +495,7 @@ public class ResultGuiScript : MonoBehaviour
 		Component[] powerButtons = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
 		foreach(AutoSpriteControlBase uaa in powerButtons)
 			{
-			EZGUIHelper.AddTransitions(uaa.gameObject,(EZAnimation.ANIM_TYPE)9,0,0.1f,
+			EZGUIHelper.AddTransitions(uaa.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.0f,1.0f,1.0f),new Vector3(1.2f,1.2f,1.0f));
 			}
 
@@ -504,7 +504,7 @@ public class ResultGuiScript : MonoBehaviour
 			{
 			// Text is tinted directly because the panel fade does not reach SpriteText colours.
 			uab.SetColor(new Color(0.5f,0.5f,0.5f,1));
-			EZGUIHelper.AddTransitions(uab.gameObject,(EZAnimation.ANIM_TYPE)9,0,0.1f,
+			EZGUIHelper.AddTransitions(uab.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.0f,1.0f,1.0f),new Vector3(1.2f,1.2f,1.0f));
 			}
 		}
@@ -516,7 +516,7 @@ public class ResultGuiScript : MonoBehaviour
 		Component[] powerButtons = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
 		foreach(AutoSpriteControlBase uaa in powerButtons)
 			{
-			EZGUIHelper.AddTransitions(uaa.gameObject,(EZAnimation.ANIM_TYPE)9,0,0.1f,
+			EZGUIHelper.AddTransitions(uaa.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.2f,1.2f,1.0f),new Vector3(1.0f,1.0f,1.0f));
 			}
 
@@ -524,7 +524,7 @@ public class ResultGuiScript : MonoBehaviour
 		foreach(SpriteText uab in spriteTexts)
 			{
 			uab.SetColor(new Color(1,1,1,1));
-			EZGUIHelper.AddTransitions(uab.gameObject,(EZAnimation.ANIM_TYPE)9,0,0.1f,
+			EZGUIHelper.AddTransitions(uab.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.2f,1.2f,1.0f),new Vector3(1.0f,1.0f,1.0f));
 			}
 		}
