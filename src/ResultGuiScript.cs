@@ -492,19 +492,19 @@ public class ResultGuiScript : MonoBehaviour
 		{
 		EZPanelAction.AddFade(p,0f,0.1f,
 			new Color(1,1,1,1),new Color(0.5f,0.5f,0.5f,1));
-		Component[] powerButtons = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
-		foreach(AutoSpriteControlBase uaa in powerButtons)
+		Component[] controls = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
+		foreach(AutoSpriteControlBase control in controls)
 			{
-			EZGUIHelper.AddTransitions(uaa.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
+			EZGUIHelper.AddTransitions(control.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.0f,1.0f,1.0f),new Vector3(1.2f,1.2f,1.0f));
 			}
 
 		Component[] spriteTexts = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
-		foreach(SpriteText uab in spriteTexts)
+		foreach(SpriteText spriteText in spriteTexts)
 			{
 			// Text is tinted directly because the panel fade does not reach SpriteText colours.
-			uab.SetColor(new Color(0.5f,0.5f,0.5f,1));
-			EZGUIHelper.AddTransitions(uab.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
+			spriteText.SetColor(new Color(0.5f,0.5f,0.5f,1));
+			EZGUIHelper.AddTransitions(spriteText.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.0f,1.0f,1.0f),new Vector3(1.2f,1.2f,1.0f));
 			}
 		}
@@ -513,18 +513,18 @@ public class ResultGuiScript : MonoBehaviour
 		EZPanelAction.AddFade(p,0f,0.1f,
 			new Color(0.5f,0.5f,0.5f,1),new Color(1,1,1,1));
 
-		Component[] powerButtons = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
-		foreach(AutoSpriteControlBase uaa in powerButtons)
+		Component[] controls = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
+		foreach(AutoSpriteControlBase control in controls)
 			{
-			EZGUIHelper.AddTransitions(uaa.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
+			EZGUIHelper.AddTransitions(control.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.2f,1.2f,1.0f),new Vector3(1.0f,1.0f,1.0f));
 			}
 
 		Component[] spriteTexts = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
-		foreach(SpriteText uab in spriteTexts)
+		foreach(SpriteText spriteText in spriteTexts)
 			{
-			uab.SetColor(new Color(1,1,1,1));
-			EZGUIHelper.AddTransitions(uab.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
+			spriteText.SetColor(new Color(1,1,1,1));
+			EZGUIHelper.AddTransitions(spriteText.gameObject,EZAnimation.ANIM_TYPE.Scale,0,0.1f,
 				new Vector3(1.2f,1.2f,1.0f),new Vector3(1.0f,1.0f,1.0f));
 			}
 		}
