@@ -251,11 +251,9 @@ public class PauseGuiScript : MonoBehaviour {
 	/// </summary>
 	public virtual void buttonPress(UIPanel p){
 		EZPanelAction.AddFade(p, 0, 0.1f, new Color(1,1,1,1), new Color(0.5f,0.5f,0.5f,1));
-		var b = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
-		foreach(AutoSpriteControlBase a in b)
+		foreach(AutoSpriteControlBase a in p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase)))
 			EZGUIHelper.AddTransitions(a.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1f));
-		var c = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
-		foreach (SpriteText s in c){
+		foreach (SpriteText s in p.gameObject.GetComponentsInChildren(typeof(SpriteText))){
 			s.SetColor(new Color(0.5f,0.5f,0.5f,1));
 			EZGUIHelper.AddTransitions(s.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1, 1, 1), new Vector3(1.2f, 1.2f, 1f));
 		}
@@ -266,11 +264,9 @@ public class PauseGuiScript : MonoBehaviour {
 	/// </summary>
 	public virtual void buttonRelease(UIPanel p){
 		EZPanelAction.AddFade(p, 0, 0.1f, new Color(0.5f,0.5f,0.5f,1),new Color(1,1,1,1));
-		var b = p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase));
-		foreach(AutoSpriteControlBase a in b)
+		foreach(AutoSpriteControlBase a in p.gameObject.GetComponentsInChildren(typeof(AutoSpriteControlBase)))
 			EZGUIHelper.AddTransitions(a.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1.2f, 1.2f, 1f), new Vector3(1f, 1f, 1f));
-		var c = p.gameObject.GetComponentsInChildren(typeof(SpriteText));
-		foreach (SpriteText s in c){
+		foreach (SpriteText s in p.gameObject.GetComponentsInChildren(typeof(SpriteText))){
 			s.SetColor(new Color(1,1,1,1));
 			EZGUIHelper.AddTransitions(s.gameObject, EZAnimation.ANIM_TYPE.Scale, 0, 0.1f , new Vector3(1.2f, 1.2f, 1f), new Vector3(1, 1, 1));
 		}
