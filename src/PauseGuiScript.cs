@@ -321,7 +321,7 @@ public class PauseGuiScript : MonoBehaviour {
 				// An action fires only when the finger lifts over the same button it went down on.
 				// pressName records that button, and a slide off the button clears it.
 				if (touch.phase == TouchPhase.Ended){
-					var go = (BattleGuiScript)GameObject.Find("BattleGuiScript").GetComponent(typeof(BattleGuiScript));
+					var battleGuiScript = (BattleGuiScript)GameObject.Find("BattleGuiScript").GetComponent(typeof(BattleGuiScript));
 					if(Physics.Raycast(ray, out hit, 800)){
 						target = hit.collider.gameObject;
 						// If the lift lands on Menu, Resume or Retry but pressName does not match,
@@ -336,7 +336,7 @@ public class PauseGuiScript : MonoBehaviour {
 								// to 1 above. Otherwise this wait, and the ones in Resume and
 								// Retry, would never finish.
 								yield return new WaitForSeconds(0.2f);													
-								go.stopAllTeaching();										
+								battleGuiScript.stopAllTeaching();										
                                 exitPanel = (GameObject)Instantiate(Resources.Load("prefab/gui/other/ExitPanel"));
 								// This must run before the deactivation below, so the exit panel
 								// keeps a reference to this overlay.
@@ -371,10 +371,10 @@ public class PauseGuiScript : MonoBehaviour {
 								// battleResume only after the panel has finished shrinking.
 								EVVERIAFlowManager.getCurFlow().SendMessage("retry");
 								yield return new WaitForSeconds(0.2f);
-								go.stopAllTeaching();
+								battleGuiScript.stopAllTeaching();
 								panelDismiss();
 								yield return new WaitForSeconds(0.2f);
-								go.resumeSkill();
+								battleGuiScript.resumeSkill();
 								Destroy(this.gameObject);
 								yield break;
 							}
