@@ -150,7 +150,7 @@ public class BattleGuiScript : MonoBehaviour
     Vector2 battleWaveVt = new Vector2(307, 12);
     Vector2 battleTokenVt = new Vector2(500, 12);
     Vector2 sheepTimeLabelVt = new Vector2(480, 60);
-    Rect BattleBlackBgRect = new Rect(0, 0, 960, 640);
+    Rect BattleBlackBgRect = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 
     Rect resurrectBgRect = new Rect(181, 185, 595, 303);
     Rect resurrectBtnRect = new Rect(481.5f, 467.5f, 211, 69);
@@ -159,7 +159,7 @@ public class BattleGuiScript : MonoBehaviour
     Rect resurrectGoldRect = new Rect(425, 463, 46, 40);
     Vector2 resurrectContentLabel1Vt = new Vector2(480, 320);
     Vector2 resurrectContentLabel2Vt = new Vector2(500, 320);
-    Rect resurrectBlackBgRect = new Rect(0, 0, 960, 640);
+    Rect resurrectBlackBgRect = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 
     Rect cagedBlizzardBtnRect = new Rect(3, 137, 51, 49);
     Rect cagedIceBtnRect = new Rect(3, 137, 51, 49);

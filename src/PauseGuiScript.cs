@@ -60,7 +60,7 @@ public class PauseGuiScript : MonoBehaviour {
 	private Rect sfxOffBtRt = new Rect(558,326,125,67);
 	private Rect sfxOnImgRt = new Rect(495,345,64,29);
 	private Rect sfxOffImgRt = new Rect(585,345,63,29);
-	private Rect blackBgRt = new Rect(0,0,960,640);
+	private Rect blackBgRt = new Rect(0,0,GameData.SCREENWIDTH,GameData.SCREENHEIGHT);
 	private float widthRate = 1.0f;
 	private float heightRate = 1.0f;
 	private bool isPause = false;

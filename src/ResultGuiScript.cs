@@ -105,7 +105,7 @@ public class ResultGuiScript : MonoBehaviour
 	private Rect frameRt = new Rect(480,320,595,372);
 	private Rect boundRt = new Rect(-256,4,137,113);
 
-	private Rect blackBgRt = new Rect(0,0,960,640);
+	private Rect blackBgRt = new Rect(0,0,GameData.SCREENWIDTH,GameData.SCREENHEIGHT);
 
 	private Rect icePlayerRt = new Rect(-256,4,92,107);
 	private Rect iceWepRt = new Rect(-256,4,170,122);
