@@ -3,8 +3,8 @@ using System.IO.Compression;
 
 /// <summary>
 /// These are static helpers that convert layout values given in GameData.SCREENWIDTH by
-/// GameData.SCREENHEIGHT units into real screen pixels. Example: on a 960-pixel-wide screen with a
-/// design width of 480, every x value and width doubles.
+/// GameData.SCREENHEIGHT units into real screen pixels. Example: on a 1920-pixel-wide screen, with
+/// the design width of 960, every x value and width doubles.
 /// </summary>
 [System.Serializable]
 public class EZGUIHelper : MonoBehaviour {
@@ -18,8 +18,6 @@ public class EZGUIHelper : MonoBehaviour {
 	 * 
 	 */
 	public static Vector3 matchScreen_PanelVector(Vector3 vt){
-		// The float cast keeps the ratio fractional. Without it, integer division would truncate
-		// the ratio, for example 800/480 would become 1.
 		float screenWidthProp = (float)Screen.width / GameData.SCREENWIDTH;
 		float screenHeightProp = (float)Screen.height / GameData.SCREENHEIGHT;
 		
