@@ -163,43 +163,43 @@ public class SettingGuiScript : MonoBehaviour
 	{
 		// These values are in a 960×640 design space and are converted to the real screen in
 		// matchScreen. The back panel starts 89 below, the height of the back button rect.
-		backgroundPanelPosition = new Vector3(0f, 0f, (float)(-6));
-		backPanelPosition = new Vector3(0f, (float)(-89), (float)(-6));
-		aboutBackPanelPosition = new Vector3(0f, 0f, (float)(-6));
-		settingPanelPosition = new Vector3(0f, 0f, (float)(-6));
+		backgroundPanelPosition = new Vector3(0f, 0f, -6);
+		backPanelPosition = new Vector3(0f, -89, -6);
+		aboutBackPanelPosition = new Vector3(0f, 0f, -6);
+		settingPanelPosition = new Vector3(0f, 0f, -6);
 		// End position for sliding the settings panel off to the left by 786 design units.
-		settingPanelEndPosition = new Vector3((float)(-786), 0f, (float)(-6));
-		panelPosition = new Vector3(0f, 0f, (float)(-6));
+		settingPanelEndPosition = new Vector3(-786, 0f, -6);
+		panelPosition = new Vector3(0f, 0f, -6);
 		// The background rect covers the whole 960×640 design screen.
-		backgroundRt = new Rect(0f, 0f, (float)960, (float)640);
-		backBtRt = new Rect((float)802, 0f, (float)159, (float)89);
-		aboutBackBtRt = new Rect((float)802, 0f, (float)159, (float)89);
-		titleRt = new Rect((float)370, (float)93, (float)224, (float)40);
-		frameRt = new Rect((float)181, (float)133, (float)595, (float)372);
-		aboutBtRt = new Rect(481.5f, 495.5f, (float)211, (float)69);
-		aboutImgRt = new Rect((float)480, (float)495, (float)79, (float)33);
-		musicRt = new Rect((float)299, (float)204, (float)76, (float)35);
-		musicBtRt = new Rect((float)462, (float)187, (float)221, (float)69);
+		backgroundRt = new Rect(0f, 0f, 960, 640);
+		backBtRt = new Rect(802, 0f, 159, 89);
+		aboutBackBtRt = new Rect(802, 0f, 159, 89);
+		titleRt = new Rect(370, 93, 224, 40);
+		frameRt = new Rect(181, 133, 595, 372);
+		aboutBtRt = new Rect(481.5f, 495.5f, 211, 69);
+		aboutImgRt = new Rect(480, 495, 79, 33);
+		musicRt = new Rect(299, 204, 76, 35);
+		musicBtRt = new Rect(462, 187, 221, 69);
 		// The On and Off halves sit 96 apart (462 and 558) inside the 221-wide toggle frame, so
 		// each 125-wide half overlaps the other.
-		musicOnBtRt = new Rect((float)462, (float)188, (float)125, (float)67);
-		musicOffBtRt = new Rect((float)558, (float)188, (float)125, (float)67);
-		musicOnImgRt = new Rect((float)492, (float)208, (float)64, (float)29);
-		musicOffImgRt = new Rect((float)590, (float)206, (float)63, (float)29);
-		sfxRt = new Rect((float)299, (float)272, (float)77, (float)35);
-		sfxBtRt = new Rect((float)462, (float)255, (float)221, (float)69);
-		sfxOnBtRt = new Rect((float)462, (float)256, (float)125, (float)67);
-		sfxOffBtRt = new Rect((float)558, (float)256, (float)125, (float)67);
-		sfxOnImgRt = new Rect((float)492, (float)276, (float)64, (float)29);
-		sfxOffImgRt = new Rect((float)590, (float)275, (float)63, (float)29);
-		controlsRt = new Rect((float)262, (float)339, (float)151, (float)35);
-		controlsBtRt = new Rect((float)462, (float)323, (float)221, (float)69);
-		controlABtRt = new Rect((float)462, (float)324, (float)125, (float)67);
-		controlBBtRt = new Rect((float)558, (float)324, (float)125, (float)67);
-		controlAImgRt = new Rect((float)492, (float)344, (float)65, (float)29);
-		controlBImgRt = new Rect((float)589, (float)344, (float)64, (float)29);
-		aboutTextVt = new Vector3((float)480, (float)320);
-		controlTextVt = new Vector3((float)315, (float)375);
+		musicOnBtRt = new Rect(462, 188, 125, 67);
+		musicOffBtRt = new Rect(558, 188, 125, 67);
+		musicOnImgRt = new Rect(492, 208, 64, 29);
+		musicOffImgRt = new Rect(590, 206, 63, 29);
+		sfxRt = new Rect(299, 272, 77, 35);
+		sfxBtRt = new Rect(462, 255, 221, 69);
+		sfxOnBtRt = new Rect(462, 256, 125, 67);
+		sfxOffBtRt = new Rect(558, 256, 125, 67);
+		sfxOnImgRt = new Rect(492, 276, 64, 29);
+		sfxOffImgRt = new Rect(590, 275, 63, 29);
+		controlsRt = new Rect(262, 339, 151, 35);
+		controlsBtRt = new Rect(462, 323, 221, 69);
+		controlABtRt = new Rect(462, 324, 125, 67);
+		controlBBtRt = new Rect(558, 324, 125, 67);
+		controlAImgRt = new Rect(492, 344, 65, 29);
+		controlBImgRt = new Rect(589, 344, 64, 29);
+		aboutTextVt = new Vector3(480, 320);
+		controlTextVt = new Vector3(315, 375);
 		widthRate = 1f;
 		heightRate = 1f;
 		isMusicOn = true;
@@ -210,44 +210,44 @@ public class SettingGuiScript : MonoBehaviour
 
 	public virtual void getParent()
 	{
-		settingPanel = (UIPanel)((GameObject)GameObject.Find("SettingMainPanel")).GetComponent(typeof(UIPanel));
-		backgroundPanel = (UIPanel)((GameObject)GameObject.Find("SettingBackgroundPanel")).GetComponent(typeof(UIPanel));
-		backPanel = (UIPanel)((GameObject)GameObject.Find("SettingBackPanel")).GetComponent(typeof(UIPanel));
-		aboutBackPanel = (UIPanel)((GameObject)GameObject.Find("SettingAboutBackPanel")).GetComponent(typeof(UIPanel));
-		mainPanel = (UIPanel)((GameObject)GameObject.Find("SettingMainPanel")).GetComponent(typeof(UIPanel));
-		aboutTextPanel = (UIPanel)((GameObject)GameObject.Find("SettingAboutTextPanel")).GetComponent(typeof(UIPanel));
-		aboutPanel = (UIPanel)((GameObject)GameObject.Find("SettingAboutPanel")).GetComponent(typeof(UIPanel));
+		settingPanel = (UIPanel)GameObject.Find("SettingMainPanel").GetComponent(typeof(UIPanel));
+		backgroundPanel = (UIPanel)GameObject.Find("SettingBackgroundPanel").GetComponent(typeof(UIPanel));
+		backPanel = (UIPanel)GameObject.Find("SettingBackPanel").GetComponent(typeof(UIPanel));
+		aboutBackPanel = (UIPanel)GameObject.Find("SettingAboutBackPanel").GetComponent(typeof(UIPanel));
+		mainPanel = (UIPanel)GameObject.Find("SettingMainPanel").GetComponent(typeof(UIPanel));
+		aboutTextPanel = (UIPanel)GameObject.Find("SettingAboutTextPanel").GetComponent(typeof(UIPanel));
+		aboutPanel = (UIPanel)GameObject.Find("SettingAboutPanel").GetComponent(typeof(UIPanel));
 	}
 
 	public virtual void getItems()
 	{
-		background = (UIButton)((GameObject)GameObject.Find("SettingBackground")).GetComponent(typeof(UIButton));
-		backBt = (UIButton)((GameObject)GameObject.Find("SettingBackBt")).GetComponent(typeof(UIButton));
-		aboutBackBt = (UIButton)((GameObject)GameObject.Find("SettingAboutBackBt")).GetComponent(typeof(UIButton));
-		title = (UIButton)((GameObject)GameObject.Find("SettingTitle")).GetComponent(typeof(UIButton));
-		frame = (UIButton)((GameObject)GameObject.Find("SettingFrame")).GetComponent(typeof(UIButton));
-		aboutBt = (UIButton)((GameObject)GameObject.Find("SettingAboutBt")).GetComponent(typeof(UIButton));
-		aboutImg = (UIButton)((GameObject)GameObject.Find("SettingAboutImg")).GetComponent(typeof(UIButton));
-		music = (UIButton)((GameObject)GameObject.Find("SettingMusic")).GetComponent(typeof(UIButton));
-		musicBt = (UIButton)((GameObject)GameObject.Find("SettingMusicBt")).GetComponent(typeof(UIButton));
-		musicOnBt = (UIButton)((GameObject)GameObject.Find("SettingMusicOnBt")).GetComponent(typeof(UIButton));
-		musicOffBt = (UIButton)((GameObject)GameObject.Find("SettingMusicOffBt")).GetComponent(typeof(UIButton));
-		musicOnImg = (UIButton)((GameObject)GameObject.Find("SettingMusicOnImg")).GetComponent(typeof(UIButton));
-		musicOffImg = (UIButton)((GameObject)GameObject.Find("SettingMusicOffImg")).GetComponent(typeof(UIButton));
-		sfx = (UIButton)((GameObject)GameObject.Find("SettingSFX")).GetComponent(typeof(UIButton));
-		sfxBt = (UIButton)((GameObject)GameObject.Find("SettingSFXBt")).GetComponent(typeof(UIButton));
-		sfxOnBt = (UIButton)((GameObject)GameObject.Find("SettingSFXOnBt")).GetComponent(typeof(UIButton));
-		sfxOffBt = (UIButton)((GameObject)GameObject.Find("SettingSFXOffBt")).GetComponent(typeof(UIButton));
-		sfxOnImg = (UIButton)((GameObject)GameObject.Find("SettingSFXOnImg")).GetComponent(typeof(UIButton));
-		sfxOffImg = (UIButton)((GameObject)GameObject.Find("SettingSFXOffImg")).GetComponent(typeof(UIButton));
-		controls = (UIButton)((GameObject)GameObject.Find("SettingControls")).GetComponent(typeof(UIButton));
-		controlsBt = (UIButton)((GameObject)GameObject.Find("SettingControlsBt")).GetComponent(typeof(UIButton));
-		controlABt = (UIButton)((GameObject)GameObject.Find("SettingControlABt")).GetComponent(typeof(UIButton));
-		controlBBt = (UIButton)((GameObject)GameObject.Find("SettingControlBBt")).GetComponent(typeof(UIButton));
-		controlAImg = (UIButton)((GameObject)GameObject.Find("SettingControlAImg")).GetComponent(typeof(UIButton));
-		controlBImg = (UIButton)((GameObject)GameObject.Find("SettingControlBImg")).GetComponent(typeof(UIButton));
-		aboutText = (SpriteText)((GameObject)GameObject.Find("SettingAboutText")).GetComponent(typeof(SpriteText));
-		controlText = (SpriteText)((GameObject)GameObject.Find("SettingText")).GetComponent(typeof(SpriteText));
+		background = (UIButton)GameObject.Find("SettingBackground").GetComponent(typeof(UIButton));
+		backBt = (UIButton)GameObject.Find("SettingBackBt").GetComponent(typeof(UIButton));
+		aboutBackBt = (UIButton)GameObject.Find("SettingAboutBackBt").GetComponent(typeof(UIButton));
+		title = (UIButton)GameObject.Find("SettingTitle").GetComponent(typeof(UIButton));
+		frame = (UIButton)GameObject.Find("SettingFrame").GetComponent(typeof(UIButton));
+		aboutBt = (UIButton)GameObject.Find("SettingAboutBt").GetComponent(typeof(UIButton));
+		aboutImg = (UIButton)GameObject.Find("SettingAboutImg").GetComponent(typeof(UIButton));
+		music = (UIButton)GameObject.Find("SettingMusic").GetComponent(typeof(UIButton));
+		musicBt = (UIButton)GameObject.Find("SettingMusicBt").GetComponent(typeof(UIButton));
+		musicOnBt = (UIButton)GameObject.Find("SettingMusicOnBt").GetComponent(typeof(UIButton));
+		musicOffBt = (UIButton)GameObject.Find("SettingMusicOffBt").GetComponent(typeof(UIButton));
+		musicOnImg = (UIButton)GameObject.Find("SettingMusicOnImg").GetComponent(typeof(UIButton));
+		musicOffImg = (UIButton)GameObject.Find("SettingMusicOffImg").GetComponent(typeof(UIButton));
+		sfx = (UIButton)GameObject.Find("SettingSFX").GetComponent(typeof(UIButton));
+		sfxBt = (UIButton)GameObject.Find("SettingSFXBt").GetComponent(typeof(UIButton));
+		sfxOnBt = (UIButton)GameObject.Find("SettingSFXOnBt").GetComponent(typeof(UIButton));
+		sfxOffBt = (UIButton)GameObject.Find("SettingSFXOffBt").GetComponent(typeof(UIButton));
+		sfxOnImg = (UIButton)GameObject.Find("SettingSFXOnImg").GetComponent(typeof(UIButton));
+		sfxOffImg = (UIButton)GameObject.Find("SettingSFXOffImg").GetComponent(typeof(UIButton));
+		controls = (UIButton)GameObject.Find("SettingControls").GetComponent(typeof(UIButton));
+		controlsBt = (UIButton)GameObject.Find("SettingControlsBt").GetComponent(typeof(UIButton));
+		controlABt = (UIButton)GameObject.Find("SettingControlABt").GetComponent(typeof(UIButton));
+		controlBBt = (UIButton)GameObject.Find("SettingControlBBt").GetComponent(typeof(UIButton));
+		controlAImg = (UIButton)GameObject.Find("SettingControlAImg").GetComponent(typeof(UIButton));
+		controlBImg = (UIButton)GameObject.Find("SettingControlBImg").GetComponent(typeof(UIButton));
+		aboutText = (SpriteText)GameObject.Find("SettingAboutText").GetComponent(typeof(SpriteText));
+		controlText = (SpriteText)GameObject.Find("SettingText").GetComponent(typeof(SpriteText));
 	}
 
 	/// <summary>
@@ -449,11 +449,11 @@ public class SettingGuiScript : MonoBehaviour
 					ray = camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0f));
 					if (Physics.Raycast(ray, out hit, 800f))
 					{
-						gameObject = ((Component)hit.collider).gameObject;
+						gameObject = hit.collider.gameObject;
 						// pressName remembers that the touch began on About, either the button or
 						// its image. Only that button is tracked from Began to Ended; the others
 						// act on release alone.
-						if (gameObject == ((Component)aboutBt).gameObject || gameObject == ((Component)aboutImg).gameObject)
+						if (gameObject == aboutBt.gameObject || gameObject == aboutImg.gameObject)
 						{
 							buttonPress(aboutPanel);
 							pressName = "About";
@@ -469,10 +469,10 @@ public class SettingGuiScript : MonoBehaviour
 					ray = camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0f));
 					if (Physics.Raycast(ray, out hit, 800f))
 					{
-						gameObject = ((Component)hit.collider).gameObject;
+						gameObject = hit.collider.gameObject;
 						// Dragging off About cancels it: the pressed look is undone, and Ended no
 						// longer opens the About page.
-						if (pressName == "About" && gameObject != ((Component)aboutBt).gameObject && gameObject != ((Component)aboutImg).gameObject)
+						if (pressName == "About" && gameObject != aboutBt.gameObject && gameObject != aboutImg.gameObject)
 						{
 							pressName = string.Empty;
 							buttonRelease(aboutPanel);
@@ -484,9 +484,9 @@ public class SettingGuiScript : MonoBehaviour
 					ray = camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0f));
 					if (Physics.Raycast(ray, out hit, 800f))
 					{
-						gameObject = ((Component)hit.collider).gameObject;
+						gameObject = hit.collider.gameObject;
 						// About opens only when the touch both began and ended on it.
-						if ((gameObject == ((Component)aboutBt).gameObject || gameObject == ((Component)aboutImg).gameObject) && pressName == "About")
+						if ((gameObject == aboutBt.gameObject || gameObject == aboutImg.gameObject) && pressName == "About")
 						{
 							buttonRelease(aboutPanel);
 							pressName = string.Empty;
@@ -502,7 +502,7 @@ public class SettingGuiScript : MonoBehaviour
 						// Music, SFX and Controls each toggle on release over the button or either
 						// of its images. Nothing is tracked from Began, so a touch that starts
 						// elsewhere and ends here still toggles.
-						if (gameObject == ((Component)musicBt).gameObject || gameObject == ((Component)musicOnImg).gameObject || gameObject == ((Component)musicOffImg).gameObject)
+						if (gameObject == musicBt.gameObject || gameObject == musicOnImg.gameObject || gameObject == musicOffImg.gameObject)
 						{
 							if (isMusicOn == true)
 							{
@@ -513,7 +513,7 @@ public class SettingGuiScript : MonoBehaviour
 								setMusicOn();
 							}
 						}
-						else if (gameObject == ((Component)sfxBt).gameObject || gameObject == ((Component)sfxOnImg).gameObject || gameObject == ((Component)sfxOffImg).gameObject)
+						else if (gameObject == sfxBt.gameObject || gameObject == sfxOnImg.gameObject || gameObject == sfxOffImg.gameObject)
 						{
 							if (isSFXOn == true)
 							{
@@ -524,7 +524,7 @@ public class SettingGuiScript : MonoBehaviour
 								setSFXOn();
 							}
 						}
-						else if (gameObject == ((Component)controlsBt).gameObject || gameObject == ((Component)controlAImg).gameObject || gameObject == ((Component)controlBImg).gameObject)
+						else if (gameObject == controlsBt.gameObject || gameObject == controlAImg.gameObject || gameObject == controlBImg.gameObject)
 						{
 							if (isControlA == true)
 							{
@@ -535,15 +535,15 @@ public class SettingGuiScript : MonoBehaviour
 								setControlA();
 							}
 						}
-						else if (gameObject == ((Component)backBt).gameObject)
+						else if (gameObject == backBt.gameObject)
 						{
 							// The cover screen is reactivated before this panel starts leaving.
-							CoverGuiScript coverGuiScript = (CoverGuiScript)((GameObject)GameObject.Find("CoverGuiScript")).GetComponent(typeof(CoverGuiScript));
+							CoverGuiScript coverGuiScript = (CoverGuiScript)GameObject.Find("CoverGuiScript").GetComponent(typeof(CoverGuiScript));
 							coverGuiScript.setActive(true);
 							EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playMetalBtnClip");
 							StartCoroutine_Auto(panelDismiss());
 						}
-						else if (gameObject == ((Component)aboutBackBt).gameObject)
+						else if (gameObject == aboutBackBt.gameObject)
 						{
 							EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playMetalBtnClip");
 							mainPanel.gameObject.SetActiveRecursively(true);
@@ -572,8 +572,8 @@ public class SettingGuiScript : MonoBehaviour
 	public virtual void setMusicOn()
 	{
 		isMusicOn = true;
-		((Component)musicOnBt).gameObject.active = true;
-		((Component)musicOffBt).gameObject.active = false;
+		musicOnBt.gameObject.active = true;
+		musicOffBt.gameObject.active = false;
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).audio.mute = false;
 		// This stored key is written, but setProperty reads the music controller's mute flag
 		// instead.
@@ -583,8 +583,8 @@ public class SettingGuiScript : MonoBehaviour
 	public virtual void setMusicOff()
 	{
 		isMusicOn = false;
-		((Component)musicOnBt).gameObject.active = false;
-		((Component)musicOffBt).gameObject.active = true;
+		musicOnBt.gameObject.active = false;
+		musicOffBt.gameObject.active = true;
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.BGMUSICCTRLLER).audio.mute = true;
 		ZPlayerPrefs.SetInt("MusicOn", 0);
 	}
@@ -592,8 +592,8 @@ public class SettingGuiScript : MonoBehaviour
 	public virtual void setSFXOn()
 	{
 		isSFXOn = true;
-		((Component)sfxOnBt).gameObject.active = true;
-		((Component)sfxOffBt).gameObject.active = false;
+		sfxOnBt.gameObject.active = true;
+		sfxOffBt.gameObject.active = false;
 		// SFX mute covers both the scene effects and the UI effects controllers.
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SCENESOUNDEFFCTRLLER).audio.mute = false;
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).audio.mute = false;
@@ -603,8 +603,8 @@ public class SettingGuiScript : MonoBehaviour
 	public virtual void setSFXOff()
 	{
 		isSFXOn = false;
-		((Component)sfxOnBt).gameObject.active = false;
-		((Component)sfxOffBt).gameObject.active = true;
+		sfxOnBt.gameObject.active = false;
+		sfxOffBt.gameObject.active = true;
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SCENESOUNDEFFCTRLLER).audio.mute = true;
 		EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).audio.mute = true;
 		ZPlayerPrefs.SetInt("SfxOn", 0);
@@ -613,22 +613,22 @@ public class SettingGuiScript : MonoBehaviour
 	public virtual void setControlA()
 	{
 		isControlA = true;
-		((Component)controlABt).gameObject.active = true;
-		((Component)controlBBt).gameObject.active = false;
+		controlABt.gameObject.active = true;
+		controlBBt.gameObject.active = false;
 		controlText.text = "自动模式";
 		// The label is laid out again with each text change, at y 370 rather than the 375 used in
 		// setItemsPosition.
-		EZGUIHelper.resizeLabel(new Vector2((float)315, (float)370), controlText, 30, 0.3f);
+		EZGUIHelper.resizeLabel(new Vector2(315, 370), controlText, 30, 0.3f);
 		ZPlayerPrefs.SetInt("ManipulateMode", 0);
 	}
 
 	public virtual void setControlB()
 	{
 		isControlA = false;
-		((Component)controlABt).gameObject.active = false;
-		((Component)controlBBt).gameObject.active = true;
+		controlABt.gameObject.active = false;
+		controlBBt.gameObject.active = true;
 		controlText.text = "手动模式";
-		EZGUIHelper.resizeLabel(new Vector2((float)315, (float)370), controlText, 30, 0.3f);
+		EZGUIHelper.resizeLabel(new Vector2(315, 370), controlText, 30, 0.3f);
 		ZPlayerPrefs.SetInt("ManipulateMode", 1);
 	}
 
