@@ -436,7 +436,7 @@ public class SettingGuiScript : MonoBehaviour
 		{
 			Ray ray = default(Ray);
 			RaycastHit hit = default(RaycastHit);
-			GameObject gameObject = default(GameObject);
+			GameObject hitObject = default(GameObject);
 			if (Input.touchCount > 0)
 			{
 				Touch touch = Input.GetTouch(0);
@@ -449,11 +449,11 @@ public class SettingGuiScript : MonoBehaviour
 					ray = camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0f));
 					if (Physics.Raycast(ray, out hit, 800f))
 					{
-						gameObject = hit.collider.gameObject;
+						hitObject = hit.collider.gameObject;
 						// pressName remembers that the touch began on About, either the button or
 						// its image. Only that button is tracked from Began to Ended; the others
 						// act on release alone.
-						if (gameObject == aboutBt.gameObject || gameObject == aboutImg.gameObject)
+						if (hitObject == aboutBt.gameObject || hitObject == aboutImg.gameObject)
 						{
 							buttonPress(aboutPanel);
 							pressName = "About";
@@ -469,10 +469,10 @@ public class SettingGuiScript : MonoBehaviour
 					ray = camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0f));
 					if (Physics.Raycast(ray, out hit, 800f))
 					{
-						gameObject = hit.collider.gameObject;
+						hitObject = hit.collider.gameObject;
 						// Dragging off About cancels it: the pressed look is undone, and Ended no
 						// longer opens the About page.
-						if (pressName == "About" && gameObject != aboutBt.gameObject && gameObject != aboutImg.gameObject)
+						if (pressName == "About" && hitObject != aboutBt.gameObject && hitObject != aboutImg.gameObject)
 						{
 							pressName = string.Empty;
 							buttonRelease(aboutPanel);
@@ -484,9 +484,9 @@ public class SettingGuiScript : MonoBehaviour
 					ray = camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0f));
 					if (Physics.Raycast(ray, out hit, 800f))
 					{
-						gameObject = hit.collider.gameObject;
+						hitObject = hit.collider.gameObject;
 						// About opens only when the touch both began and ended on it.
-						if ((gameObject == aboutBt.gameObject || gameObject == aboutImg.gameObject) && pressName == "About")
+						if ((hitObject == aboutBt.gameObject || hitObject == aboutImg.gameObject) && pressName == "About")
 						{
 							buttonRelease(aboutPanel);
 							pressName = string.Empty;
@@ -502,7 +502,7 @@ public class SettingGuiScript : MonoBehaviour
 						// Music, SFX and Controls each toggle on release over the button or either
 						// of its images. Nothing is tracked from Began, so a touch that starts
 						// elsewhere and ends here still toggles.
-						if (gameObject == musicBt.gameObject || gameObject == musicOnImg.gameObject || gameObject == musicOffImg.gameObject)
+						if (hitObject == musicBt.gameObject || hitObject == musicOnImg.gameObject || hitObject == musicOffImg.gameObject)
 						{
 							if (isMusicOn == true)
 							{
@@ -513,7 +513,7 @@ public class SettingGuiScript : MonoBehaviour
 								setMusicOn();
 							}
 						}
-						else if (gameObject == sfxBt.gameObject || gameObject == sfxOnImg.gameObject || gameObject == sfxOffImg.gameObject)
+						else if (hitObject == sfxBt.gameObject || hitObject == sfxOnImg.gameObject || hitObject == sfxOffImg.gameObject)
 						{
 							if (isSFXOn == true)
 							{
@@ -524,7 +524,7 @@ public class SettingGuiScript : MonoBehaviour
 								setSFXOn();
 							}
 						}
-						else if (gameObject == controlsBt.gameObject || gameObject == controlAImg.gameObject || gameObject == controlBImg.gameObject)
+						else if (hitObject == controlsBt.gameObject || hitObject == controlAImg.gameObject || hitObject == controlBImg.gameObject)
 						{
 							if (isControlA == true)
 							{
@@ -535,7 +535,7 @@ public class SettingGuiScript : MonoBehaviour
 								setControlA();
 							}
 						}
-						else if (gameObject == backBt.gameObject)
+						else if (hitObject == backBt.gameObject)
 						{
 							// The cover screen is reactivated before this panel starts leaving.
 							CoverGuiScript coverGuiScript = (CoverGuiScript)GameObject.Find("CoverGuiScript").GetComponent(typeof(CoverGuiScript));
@@ -543,7 +543,7 @@ public class SettingGuiScript : MonoBehaviour
 							EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playMetalBtnClip");
 							StartCoroutine_Auto(panelDismiss());
 						}
-						else if (gameObject == aboutBackBt.gameObject)
+						else if (hitObject == aboutBackBt.gameObject)
 						{
 							EVVERIASoundManager.getSoundCtrller(SoundCtrllerName.SOUNDEFFCTRLLER).SendMessage("playMetalBtnClip");
 							mainPanel.gameObject.SetActiveRecursively(true);
