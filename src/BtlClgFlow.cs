@@ -135,7 +135,7 @@ public class BtlClgFlow : MonoBehaviour
 		else
 		{
 			sceneName  = sceneScript.getSceneName (   );
-			playerPos  = ((GameObject) EVVERIAPlayerManager.getCurPlayer (   )).transform.position;
+			playerPos  = EVVERIAPlayerManager.getCurPlayer (   ).transform.position;
 			switch ( sceneName  )
 			{
 				case     SceneName.GRASSLAND    :
@@ -651,7 +651,7 @@ public class BtlClgFlow : MonoBehaviour
 		enemies  = EVVERIAEnemyManager.getCurEnemies (   ) ;
 		foreach ( GameObject  e  in enemies )
 		{
-			enemy  = (GameObject) e ;
+			enemy  = e ;
 			enemy.SendMessage ( "lockMove" ) ;
 			enemy.SendMessage ( "lockAttack" ) ;
 			enemyArr.Push ( enemy ) ;
