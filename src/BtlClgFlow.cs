@@ -714,16 +714,13 @@ public class BtlClgFlow : MonoBehaviour
 	/// </summary>
 	public     virtual   IEnumerator goChooseFlow (   )
 	{
-				GameObject [ ]  ceu   = null ;
-				GameObject  cpr   = null ;
-				GameObject [ ]  cef  ;
+				GameObject [ ]  curEnemies   = null ;
+				GameObject [ ]  curEffects  ;
 						int  i  ;
 						int  len  ;
-						GameObject  ceff   = null ;
-				GameObject [ ]  cprs  ;
+				GameObject [ ]  curProps  ;
 						int  j  ;
 						int  len0  ;
-						GameObject  cpro   = null ;
 		createEnemyEnable  = false ;
 		saveWave ( true ) ;
 		saveScore ( true ) ;
@@ -731,25 +728,21 @@ public class BtlClgFlow : MonoBehaviour
 		ZPlayerPrefs.Save (   ) ;
 		Destroy ( EVVERIACameraManager.getCamera ( CameraName.BATTLECAMERA ) ) ;
 		Destroy ( EVVERIAControllerManager.getCurController (   ) ) ;
-		ceu  = EVVERIAEnemyManager.getCurEnemies (   ) ;
-		for ( i = 0 , len = ceu.Length ; i < len ; ++ i )
+		curEnemies  = EVVERIAEnemyManager.getCurEnemies (   ) ;
+		for ( i = 0 , len = curEnemies.Length ; i < len ; ++ i )
 		{
-			ceff  = (GameObject) ceu[ i ] ;
-			Destroy ( ceff ) ;
+			Destroy ( curEnemies[ i ] ) ;
 		}
-		cpr  = EVVERIAPlayerManager.getCurPlayer (   ) ;
-		Destroy ( cpr ) ;
-		cef  = EVVERIAEffectManager.getCurEffects (   ) ;
-		for ( j = 0 , len0 = cef.Length ; j < len0 ; ++ j )
+		Destroy ( EVVERIAPlayerManager.getCurPlayer (   ) ) ;
+		curEffects  = EVVERIAEffectManager.getCurEffects (   ) ;
+		for ( j = 0 , len0 = curEffects.Length ; j < len0 ; ++ j )
 		{
-			cpro  = (GameObject) cef[ j ] ;
-			Destroy ( cpro ) ;
+			Destroy ( curEffects[ j ] ) ;
 		}
-		cprs  = EVVERIAPropManager.getCurProps (   ) ;
-		for ( j = 0 , len0 = cprs.Length ; j < len0 ; ++ j )
+		curProps  = EVVERIAPropManager.getCurProps (   ) ;
+		for ( j = 0 , len0 = curProps.Length ; j < len0 ; ++ j )
 		{
-			cpro  = (GameObject) cprs[ j ] ;
-			Destroy ( cpro ) ;
+			Destroy ( curProps[ j ] ) ;
 		}
 		Destroy ( EVVERIASceneManager.getCurScene (   ) ) ;
 		Destroy ( EVVERIAGuiManager.getGui ( GuiName.BATTLEGUI ) ) ;
@@ -769,41 +762,34 @@ public class BtlClgFlow : MonoBehaviour
 	/// </summary>
 	public     virtual   IEnumerator goWeaponFlow (   )
 	{
-				GameObject [ ]  weu   = null ;
-				GameObject  wpr   = null ;
-				GameObject [ ]  wef  ;
+				GameObject [ ]  curEnemies   = null ;
+				GameObject [ ]  curEffects  ;
 						int  i  ;
 						int  len  ;
-						GameObject  weff   = null ;
-				GameObject [ ]  wprs  ;
+				GameObject [ ]  curProps  ;
 						int  j  ;
 						int  len0  ;
-						GameObject  wpro   = null ;
 		createEnemyEnable  = false ;
 		saveWave ( true ) ;
 		saveScore ( true ) ;
 		ZPlayerPrefs.Save (   ) ;
 		Destroy ( EVVERIACameraManager.getCamera ( CameraName.BATTLECAMERA ) ) ;
 		Destroy ( EVVERIAControllerManager.getCurController (   ) ) ;
-		weu  = EVVERIAEnemyManager.getCurEnemies (   ) ;
-		for ( i = 0 , len = weu.Length ; i < len ; ++ i )
+		curEnemies  = EVVERIAEnemyManager.getCurEnemies (   ) ;
+		for ( i = 0 , len = curEnemies.Length ; i < len ; ++ i )
 		{
-			weff  = (GameObject) weu[ i ] ;
-			Destroy ( weff ) ;
+			Destroy ( curEnemies[ i ] ) ;
 		}
-		wpr  = EVVERIAPlayerManager.getCurPlayer (   ) ;
-		Destroy ( wpr ) ;
-		wef  = EVVERIAEffectManager.getCurEffects (   ) ;
-		for ( j = 0 , len0 = wef.Length ; j < len0 ; ++ j )
+		Destroy ( EVVERIAPlayerManager.getCurPlayer (   ) ) ;
+		curEffects  = EVVERIAEffectManager.getCurEffects (   ) ;
+		for ( j = 0 , len0 = curEffects.Length ; j < len0 ; ++ j )
 		{
-			wpro  = (GameObject) wef[ j ] ;
-			Destroy ( wpro ) ;
+			Destroy ( curEffects[ j ] ) ;
 		}
-		wprs  = EVVERIAPropManager.getCurProps (   ) ;
-		for ( j = 0 , len0 = wprs.Length ; j < len0 ; ++ j )
+		curProps  = EVVERIAPropManager.getCurProps (   ) ;
+		for ( j = 0 , len0 = curProps.Length ; j < len0 ; ++ j )
 		{
-			wpro  = (GameObject) wprs[ j ] ;
-			Destroy ( wpro ) ;
+			Destroy ( curProps[ j ] ) ;
 		}
 		Destroy ( EVVERIASceneManager.getCurScene (   ) ) ;
 		Destroy ( EVVERIAGuiManager.getGui ( GuiName.BATTLEGUI ) ) ;
@@ -821,41 +807,34 @@ public class BtlClgFlow : MonoBehaviour
 	/// </summary>
 	public     virtual   IEnumerator goMapFlow (   )
 	{
-				GameObject [ ]  meu   = null ;
-				GameObject  mpr   = null ;
-				GameObject [ ]  mef  ;
+				GameObject [ ]  curEnemies   = null ;
+				GameObject [ ]  curEffects  ;
 						int  i  ;
 						int  len  ;
-						GameObject  meff   = null ;
-				GameObject [ ]  mprs  ;
+				GameObject [ ]  curProps  ;
 						int  j  ;
 						int  len0  ;
-						GameObject  mpro   = null ;
 		createEnemyEnable  = false ;
 		saveWave ( true ) ;
 		saveScore ( true ) ;
 		ZPlayerPrefs.Save (   ) ;
 		Destroy ( EVVERIACameraManager.getCamera ( CameraName.BATTLECAMERA ) ) ;
 		Destroy ( EVVERIAControllerManager.getCurController (   ) ) ;
-		meu  = EVVERIAEnemyManager.getCurEnemies (   ) ;
-		for ( i = 0 , len = meu.Length ; i < len ; ++ i )
+		curEnemies  = EVVERIAEnemyManager.getCurEnemies (   ) ;
+		for ( i = 0 , len = curEnemies.Length ; i < len ; ++ i )
 		{
-			meff  = (GameObject) meu[ i ] ;
-			Destroy ( meff ) ;
+			Destroy ( curEnemies[ i ] ) ;
 		}
-		mpr  = EVVERIAPlayerManager.getCurPlayer (   ) ;
-		Destroy ( mpr ) ;
-		mef  = EVVERIAEffectManager.getCurEffects (   ) ;
-		for ( j = 0 , len0 = mef.Length ; j < len0 ; ++ j )
+		Destroy ( EVVERIAPlayerManager.getCurPlayer (   ) ) ;
+		curEffects  = EVVERIAEffectManager.getCurEffects (   ) ;
+		for ( j = 0 , len0 = curEffects.Length ; j < len0 ; ++ j )
 		{
-			mpro  = (GameObject) mef[ j ] ;
-			Destroy ( mpro ) ;
+			Destroy ( curEffects[ j ] ) ;
 		}
-		mprs  = EVVERIAPropManager.getCurProps (   ) ;
-		for ( j = 0 , len0 = mprs.Length ; j < len0 ; ++ j )
+		curProps  = EVVERIAPropManager.getCurProps (   ) ;
+		for ( j = 0 , len0 = curProps.Length ; j < len0 ; ++ j )
 		{
-			mpro  = (GameObject) mprs[ j ] ;
-			Destroy ( mpro ) ;
+			Destroy ( curProps[ j ] ) ;
 		}
 		Destroy ( EVVERIASceneManager.getCurScene (   ) ) ;
 		Destroy ( EVVERIAGuiManager.getGui ( GuiName.BATTLEGUI ) ) ;
@@ -875,19 +854,15 @@ public class BtlClgFlow : MonoBehaviour
 	public     virtual   IEnumerator retry (   )
 	{
 																		Scene  sceneScript   = null ;
-																								GameObject [ ]  reu   = null ;
-										GameObject  rpr  ;
+																								GameObject [ ]  curEnemies   = null ;
 						int  i  ;
 						int  len  ;
-						GameObject  reff   = null ;
-				GameObject [ ]  reffs  ;
+				GameObject [ ]  curEffects  ;
 						int  j  ;
 						int  len0  ;
-						GameObject  repr  ;
-				GameObject [ ]  rprs  ;
+				GameObject [ ]  curProps  ;
 						int  k  ;
 						int  len1  ;
-						GameObject  rpro   = null ;
 		if ( ! isRetrying )
 		{
 			isRetrying  = true ;
@@ -907,25 +882,21 @@ public class BtlClgFlow : MonoBehaviour
 				saveScore ( true ) ;
 				ZPlayerPrefs.Save (   ) ;
 				Destroy ( EVVERIACameraManager.getCamera ( CameraName.BATTLECAMERA ) ) ;
-				reu  = EVVERIAEnemyManager.getCurEnemies (   ) ;
-				for ( i = 0 , len = reu.Length ; i < len ; ++ i )
+				curEnemies  = EVVERIAEnemyManager.getCurEnemies (   ) ;
+				for ( i = 0 , len = curEnemies.Length ; i < len ; ++ i )
 				{
-					reff  = (GameObject) reu[ i ] ;
-					Destroy ( reff ) ;
+					Destroy ( curEnemies[ i ] ) ;
 				}
-				rpr  = EVVERIAPlayerManager.getCurPlayer (   ) ;
-				Destroy ( rpr ) ;
-				reffs  = EVVERIAEffectManager.getCurEffects (   ) ;
-				for ( j = 0 , len0 = reffs.Length ; j < len0 ; ++ j )
+				Destroy ( EVVERIAPlayerManager.getCurPlayer (   ) ) ;
+				curEffects  = EVVERIAEffectManager.getCurEffects (   ) ;
+				for ( j = 0 , len0 = curEffects.Length ; j < len0 ; ++ j )
 				{
-					repr  = (GameObject) reffs[ j ] ;
-					Destroy ( repr ) ;
+					Destroy ( curEffects[ j ] ) ;
 				}
-				rprs  = EVVERIAPropManager.getCurProps (   ) ;
-				for ( k = 0 , len1 = rprs.Length ; k < len1 ; ++ k )
+				curProps  = EVVERIAPropManager.getCurProps (   ) ;
+				for ( k = 0 , len1 = curProps.Length ; k < len1 ; ++ k )
 				{
-					rpro  = (GameObject) rprs[ k ] ;
-					Destroy ( rpro ) ;
+					Destroy ( curProps[ k ] ) ;
 				}
 				yield return new WaitForSeconds ( 1.0f );
 				EVVERIAPlayerManager.createPlayer ( ((PlayerName)ZPlayerPrefs.GetInt("SelectedPlayer")) , sceneScript.getDefaultplayerPos (   ) , Quaternion.identity ) ;
