@@ -386,8 +386,8 @@ public class KillSheepFlow : MonoBehaviour {
         
         GameObject[] enemies = null;
         
-        int c_cScoreObj = 0;
-        int c_cCSObj = 0;
+        int bigSheepCount = 0;
+        int smallSheepCount = 0;
         
         // Checks once per detectEmyIntervar (1 s) and only while spawning is enabled, so nothing
         // spawns while paused or during the intro.
@@ -398,17 +398,17 @@ public class KillSheepFlow : MonoBehaviour {
                 // them uncounted and cause endless spawning.
                 if(enemies[i].name == "BigSheep1(Clone)" ||
                    enemies[i].name == "BigSheep2(Clone)" ||
-                   enemies[i].name == "BigSheep3(Clone)") c_cScoreObj++;	
+                   enemies[i].name == "BigSheep3(Clone)") bigSheepCount++;	
                 if(enemies[i].name == "SmallSheep1(Clone)" ||
                    enemies[i].name == "SmallSheep2(Clone)" ||
-                   enemies[i].name == "SmallSheep3(Clone)") c_cCSObj++;
+                   enemies[i].name == "SmallSheep3(Clone)") smallSheepCount++;
             }
         
             // This keeps exactly one big sheep alive, because a new one appears only when none is
             // found.
-            if(c_cScoreObj <= 0) createEnemies(1,0);
+            if(bigSheepCount <= 0) createEnemies(1,0);
             // Five small sheep are added whenever 25 or fewer exist, so the count can reach 30.
-            if(c_cCSObj <= 25) createEnemies(0,5);
+            if(smallSheepCount <= 25) createEnemies(0,5);
             detectEmyTimer.setTime(Time.time + detectEmyIntervar);
         }
         
