@@ -88,13 +88,12 @@ public class LoadingGui : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator beginLoading()
     {
-        bool trueFlag = true;
         isLoading = true;
         float time = 0.1f;
 
         int i = 0;
 
-        while (isLoading == trueFlag)
+        while (isLoading)
         {           
             loadingIcon.SetToggleState(i);         
 
