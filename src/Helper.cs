@@ -40,8 +40,7 @@ public class Helper : MonoBehaviour
             // 1234567 becomes "1,234,567".
             if (i == length - commaCount * 3)
             {
-                var part = "," + numText[i];
-                result = result + part;
+                result = result + "," + numText[i];
                 commaCount--;
             }
             else
