@@ -38,7 +38,7 @@ public void   Update ()
 public void resizePanel(GameObject button)
 {
 	// Scales from a 960x640 layout; on a 1920x1080 screen the scale becomes 2 x 1.6875.
-	button.transform.localScale = new Vector3(Screen.width*1.0f/960,Screen.height*1.0f/640,1);
+	button.transform.localScale = new Vector3(Screen.width*1.0f/GameData.SCREENWIDTH,Screen.height*1.0f/GameData.SCREENHEIGHT,1);
 }
 	
 /// <summary>

@@ -12,7 +12,7 @@ public class LoadingGui : MonoBehaviour
     private UIStateToggleBtn loadingIcon = null;
     private SpriteText loadingText = null;
 
-    private Rect loadingBgRt = new Rect(0, 0, 960, 640);
+    private Rect loadingBgRt = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
     private Rect loadingIconRt = new Rect(480, 320, 147, 144);
     private Vector2 loadingTextVt = new Vector2(490, 420);
     

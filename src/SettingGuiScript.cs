@@ -171,7 +171,7 @@ public class SettingGuiScript : MonoBehaviour
 		settingPanelEndPosition = new Vector3(-786, 0f, -6);
 		panelPosition = new Vector3(0f, 0f, -6);
 		// The background rect covers the whole 960×640 design screen.
-		backgroundRt = new Rect(0f, 0f, 960, 640);
+		backgroundRt = new Rect(0f, 0f, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 		backBtRt = new Rect(802, 0f, 159, 89);
 		aboutBackBtRt = new Rect(802, 0f, 159, 89);
 		titleRt = new Rect(370, 93, 224, 40);
