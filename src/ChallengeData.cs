@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.IO.Compression;
 
 /// <summary>
 /// Per-chapter challenge counts: two type counts followed by fixed counts a1 to a10 and b1 to b12.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.IO.Compression;
 
 /// <summary>
 /// These are static helpers that convert layout values given in GameData.SCREENWIDTH by

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.IO.Compression;
 
 /// <summary>
 /// A rectangular x/z area where an enemy may be. The constructor does not check that each min is no

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.IO.Compression;
 
 /// <summary>
 /// Each public method plays one clip through the AudioSource on this GameObject, so that object

@@ -1,6 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using System.IO.Compression;
 
 /// <summary>
 /// One magazine capacity upgrade step, priced in gold, tokens and dollars.

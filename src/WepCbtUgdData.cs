@@ -1,6 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using System.IO.Compression;
 
 /// <summary>
 /// One reload time upgrade step. changeBltTime is a float, while the three prices are whole

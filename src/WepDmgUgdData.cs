@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.IO.Compression;
 
 /// <summary>
 /// One damage upgrade step: the damage value and its price in gold, tokens and dollars.
