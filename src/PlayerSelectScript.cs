@@ -420,19 +420,19 @@ public class PlayerSelectScript : MonoBehaviour
 		playerIndex[0] = k;
 		itemObj[k] = (GameObject)Resources.Load("prefab/gui/ChoosePrefab/LightingItem");
 		listItem[k] = chooseScrollList.CreateItem(itemObj[k]) as UIListItem;
-		((AutoSpriteControlBase)listItem[k]).Data = "Lighting";
-		((Component)listItem[k]).transform.localPosition = new Vector3(((Component)listItem[k]).transform.localPosition.x, ((Component)listItem[k]).transform.localPosition.y, -1);
+		listItem[k].Data = "Lighting";
+		listItem[k].transform.localPosition = new Vector3(listItem[k].transform.localPosition.x, listItem[k].transform.localPosition.y, -1);
 
 		// The child names are looked up by string and must match the prefab hierarchy exactly.
 		// FindChild returns null for a wrong name, and the following GetComponent call would then
 		// throw.
-		lighting = ((Component)((Component)listItem[k]).transform.FindChild("Lighting")).gameObject;
+		lighting = listItem[k].transform.FindChild("Lighting").gameObject;
 
-		lightingName = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseLightingName")).GetComponent(typeof(SpriteText));
-		lightingProjectY = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseLightingProjectionY")).GetComponent(typeof(UIButton));
-		lightingProjectN = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseLightingProjectionN")).GetComponent(typeof(UIButton));
-		lightingLock = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseLightingLockPanel").FindChild("ChooseLightingLock")).GetComponent(typeof(UIButton));
-		lightingPrice = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseLightingLockPanel").FindChild("ChooseLightingLock").FindChild("ChooseLightingPrice")).GetComponent(typeof(SpriteText));
+		lightingName = (SpriteText)listItem[k].transform.FindChild("ChooseLightingName").GetComponent(typeof(SpriteText));
+		lightingProjectY = (UIButton)listItem[k].transform.FindChild("ChooseLightingProjectionY").GetComponent(typeof(UIButton));
+		lightingProjectN = (UIButton)listItem[k].transform.FindChild("ChooseLightingProjectionN").GetComponent(typeof(UIButton));
+		lightingLock = (UIButton)listItem[k].transform.FindChild("ChooseLightingLockPanel").FindChild("ChooseLightingLock").GetComponent(typeof(UIButton));
+		lightingPrice = (SpriteText)listItem[k].transform.FindChild("ChooseLightingLockPanel").FindChild("ChooseLightingLock").FindChild("ChooseLightingPrice").GetComponent(typeof(SpriteText));
 
 		k++;
 
@@ -441,18 +441,18 @@ public class PlayerSelectScript : MonoBehaviour
 			playerIndex[1] = k;
 			itemObj[k] = (GameObject)Resources.Load("prefab/gui/ChoosePrefab/IceItem");
 			listItem[k] = chooseScrollList.CreateItem(itemObj[k]) as UIListItem;
-			((AutoSpriteControlBase)listItem[k]).Data = "Ice";
-			((Component)listItem[k]).transform.localPosition = new Vector3(((Component)listItem[k]).transform.localPosition.x, ((Component)listItem[k]).transform.localPosition.y, -1);
+			listItem[k].Data = "Ice";
+			listItem[k].transform.localPosition = new Vector3(listItem[k].transform.localPosition.x, listItem[k].transform.localPosition.y, -1);
 
-			iceNew = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseIceNew")).GetComponent(typeof(UIButton));
+			iceNew = (UIButton)listItem[k].transform.FindChild("ChooseIceNew").GetComponent(typeof(UIButton));
 
-			ice = ((Component)((Component)listItem[k]).transform.FindChild("Ice")).gameObject;
+			ice = listItem[k].transform.FindChild("Ice").gameObject;
 
-			iceName = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseIceName")).GetComponent(typeof(SpriteText));
-			iceProjectY = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseIceProjectionY")).GetComponent(typeof(UIButton));
-			iceProjectN = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseIceProjectionN")).GetComponent(typeof(UIButton));
-			iceLock = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseIceLockPanel").FindChild("ChooseIceLock")).GetComponent(typeof(UIButton));
-			icePrice = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseIceLockPanel").FindChild("ChooseIceLock").FindChild("ChooseIcePrice")).GetComponent(typeof(SpriteText));
+			iceName = (SpriteText)listItem[k].transform.FindChild("ChooseIceName").GetComponent(typeof(SpriteText));
+			iceProjectY = (UIButton)listItem[k].transform.FindChild("ChooseIceProjectionY").GetComponent(typeof(UIButton));
+			iceProjectN = (UIButton)listItem[k].transform.FindChild("ChooseIceProjectionN").GetComponent(typeof(UIButton));
+			iceLock = (UIButton)listItem[k].transform.FindChild("ChooseIceLockPanel").FindChild("ChooseIceLock").GetComponent(typeof(UIButton));
+			icePrice = (SpriteText)listItem[k].transform.FindChild("ChooseIceLockPanel").FindChild("ChooseIceLock").FindChild("ChooseIcePrice").GetComponent(typeof(SpriteText));
 
 			k++;
 		}
@@ -464,18 +464,18 @@ public class PlayerSelectScript : MonoBehaviour
 			playerIndex[2] = k;
 			itemObj[k] = (GameObject)Resources.Load("prefab/gui/ChoosePrefab/BlizzardItem");
 			listItem[k] = chooseScrollList.CreateItem(itemObj[k]) as UIListItem;
-			((AutoSpriteControlBase)listItem[k]).Data = "Blizzard";
-			((Component)listItem[k]).transform.localPosition = new Vector3(((Component)listItem[k]).transform.localPosition.x, ((Component)listItem[k]).transform.localPosition.y, -1);
+			listItem[k].Data = "Blizzard";
+			listItem[k].transform.localPosition = new Vector3(listItem[k].transform.localPosition.x, listItem[k].transform.localPosition.y, -1);
 
-			blizzardNew = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseBlizzardNew")).GetComponent(typeof(UIButton));
+			blizzardNew = (UIButton)listItem[k].transform.FindChild("ChooseBlizzardNew").GetComponent(typeof(UIButton));
 
-			blizzard = ((Component)((Component)listItem[k]).transform.FindChild("Blizzard")).gameObject;
+			blizzard = listItem[k].transform.FindChild("Blizzard").gameObject;
 
-			blizzardName = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseBlizzardName")).GetComponent(typeof(SpriteText));
-			blizzardProjectY = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseBlizzardProjectionY")).GetComponent(typeof(UIButton));
-			blizzardProjectN = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseBlizzardProjectionN")).GetComponent(typeof(UIButton));
-			blizzardLock = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseBlizzardLockPanel").FindChild("ChooseBlizzardLock")).GetComponent(typeof(UIButton));
-			blizzardPrice = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseBlizzardLockPanel").FindChild("ChooseBlizzardLock").FindChild("ChooseBlizzardPrice")).GetComponent(typeof(SpriteText));
+			blizzardName = (SpriteText)listItem[k].transform.FindChild("ChooseBlizzardName").GetComponent(typeof(SpriteText));
+			blizzardProjectY = (UIButton)listItem[k].transform.FindChild("ChooseBlizzardProjectionY").GetComponent(typeof(UIButton));
+			blizzardProjectN = (UIButton)listItem[k].transform.FindChild("ChooseBlizzardProjectionN").GetComponent(typeof(UIButton));
+			blizzardLock = (UIButton)listItem[k].transform.FindChild("ChooseBlizzardLockPanel").FindChild("ChooseBlizzardLock").GetComponent(typeof(UIButton));
+			blizzardPrice = (SpriteText)listItem[k].transform.FindChild("ChooseBlizzardLockPanel").FindChild("ChooseBlizzardLock").FindChild("ChooseBlizzardPrice").GetComponent(typeof(SpriteText));
 
 			k++;
 		}
@@ -485,18 +485,18 @@ public class PlayerSelectScript : MonoBehaviour
 			playerIndex[3] = k;
 			itemObj[k] = (GameObject)Resources.Load("prefab/gui/ChoosePrefab/TherockItem");
 			listItem[k] = chooseScrollList.CreateItem(itemObj[k]) as UIListItem;
-			((AutoSpriteControlBase)listItem[k]).Data = "Therock";
-			((Component)listItem[k]).transform.localPosition = new Vector3(((Component)listItem[k]).transform.localPosition.x, ((Component)listItem[k]).transform.localPosition.y, -1);
+			listItem[k].Data = "Therock";
+			listItem[k].transform.localPosition = new Vector3(listItem[k].transform.localPosition.x, listItem[k].transform.localPosition.y, -1);
 
-			therockNew = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTherockNew")).GetComponent(typeof(UIButton));
+			therockNew = (UIButton)listItem[k].transform.FindChild("ChooseTherockNew").GetComponent(typeof(UIButton));
 
-			therock = ((Component)((Component)listItem[k]).transform.FindChild("Therock")).gameObject;
+			therock = listItem[k].transform.FindChild("Therock").gameObject;
 
-			therockName = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseTherockName")).GetComponent(typeof(SpriteText));
-			therockProjectY = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTherockProjectionY")).GetComponent(typeof(UIButton));
-			therockProjectN = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTherockProjectionN")).GetComponent(typeof(UIButton));
-			therockLock = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTherockLockPanel").FindChild("ChooseTherockLock")).GetComponent(typeof(UIButton));
-			therockPrice = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseTherockLockPanel").FindChild("ChooseTherockLock").FindChild("ChooseTherockPrice")).GetComponent(typeof(SpriteText));
+			therockName = (SpriteText)listItem[k].transform.FindChild("ChooseTherockName").GetComponent(typeof(SpriteText));
+			therockProjectY = (UIButton)listItem[k].transform.FindChild("ChooseTherockProjectionY").GetComponent(typeof(UIButton));
+			therockProjectN = (UIButton)listItem[k].transform.FindChild("ChooseTherockProjectionN").GetComponent(typeof(UIButton));
+			therockLock = (UIButton)listItem[k].transform.FindChild("ChooseTherockLockPanel").FindChild("ChooseTherockLock").GetComponent(typeof(UIButton));
+			therockPrice = (SpriteText)listItem[k].transform.FindChild("ChooseTherockLockPanel").FindChild("ChooseTherockLock").FindChild("ChooseTherockPrice").GetComponent(typeof(SpriteText));
 
 			k++;
 		}
@@ -504,16 +504,16 @@ public class PlayerSelectScript : MonoBehaviour
 		playerIndex[4] = k;
 		itemObj[k] = (GameObject)Resources.Load("prefab/gui/ChoosePrefab/RainItem");
 		listItem[k] = chooseScrollList.CreateItem(itemObj[k]) as UIListItem;
-		((AutoSpriteControlBase)listItem[k]).Data = "Rain";
-		((Component)listItem[k]).transform.localPosition = new Vector3(((Component)listItem[k]).transform.localPosition.x, ((Component)listItem[k]).transform.localPosition.y, -1);
+		listItem[k].Data = "Rain";
+		listItem[k].transform.localPosition = new Vector3(listItem[k].transform.localPosition.x, listItem[k].transform.localPosition.y, -1);
 		
-		rain = ((Component)((Component)listItem[k]).transform.FindChild("Rain")).gameObject;
+		rain = listItem[k].transform.FindChild("Rain").gameObject;
 
-		rainName = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseRainName")).GetComponent(typeof(SpriteText));
-		rainProjectY = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseRainProjectionY")).GetComponent(typeof(UIButton));
-		rainProjectN = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseRainProjectionN")).GetComponent(typeof(UIButton));
-		rainLock = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseRainLockPanel").FindChild("ChooseRainLock")).GetComponent(typeof(UIButton));
-		rainPrice = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseRainLockPanel").FindChild("ChooseRainLock").FindChild("ChooseRainPrice")).GetComponent(typeof(SpriteText));
+		rainName = (SpriteText)listItem[k].transform.FindChild("ChooseRainName").GetComponent(typeof(SpriteText));
+		rainProjectY = (UIButton)listItem[k].transform.FindChild("ChooseRainProjectionY").GetComponent(typeof(UIButton));
+		rainProjectN = (UIButton)listItem[k].transform.FindChild("ChooseRainProjectionN").GetComponent(typeof(UIButton));
+		rainLock = (UIButton)listItem[k].transform.FindChild("ChooseRainLockPanel").FindChild("ChooseRainLock").GetComponent(typeof(UIButton));
+		rainPrice = (SpriteText)listItem[k].transform.FindChild("ChooseRainLockPanel").FindChild("ChooseRainLock").FindChild("ChooseRainPrice").GetComponent(typeof(SpriteText));
 
 		k++;
 
@@ -522,18 +522,18 @@ public class PlayerSelectScript : MonoBehaviour
 			playerIndex[5] = k;
 			itemObj[k] = (GameObject)Resources.Load("prefab/gui/ChoosePrefab/TheoneItem");
 			listItem[k] = chooseScrollList.CreateItem(itemObj[k]) as UIListItem;
-			((AutoSpriteControlBase)listItem[k]).Data = "Theone";
-			((Component)listItem[k]).transform.localPosition = new Vector3(((Component)listItem[k]).transform.localPosition.x, ((Component)listItem[k]).transform.localPosition.y, -1);
+			listItem[k].Data = "Theone";
+			listItem[k].transform.localPosition = new Vector3(listItem[k].transform.localPosition.x, listItem[k].transform.localPosition.y, -1);
 
-			theOneNew = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTheoneNew")).GetComponent(typeof(UIButton));
+			theOneNew = (UIButton)listItem[k].transform.FindChild("ChooseTheoneNew").GetComponent(typeof(UIButton));
 
-			theOne = ((Component)((Component)listItem[k]).transform.FindChild("TheOne")).gameObject;
+			theOne = listItem[k].transform.FindChild("TheOne").gameObject;
 
-			theOneName = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseTheOneName")).GetComponent(typeof(SpriteText));
-			theOneProjectY = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTheOneProjectionY")).GetComponent(typeof(UIButton));
-			theOneProjectN = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTheOneProjectionN")).GetComponent(typeof(UIButton));
-			theOneLock = (UIButton)((Component)((Component)listItem[k]).transform.FindChild("ChooseTheOneLockPanel").FindChild("ChooseTheOneLock")).GetComponent(typeof(UIButton));
-			theOnePrice = (SpriteText)((Component)((Component)listItem[k]).transform.FindChild("ChooseTheOneLockPanel").FindChild("ChooseTheOneLock").FindChild("ChooseTheOnePrice")).GetComponent(typeof(SpriteText));
+			theOneName = (SpriteText)listItem[k].transform.FindChild("ChooseTheOneName").GetComponent(typeof(SpriteText));
+			theOneProjectY = (UIButton)listItem[k].transform.FindChild("ChooseTheOneProjectionY").GetComponent(typeof(UIButton));
+			theOneProjectN = (UIButton)listItem[k].transform.FindChild("ChooseTheOneProjectionN").GetComponent(typeof(UIButton));
+			theOneLock = (UIButton)listItem[k].transform.FindChild("ChooseTheOneLockPanel").FindChild("ChooseTheOneLock").GetComponent(typeof(UIButton));
+			theOnePrice = (SpriteText)listItem[k].transform.FindChild("ChooseTheOneLockPanel").FindChild("ChooseTheOneLock").FindChild("ChooseTheOnePrice").GetComponent(typeof(SpriteText));
 
 			k++;
 		}
@@ -591,7 +591,7 @@ public class PlayerSelectScript : MonoBehaviour
 		EZGUIHelper.resizeControl_Relative(damageProRt, damagePro, 0.2f);
 		EZGUIHelper.resizeControl_Relative(reloadProRt, reloadPro, 0.2f);
 
-		((Component)teachArrow).gameObject.transform.localEulerAngles = new Vector3(0, 0, 250);
+		teachArrow.gameObject.transform.localEulerAngles = new Vector3(0, 0, 250);
 
 		EZGUIHelper.resizeControl_Relative(starRt1, star1, 0.5f);
 		EZGUIHelper.resizeControl_Relative(starRt2, star2, 0.5f);
@@ -629,16 +629,16 @@ public class PlayerSelectScript : MonoBehaviour
 		// The hero models are turned 180 degrees to face the camera. This runs once, from Awake,
 		// so it does not accumulate.
 		lighting.transform.Rotate(0, 180, 0);
-		((Component)lightingName).transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
+		lightingName.transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
 		lightingName.SetCharacterSize(30 * widthRate);
-		((Component)lightingProjectY).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+		lightingProjectY.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 		lightingProjectY.SetSize(332 * widthRate, 266 * heightRate);
-		((Component)lightingProjectN).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+		lightingProjectN.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 		lightingProjectN.SetSize(228 * widthRate, 41 * heightRate);
-		((Component)lightingLock).transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
-		((Component)lightingLock).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+		lightingLock.transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
+		lightingLock.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 		lightingLock.SetSize(86 * widthRate, 107 * heightRate);
-		((Component)lightingPrice).transform.localPosition = new Vector3(0, -65 * heightRate, -0.1f);
+		lightingPrice.transform.localPosition = new Vector3(0, -65 * heightRate, -0.1f);
 		lightingPrice.SetCharacterSize(20 * widthRate);
 		// Lighting's price text is set from 5000, and Rain's is left empty. Rain's purchase text
 		// comes from the pop-up's "Rain" branch instead.
@@ -651,29 +651,29 @@ public class PlayerSelectScript : MonoBehaviour
 			ice.transform.localPosition = new Vector3(0, 0 - 100 * heightRate, -150 + scrollListBefore);
 			ice.transform.localScale = new Vector3(150 * widthRate, 150 * heightRate, 150);
 			ice.transform.Rotate(0, 180, 0);
-			((Component)iceName).transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
+			iceName.transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
 			iceName.SetCharacterSize(25 * widthRate);
-			((Component)iceProjectY).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			iceProjectY.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			iceProjectY.SetSize(332 * widthRate, 266 * heightRate);
-			((Component)iceProjectN).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			iceProjectN.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			iceProjectN.SetSize(228 * widthRate, 41 * heightRate);
-			((Component)iceLock).transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
-			((Component)iceLock).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+			iceLock.transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
+			iceLock.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 			iceLock.SetSize(86 * widthRate, 107 * heightRate);
-			((Component)icePrice).transform.localPosition = new Vector3(0, 0, -0.1f);
+			icePrice.transform.localPosition = new Vector3(0, 0, -0.1f);
 			icePrice.SetCharacterSize(25 * widthRate);
 			icePrice.text = Helper.intToStringNormalize(500) + "G";
 
-			((Component)iceNew).transform.localPosition = new Vector3(-24*widthRate, 0, -330 + scrollListBefore);
+			iceNew.transform.localPosition = new Vector3(-24*widthRate, 0, -330 + scrollListBefore);
 			iceNew.width = 62 * widthRate;
 			iceNew.height = 28 * heightRate;
 			iceNew.SetSize(62 * widthRate, 28 * heightRate);
 
 			// The badge renderer follows the ShowNew flag. newIconFlash only changes its alpha.
 			if(ZPlayerPrefs.GetInt("IceShowNew") == 1)
-				((Component)iceNew).renderer.enabled = true;
+				iceNew.renderer.enabled = true;
 			else
-				((Component)iceNew).renderer.enabled = false;
+				iceNew.renderer.enabled = false;
 
 			k++;
 		}
@@ -684,25 +684,25 @@ public class PlayerSelectScript : MonoBehaviour
 			blizzard.transform.localPosition = new Vector3(0, 0 - 100 * heightRate, -150 + scrollListBefore);
 			blizzard.transform.localScale = new Vector3(150 * widthRate, 150 * heightRate, 150);
 			blizzard.transform.Rotate(0, 180, 0);
-			((Component)blizzardName).transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
+			blizzardName.transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
 			blizzardName.SetCharacterSize(25 * widthRate);
-			((Component)blizzardProjectY).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			blizzardProjectY.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			blizzardProjectY.SetSize(332 * widthRate, 266 * heightRate);
-			((Component)blizzardProjectN).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			blizzardProjectN.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			blizzardProjectN.SetSize(228 * widthRate, 41 * heightRate);
-			((Component)blizzardLock).transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
-			((Component)blizzardLock).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+			blizzardLock.transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
+			blizzardLock.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 			blizzardLock.SetSize(86 * widthRate, 107 * heightRate);
-			((Component)blizzardPrice).transform.localPosition = new Vector3(0, 0, -0.1f);
+			blizzardPrice.transform.localPosition = new Vector3(0, 0, -0.1f);
 			blizzardPrice.SetCharacterSize(25 * widthRate);
 			blizzardPrice.text = Helper.intToStringNormalize(500) + "G";
-			((Component)blizzardNew).transform.localPosition = new Vector3(0, 0, -330 + scrollListBefore);
+			blizzardNew.transform.localPosition = new Vector3(0, 0, -330 + scrollListBefore);
 			blizzardNew.SetSize(62 * widthRate, 28 * heightRate);
 
 			if(ZPlayerPrefs.GetInt("BlizzardShowNew") == 1)
-				((Component)blizzardNew).renderer.enabled = true;
+				blizzardNew.renderer.enabled = true;
 			else
-				((Component)blizzardNew).renderer.enabled = false;
+				blizzardNew.renderer.enabled = false;
 
 			k++;
 		}
@@ -712,27 +712,27 @@ public class PlayerSelectScript : MonoBehaviour
 			therock.transform.localPosition = new Vector3(0, 0 - 100 * heightRate, -150 + scrollListBefore);
 			therock.transform.localScale = new Vector3(150 * widthRate, 150 * heightRate, 150);
 			therock.transform.Rotate(0, 180, 0);
-			((Component)therockName).transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
+			therockName.transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
 			therockName.SetCharacterSize(25 * widthRate);
-			((Component)therockProjectY).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			therockProjectY.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			therockProjectY.SetSize(332 * widthRate, 266 * heightRate);
-			((Component)therockProjectN).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			therockProjectN.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			therockProjectN.SetSize(228 * widthRate, 41 * heightRate);
-			((Component)therockLock).transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
-			((Component)therockLock).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+			therockLock.transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
+			therockLock.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 			therockLock.SetSize(86 * widthRate, 107 * heightRate);
-			((Component)therockPrice).transform.localPosition = new Vector3(0, 0, -0.1f);
+			therockPrice.transform.localPosition = new Vector3(0, 0, -0.1f);
 			therockPrice.SetCharacterSize(25 * widthRate);
 			therockPrice.text = Helper.intToStringNormalize(500) + "G";
-			((Component)therockNew).transform.localPosition = new Vector3(0, 0, -330 + scrollListBefore);
+			therockNew.transform.localPosition = new Vector3(0, 0, -330 + scrollListBefore);
 			therockNew.width = 62 * widthRate;
 			therockNew.height = 28 * heightRate;
 			therockNew.SetSize(62 * widthRate, 28 * heightRate);
 
 			if(ZPlayerPrefs.GetInt("TherockShowNew") == 1)
-				((Component)therockNew).renderer.enabled = true;
+				therockNew.renderer.enabled = true;
 			else
-				((Component)therockNew).renderer.enabled = false;
+				therockNew.renderer.enabled = false;
 
 			k++;
 		}
@@ -740,16 +740,16 @@ public class PlayerSelectScript : MonoBehaviour
 		rain.transform.localPosition = new Vector3(0, 0 - 100 * heightRate, -150 + scrollListBefore);
 		rain.transform.localScale = new Vector3(150 * widthRate, 150 * heightRate, 150);
 		rain.transform.Rotate(0, 180, 0);
-		((Component)rainName).transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
+		rainName.transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
 		rainName.SetCharacterSize(25 * widthRate);
-		((Component)rainProjectY).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+		rainProjectY.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 		rainProjectY.SetSize(332 * widthRate, 266 * heightRate);
-		((Component)rainProjectN).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+		rainProjectN.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 		rainProjectN.SetSize(228 * widthRate, 41 * heightRate);
-		((Component)rainLock).transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
-		((Component)rainLock).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+		rainLock.transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
+		rainLock.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 		rainLock.SetSize(86 * widthRate, 107 * heightRate);
-		((Component)rainPrice).transform.localPosition = new Vector3(0, 0, -0.1f);
+		rainPrice.transform.localPosition = new Vector3(0, 0, -0.1f);
 		rainPrice.SetCharacterSize(25 * widthRate);
 
 		rainPrice.text = string.Empty;
@@ -761,26 +761,26 @@ public class PlayerSelectScript : MonoBehaviour
 			theOne.transform.localPosition = new Vector3(0, 0 - 100 * heightRate, -150 + scrollListBefore);
 			theOne.transform.localScale = new Vector3(150 * widthRate, 150 * heightRate, 150);
 			theOne.transform.Rotate(0, 180, 0);
-			((Component)theOneName).transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
+			theOneName.transform.localPosition = new Vector3(0, 0 - 110 * heightRate, -0.4f + scrollListBefore);
 			theOneName.SetCharacterSize(25 * widthRate);
-			((Component)theOneProjectY).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			theOneProjectY.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			theOneProjectY.SetSize(332 * widthRate, 266 * heightRate);
-			((Component)theOneProjectN).transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
+			theOneProjectN.transform.localPosition = new Vector3(0, 0, -0.4f + scrollListBefore);
 			theOneProjectN.SetSize(228 * widthRate, 41 * heightRate);
-			((Component)theOneLock).transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
-			((Component)theOneLock).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+			theOneLock.transform.localPosition = new Vector3(0, 0, -350 + scrollListBefore);
+			theOneLock.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 			theOneLock.SetSize(86 * widthRate, 107 * heightRate);
-			((Component)theOnePrice).transform.localPosition = new Vector3(0, 0, -0.1f);
+			theOnePrice.transform.localPosition = new Vector3(0, 0, -0.1f);
 			theOnePrice.SetCharacterSize(25 * widthRate);
 			theOnePrice.text = Helper.intToStringNormalize(500) + "G";
 
-			((Component)theOneNew).transform.localPosition = new Vector3(0, 0, -330 + scrollListBefore);
+			theOneNew.transform.localPosition = new Vector3(0, 0, -330 + scrollListBefore);
 			theOneNew.SetSize(62 * widthRate, 28 * heightRate);
 
 			if(ZPlayerPrefs.GetInt("TheoneShowNew") == 1)
-				((Component)theOneNew).renderer.enabled = true;
+				theOneNew.renderer.enabled = true;
 			else
-				((Component)theOneNew).renderer.enabled = false;
+				theOneNew.renderer.enabled = false;
 
 			k++;
 		}
@@ -897,7 +897,7 @@ public class PlayerSelectScript : MonoBehaviour
 
 			yield return new WaitForSeconds(0.3f);
 
-			((Component)lightingLock).gameObject.SetActiveRecursively(false);
+			lightingLock.gameObject.SetActiveRecursively(false);
 
 			teachArrow.transform.localPosition = teachArrowSelVt;
 			teachArrow.gameObject.transform.localEulerAngles = new Vector3(0, 0, 350);
@@ -1036,71 +1036,71 @@ public class PlayerSelectScript : MonoBehaviour
 		theOneWep.gameObject.SetActiveRecursively(false);
 		upGradeBt.gameObject.SetActiveRecursively(false);
 
-		((Component)lightingName).renderer.enabled = false;
-		((Component)lightingProjectY).renderer.enabled = false;
-		((Component)lightingProjectN).renderer.enabled = true;
+		lightingName.renderer.enabled = false;
+		lightingProjectY.renderer.enabled = false;
+		lightingProjectN.renderer.enabled = true;
 
 		if(ZPlayerPrefs.GetInt("LightingUnlock") == 1)
 		{
-			((Component)lightingLock).renderer.enabled = false;
-			((Component)lightingPrice).renderer.enabled = false;
+			lightingLock.renderer.enabled = false;
+			lightingPrice.renderer.enabled = false;
 		}
 		else
 		{
-			((Component)lightingLock).renderer.enabled = true;
-			((Component)lightingPrice).renderer.enabled = true;
+			lightingLock.renderer.enabled = true;
+			lightingPrice.renderer.enabled = true;
 		}
 		
 		if(ZPlayerPrefs.GetInt("BlizzardUnlock") == 1)
 		{
-			((Component)blizzardName).renderer.enabled = false;
-			((Component)blizzardProjectY).renderer.enabled = false;
-			((Component)blizzardProjectN).renderer.enabled = true;
-			((Component)blizzardLock).renderer.enabled = false;
-			((Component)blizzardPrice).renderer.enabled = false;
+			blizzardName.renderer.enabled = false;
+			blizzardProjectY.renderer.enabled = false;
+			blizzardProjectN.renderer.enabled = true;
+			blizzardLock.renderer.enabled = false;
+			blizzardPrice.renderer.enabled = false;
 		}
 		
 		if(ZPlayerPrefs.GetInt("IceUnlock") == 1)
 		{
-			((Component)iceName).renderer.enabled = false;
-			((Component)iceProjectY).renderer.enabled = false;
-			((Component)iceProjectN).renderer.enabled = true;
-			((Component)iceLock).renderer.enabled = false;
-			((Component)icePrice).renderer.enabled = false;
+			iceName.renderer.enabled = false;
+			iceProjectY.renderer.enabled = false;
+			iceProjectN.renderer.enabled = true;
+			iceLock.renderer.enabled = false;
+			icePrice.renderer.enabled = false;
 		}
 		
 		if(ZPlayerPrefs.GetInt("TherockUnlock") == 1)
 		{
-			((Component)therockName).renderer.enabled = false;
-			((Component)therockProjectY).renderer.enabled = false;
-			((Component)therockProjectN).renderer.enabled = true;
-			((Component)therockLock).renderer.enabled = false;
-			((Component)therockPrice).renderer.enabled = false;
+			therockName.renderer.enabled = false;
+			therockProjectY.renderer.enabled = false;
+			therockProjectN.renderer.enabled = true;
+			therockLock.renderer.enabled = false;
+			therockPrice.renderer.enabled = false;
 		}
 
-		((Component)rainName).renderer.enabled = false;
-		((Component)rainProjectY).renderer.enabled = false;
-		((Component)rainProjectN).renderer.enabled = true;
+		rainName.renderer.enabled = false;
+		rainProjectY.renderer.enabled = false;
+		rainProjectN.renderer.enabled = true;
 		// Rain and Lighting show their lock whenever their unlock flag is not 1, while the other
 		// heroes reach this point only when already unlocked.
 		if(ZPlayerPrefs.GetInt("RainUnlock") == 1)
 		{
-			((Component)rainLock).renderer.enabled = false;
-			((Component)rainPrice).renderer.enabled = false;
+			rainLock.renderer.enabled = false;
+			rainPrice.renderer.enabled = false;
 		}
 		else
 		{
-			((Component)rainLock).renderer.enabled = true;
-			((Component)rainPrice).renderer.enabled = true;
+			rainLock.renderer.enabled = true;
+			rainPrice.renderer.enabled = true;
 		}
 			
 		if(ZPlayerPrefs.GetInt("TheoneUnlock") == 1)
 		{
-			((Component)theOneName).renderer.enabled = false;
-			((Component)theOneProjectY).renderer.enabled = false;
-			((Component)theOneProjectN).renderer.enabled = true;
-			((Component)theOneLock).renderer.enabled = false;
-			((Component)theOnePrice).renderer.enabled = false;
+			theOneName.renderer.enabled = false;
+			theOneProjectY.renderer.enabled = false;
+			theOneProjectN.renderer.enabled = true;
+			theOneLock.renderer.enabled = false;
+			theOnePrice.renderer.enabled = false;
 		}
 	}
 
@@ -1133,28 +1133,28 @@ public class PlayerSelectScript : MonoBehaviour
 
 		if(player == PlayerName.LIGHTING)
 		{
-			((Component)lightingLock).renderer.enabled = false;
-			((Component)lightingPrice).renderer.enabled = false;
+			lightingLock.renderer.enabled = false;
+			lightingPrice.renderer.enabled = false;
 		}
 		else if(player == PlayerName.BLIZZARD)
 		{
-			((Component)blizzardLock).renderer.enabled = false;
-			((Component)blizzardPrice).renderer.enabled = false;
+			blizzardLock.renderer.enabled = false;
+			blizzardPrice.renderer.enabled = false;
 		}
 		else if(player == PlayerName.ICE)
 		{
-			((Component)iceLock).renderer.enabled = false;
-			((Component)icePrice).renderer.enabled = false;
+			iceLock.renderer.enabled = false;
+			icePrice.renderer.enabled = false;
 		}
 		else if(player == PlayerName.THEROCK)
 		{
-			((Component)therockLock).renderer.enabled = false;
-			((Component)therockPrice).renderer.enabled = false;
+			therockLock.renderer.enabled = false;
+			therockPrice.renderer.enabled = false;
 		}
 		else if(player == PlayerName.RAIN)
 		{
-			((Component)rainLock).renderer.enabled = false;
-			((Component)rainPrice).renderer.enabled = false;
+			rainLock.renderer.enabled = false;
+			rainPrice.renderer.enabled = false;
 
 			if(ZPlayerPrefs.GetInt("RainUnlock") == 0)
 			{
@@ -1169,8 +1169,8 @@ public class PlayerSelectScript : MonoBehaviour
 		}
 		else if(player == PlayerName.THEONE)
 		{
-			((Component)theOneLock).renderer.enabled = false;
-			((Component)theOnePrice).renderer.enabled = false;
+			theOneLock.renderer.enabled = false;
+			theOnePrice.renderer.enabled = false;
 		}
 	}
 
@@ -1278,11 +1278,11 @@ public class PlayerSelectScript : MonoBehaviour
 		// tempPosition records the index that was last applied.
 		if (isPlayerChange)
 		{
-			((Component)star1).gameObject.active = false;
-			((Component)star2).gameObject.active = false;
-			((Component)star3).gameObject.active = false;
-			((Component)star4).gameObject.active = false;
-			((Component)star5).gameObject.active = false;
+			star1.gameObject.active = false;
+			star2.gameObject.active = false;
+			star3.gameObject.active = false;
+			star4.gameObject.active = false;
+			star5.gameObject.active = false;
 
 			tempPosition = curPosition;
 
@@ -1290,8 +1290,8 @@ public class PlayerSelectScript : MonoBehaviour
 			// Only the neighbours are reset to scale 1. scaleAnim overwrites these scales on the
 			// same frame.
 			if (curPosition - 1 >= 0)
-				((Component)listItem[curPosition - 1]).transform.localScale = new Vector3(1, 1, 1);
-			((Component)listItem[curPosition]).transform.localScale = new Vector3(1.5f, 1.5f, 1);
+				listItem[curPosition - 1].transform.localScale = new Vector3(1, 1, 1);
+			listItem[curPosition].transform.localScale = new Vector3(1.5f, 1.5f, 1);
 
 			playersAnimStop();
 			// Every hero is reset to its unselected look first, then the centred one is
@@ -1300,15 +1300,15 @@ public class PlayerSelectScript : MonoBehaviour
 
 			// Items are matched by the Data string set in getPlayers, so those tags and the
 			// comparisons here must stay identical.
-			if (((AutoSpriteControlBase)listItem[curPosition]).Data == "Lighting")
+			if (listItem[curPosition].Data == "Lighting")
 			{
 				lighting.animation.CrossFade("pose1");
 				lighting.animation.CrossFadeQueued("idle");
 				lightingWep.gameObject.SetActiveRecursively(true);
-				((Component)lightingName).renderer.enabled = true;
-				((Component)lightingProjectY).renderer.enabled = true;
-				((Component)lightingProjectN).renderer.enabled = false;
-				((Component)star5).gameObject.active = true;
+				lightingName.renderer.enabled = true;
+				lightingProjectY.renderer.enabled = true;
+				lightingProjectN.renderer.enabled = false;
+				star5.gameObject.active = true;
 
 				if (ZPlayerPrefs.GetInt("LightingUnlock") == 1)
 				{
@@ -1327,62 +1327,62 @@ public class PlayerSelectScript : MonoBehaviour
 				// changes the stored choice.
 				ZPlayerPrefs.SetInt("SelectedPlayer", 1);
 			}
-			else if (((AutoSpriteControlBase)listItem[curPosition]).Data == "Blizzard")
+			else if (listItem[curPosition].Data == "Blizzard")
 			{
 				buyCharactBt.gameObject.active = false;
 				selectBt.gameObject.active = true;
 				blizzard.animation.CrossFade("pose1");
 				blizzard.animation.CrossFadeQueued("idle");
 				blizzardWep.gameObject.SetActiveRecursively(true);
-				((Component)blizzardName).renderer.enabled = true;
-				((Component)blizzardProjectY).renderer.enabled = true;
-				((Component)blizzardProjectN).renderer.enabled = false;
+				blizzardName.renderer.enabled = true;
+				blizzardProjectY.renderer.enabled = true;
+				blizzardProjectN.renderer.enabled = false;
 				upGradeBt.gameObject.SetActiveRecursively(true);
-				((Component)star5).gameObject.active = true;
-				((Component)star4).gameObject.active = true;
-				((Component)star3).gameObject.active = true;
+				star5.gameObject.active = true;
+				star4.gameObject.active = true;
+				star3.gameObject.active = true;
 				ZPlayerPrefs.SetInt("SelectedPlayer", 3);
 			}
-			else if (((AutoSpriteControlBase)listItem[curPosition]).Data == "Ice")
+			else if (listItem[curPosition].Data == "Ice")
 			{
 				buyCharactBt.gameObject.active = false;
 				selectBt.gameObject.active = true;
 				ice.animation.CrossFade("pose1");
 				ice.animation.CrossFadeQueued("idle");
 				iceWep.gameObject.SetActiveRecursively(true);
-				((Component)iceName).renderer.enabled = true;
-				((Component)iceProjectY).renderer.enabled = true;
-				((Component)iceProjectN).renderer.enabled = false;
+				iceName.renderer.enabled = true;
+				iceProjectY.renderer.enabled = true;
+				iceProjectN.renderer.enabled = false;
 				upGradeBt.gameObject.SetActiveRecursively(true);
-				((Component)star5).gameObject.active = true;
-				((Component)star4).gameObject.active = true;
+				star5.gameObject.active = true;
+				star4.gameObject.active = true;
 				ZPlayerPrefs.SetInt("SelectedPlayer", 2);
 			}
-			else if (((AutoSpriteControlBase)listItem[curPosition]).Data == "Therock")
+			else if (listItem[curPosition].Data == "Therock")
 			{
 				buyCharactBt.gameObject.active = false;
 				selectBt.gameObject.active = true;
 				therock.animation.CrossFade("pose1");
 				therock.animation.CrossFadeQueued("idle");
 				therockWep.gameObject.SetActiveRecursively(true);
-				((Component)therockName).renderer.enabled = true;
-				((Component)therockProjectY).renderer.enabled = true;
-				((Component)therockProjectN).renderer.enabled = false;
+				therockName.renderer.enabled = true;
+				therockProjectY.renderer.enabled = true;
+				therockProjectN.renderer.enabled = false;
 				upGradeBt.gameObject.SetActiveRecursively(true);
-				((Component)star5).gameObject.active = true;
-				((Component)star4).gameObject.active = true;
-				((Component)star3).gameObject.active = true;
-				((Component)star2).gameObject.active = true;
+				star5.gameObject.active = true;
+				star4.gameObject.active = true;
+				star3.gameObject.active = true;
+				star2.gameObject.active = true;
 				ZPlayerPrefs.SetInt("SelectedPlayer", 5);
 			}
-			else if (((AutoSpriteControlBase)listItem[curPosition]).Data == "Rain")
+			else if (listItem[curPosition].Data == "Rain")
 			{
 				rain.animation.CrossFade("pose1");
 				rain.animation.CrossFadeQueued("idle");
 				rainWep.gameObject.SetActiveRecursively(true);
-				((Component)rainName).renderer.enabled = true;
-				((Component)rainProjectY).renderer.enabled = true;
-				((Component)rainProjectN).renderer.enabled = false;
+				rainName.renderer.enabled = true;
+				rainProjectY.renderer.enabled = true;
+				rainProjectN.renderer.enabled = false;
 				// Rain and Theone activate the whole star panel by name and do not pick individual
 				// stars.
 				GameObject.Find("ChooseStarPanel").SetActiveRecursively(true);
@@ -1402,16 +1402,16 @@ public class PlayerSelectScript : MonoBehaviour
 				
 				ZPlayerPrefs.SetInt("SelectedPlayer", 6);
 			}
-			else if (((AutoSpriteControlBase)listItem[curPosition]).Data == "Theone")
+			else if (listItem[curPosition].Data == "Theone")
 			{
 				buyCharactBt.gameObject.active = false;
 				selectBt.gameObject.active = true;
 				theOne.animation.CrossFade("pose1");
 				theOne.animation.CrossFadeQueued("idle");
 				theOneWep.gameObject.SetActiveRecursively(true);
-				((Component)theOneName).renderer.enabled = true;
-				((Component)theOneProjectY).renderer.enabled = true;
-				((Component)theOneProjectN).renderer.enabled = false;
+				theOneName.renderer.enabled = true;
+				theOneProjectY.renderer.enabled = true;
+				theOneProjectN.renderer.enabled = false;
 				upGradeBt.gameObject.SetActiveRecursively(true);
 				GameObject.Find("ChooseStarPanel").SetActiveRecursively(true);
 				ZPlayerPrefs.SetInt("SelectedPlayer", 4);
@@ -1420,7 +1420,7 @@ public class PlayerSelectScript : MonoBehaviour
 			// assignments.
 			ArmControl();
 			if (curPosition + 1 < chooseScrollList.Count)
-				((Component)listItem[curPosition + 1]).transform.localScale = new Vector3(1, 1, 1);
+				listItem[curPosition + 1].transform.localScale = new Vector3(1, 1, 1);
 		}
 
 		// The flag is set after the refresh, so the new position is applied on the next fixed
@@ -1465,13 +1465,13 @@ public class PlayerSelectScript : MonoBehaviour
 		// GetItem is checked for null because curPosition - 1 and curPosition + 1 fall outside the
 		// list at either end.
 		if (!ReferenceEquals(chooseScrollList.GetItem(curPosition - 1), null))
-			((IUIObject)chooseScrollList.GetItem(curPosition - 1)).transform.localScale = new Vector3(left, left, 1);
+			chooseScrollList.GetItem(curPosition - 1).transform.localScale = new Vector3(left, left, 1);
 
 		if (!ReferenceEquals(chooseScrollList.GetItem(curPosition), null))
-			((IUIObject)chooseScrollList.GetItem(curPosition)).transform.localScale = new Vector3(mid, mid, 1);
+			chooseScrollList.GetItem(curPosition).transform.localScale = new Vector3(mid, mid, 1);
 
 		if (!ReferenceEquals(chooseScrollList.GetItem(curPosition + 1), null))
-			((IUIObject)chooseScrollList.GetItem(curPosition + 1)).transform.localScale = new Vector3(right, right, 1);
+			chooseScrollList.GetItem(curPosition + 1).transform.localScale = new Vector3(right, right, 1);
 	}
 
 	public virtual void showChooseConfirm(string nt, string type, int spend)
