@@ -22,7 +22,7 @@ public class CoverGuiScript:MonoBehaviour{
 	private SpriteText storyText1;
 	private SpriteText storyText2;
 
-	private Rect coverBgRect=new Rect(0,0,960,640);
+	private Rect coverBgRect=new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 	private Rect coverBulletRect=new Rect(496,246,194,292);
 	private Rect coverMoreGameRect=new Rect(845,55,200,68);
 	private Rect coverGunRect=new Rect(172,287,278,188);

@@ -66,7 +66,7 @@ public class MapPopBox : MonoBehaviour
 	private Vector2 tokenNumLabelVt = new Vector2(454, 458);
 	private Rect playBtRt = new Rect(481.5f, 467.5f, 211, 69);
 	private Rect playImgRt = new Rect(481.5f, 465, 80, 33);
-	private Rect blackBgRt = new Rect(0, 0, 960, 640);
+	private Rect blackBgRt = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 	private Rect sheepCoinRt = new Rect(377,343,46,40);
 	private Vector2 sceneNameLabelVt = new Vector2(490, 260);
 	private Rect okBtRt = new Rect(481.5f, 467.5f, 211, 69);

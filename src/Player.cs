@@ -70,7 +70,7 @@ public class Player : MonoBehaviour
 	Rect coinRt = new Rect(414, 463, 46, 40);
 	Rect okBtRt = new Rect(481.5f, 467.5f, 55, 26.5f);
  
-	Rect blackBgRt = new Rect(0, 0, 960, 640);
+	Rect blackBgRt = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 	Vector2 noticeTextVt = new Vector2(200, 80);
 	Vector2 spendTextVt = new Vector2(-200, 80);
 	private GameObject btSure;

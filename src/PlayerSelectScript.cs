@@ -175,7 +175,7 @@ public class PlayerSelectScript : MonoBehaviour
 	private SpriteText noticeText;
 	private SpriteText spendText;
 
-	private Rect backgroundRt = new Rect(0, 0, 960, 640);
+	private Rect backgroundRt = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 
 	private Rect topRt = new Rect(0, 0, 960, 47);
 	private Rect titleFrameRt = new Rect(0, 0, 960, 112);
@@ -194,7 +194,7 @@ public class PlayerSelectScript : MonoBehaviour
 	private Vector2 chooseDamageLevelLabelVt = new Vector2(736, 495);
 	private Rect upGradeBtRt = new Rect(251.5f, 568.5f, 115, 75);
 
-	private Rect blackBgRt = new Rect(0, 0, 960, 640);
+	private Rect blackBgRt = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 
 	private Vector2 noticeTextVt = new Vector2(200, 80);
 	private Vector2 spendTextVt = new Vector2(-200, 80);

@@ -75,7 +75,7 @@ public class StoreGuiScript : MonoBehaviour {
     private UIButton StoreConfirmBlackBg;
     private SpriteText NoticeText;
     private Rect hostSellRt = new Rect(693, 153, 92, 71);
-    private Rect backgroundRt = new Rect(0, 0, 960, 640);
+    private Rect backgroundRt = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
     private Rect topRt = new Rect(0, 0, 960, 47);
     private Rect titleFrameRt = new Rect(0, 0, 960, 112);
     private Rect titleNameRt = new Rect(120, 10, 141, 53);
@@ -157,7 +157,7 @@ public class StoreGuiScript : MonoBehaviour {
     private Rect moneyRt = new Rect(450, 463, 46, 36);
     private Vector2 coinSpendTextVt = new Vector2(-200, 80);
     private Vector2 moneySpendTextVt = new Vector2(-200, 80);
-    private Rect StoreConfirmBlackBgRect = new Rect(0, 0, 960, 640);
+    private Rect StoreConfirmBlackBgRect = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
     private float widthRate;
     private float heightRate;
 

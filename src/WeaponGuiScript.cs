@@ -105,7 +105,7 @@ public class WeaponGuiScript : MonoBehaviour {
 	private UIButton teachArrow;
 	
 	//the UI layout
-	private Rect backgroundRt = new Rect(0, 0, 960, 640);
+	private Rect backgroundRt = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 	private Rect topRt = new Rect(0, 0, 960, 47);
 	private Rect titleFrameRt = new Rect(0, 0, 960, 112);
 	private Rect titleNameRt = new Rect(70, 12, 231, 45);
@@ -151,7 +151,7 @@ public class WeaponGuiScript : MonoBehaviour {
 	private Rect closeBtRt = new Rect(744.5f, 215, 57, 56);
 	private Rect okBtRt = new Rect(481.5f, 465, 80, 33);
 	
-	private Rect WeaponBlackBgRect = new Rect(0, 0, 960, 640);
+	private Rect WeaponBlackBgRect = new Rect(0, 0, GameData.SCREENWIDTH, GameData.SCREENHEIGHT);
 	
 	private Vector2 PlayerLabelPosition = new Vector2(191, 508);
 	
